@@ -1,0 +1,9 @@
+namespace MarioPartyGame
+{
+    /// <summary>
+    /// Empty class with no members.
+    /// </summary>
+    class Class1
+    {
+    }
+}

@@ -1,0 +1,77 @@
+#region Using Directives
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Content;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Input;
+using Microsoft.Xna.Framework.Media;
+
+using ValdaLor;
+
+
+#endregion
+
+namespace ZenraNia
+{
+    #region Particle PlayState 
+
+    /// <summary>
+    /// A direction of movement along the board's track; Front and Backward are the depth axis.
+    /// </summary>
+    public enum BlockDirection
+    {
+        MoveNone,
+        MoveRight,
+        MoveUp, 
+        MoveLeft,
+        MoveDown,
+        MoveFront,
+        MoveBackward
+        
+
+    }
+    /// <summary>
+    /// Pairs of directions that a track junction connects.
+    /// </summary>
+    public enum JunctionType
+    { 
+    None,
+    LeftRight,
+    UpRight,
+    DownRight,
+    LeftDown,
+    leftUp,
+    ForwardRight,
+    BackwardRight,
+    LeftBackward,
+    LeftForward
+     
+    }
+
+    /// <summary>
+    /// State of a player on the board: the direction it is moving in, or the kind of board element
+    /// it has reached.
+    /// </summary>
+    public enum PlayerState
+    {
+        Idle,
+        Moveleft,
+        MoveRight,
+        MoveUp,
+        MoveDown,
+        MoveFront,
+        MoveBackwards,
+        IsAtLadder,
+        IsAtJunction,
+        IsAtGift,
+        IsAtStation,
+        IsAtQuestion,
+        IsAtMiniTrophy,
+        IsAtFinalTrophy,
+        IsAtBasket,
+        IsAtNonSurprisingElement,
+        IsAtBoon,
+        IsAtWheelState,
+        CameraUpdateState,
+    }
+    #endregion
+}

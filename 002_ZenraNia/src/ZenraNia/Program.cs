@@ -1,0 +1,18 @@
+namespace ZenraNia
+{
+    /// <summary>
+    /// The main class.
+    /// </summary>
+    static class Program
+    {
+        /// <summary>
+        /// The main entry point for the application.
+        /// </summary>
+        static void Main(string[] args)
+        {
+            // The using block disposes the game once Run returns, when the game loop has ended.
+            using(var game = new Game1())
+            game.Run();
+        }
+    }
+}

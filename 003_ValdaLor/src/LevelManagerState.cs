@@ -1,0 +1,30 @@
+namespace ValdaLor
+{
+    /// <summary>
+    /// Enums for the state of levelmanager
+    /// </summary>
+    public enum LevelManagerState
+    {
+        /// <summary>
+        /// Members are numbered from zero in order, so MenuState is the default and inserting a
+        /// member renumbers every one after it.
+        /// </summary>
+        MenuState,
+        MenuBeginState,
+        StartScreen,
+        LevelMenuScreen,
+        EndScreen,
+        GameState,
+        GameOver,
+        InputProfile,
+        EditInputProfile,
+        EditInputProfileTransistion,
+        DeleteProfileTransistion,
+        DeleteProfile,
+        LoadProfile,
+        HighScoreData,
+        SelectStorageDevice,
+        ProfileExit,
+        Credit
+    }
+}

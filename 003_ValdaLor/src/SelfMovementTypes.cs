@@ -1,0 +1,20 @@
+namespace ValdaLor
+{
+    /// <summary>
+    /// Self movement types
+    /// </summary>
+    public enum SelfMovementTypes
+    {
+        /// <summary>
+        /// Rotation is zero; these values differ from SelfCameraMovementTypes, so do not cast
+        /// between them.
+        /// </summary>
+        Rotation,
+        Wobble,
+        Jumping,
+        Oscillating,
+        Circling,
+        MoveOut,
+        MoveInPath
+    }
+}
