@@ -10,69 +10,6 @@ using Microsoft.Xna.Framework.Media;
 namespace ValdaLor
 {
     /// <summary>
-    /// State of game
-    /// </summary>
-    public enum StateOfGame
-    {
-        None,
-        NoMedia,
-        NoStorageContainer,
-        StorageContainerSelected,
-        SignInNotSelected,
-        SavingProfile,
-        SignInSelected,
-        GameStarted,
-        Saved,
-        NoGameProfile,
-        Loaded,
-        Paused,
-        LeftPlayerWins,
-        RightPlayerWins,
-        AreWeOnLine,
-        HighScore,
-        TrialMode,
-        ExitGame
-    }
-    /// <summary>
-    /// A menu item's menuState selects which setting UpDateWithMenu changes when a combo item is
-    /// stepped, and is copied to the menu system when the item is chosen.
-    /// </summary>
-    public enum MenuState
-    {
-        None,
-        BackGroundMusicOnOff,
-        BackGroundMusicVolume,
-        AudioEffectOnOff,
-        AudioEffectVolume,
-        AimSensitivity,
-        VibrationRate,
-        VibrationOnOff,
-        HintSystemOnOff,
-        Difficulty,
-        LevelSelect,
-        StartFromLevel,
-        SelectProfile,
-        Resume,
-        SaveProfile,
-        MenuState,
-        LoadHighScore,
-        HighScore,
-        TrailMode,
-        MemoryCardSynchro,
-        InvertY,
-        SelectMap,
-        PlayerSelect,
-        LevelTime,
-        ExitLevel,
-        StatsReset,
-        NewGame,
-        MainMenu,
-        Next,
-        Back,
-        Retry,
-    }
-
-    /// <summary>
     /// One animated menu page: it fades and slides in and out over changeSpan, handles controller
     /// input while Active and returns the screen that should be shown next.
     /// </summary>
