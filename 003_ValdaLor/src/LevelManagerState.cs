@@ -6,8 +6,8 @@ namespace ValdaLor
     public enum LevelManagerState
     {
         /// <summary>
-        /// Members are numbered from zero in order, so MenuState is the default and inserting a
-        /// member renumbers every one after it.
+        /// Members up to Credit are numbered from zero in order, so MenuState is the default and
+        /// inserting a member renumbers every one after it.
         /// </summary>
         MenuState,
         MenuBeginState,
@@ -25,6 +25,14 @@ namespace ValdaLor
         HighScoreData,
         SelectStorageDevice,
         ProfileExit,
-        Credit
+        Credit,
+        /// <summary>
+        /// The games' names for the menu, play and game-over states.
+        /// </summary>
+        Level = MenuState,
+        MenuScreen = MenuState,
+        GameScreen = GameState,
+        PlayGame = GameState,
+        Donefor = GameOver
     }
 }

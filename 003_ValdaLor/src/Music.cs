@@ -8,8 +8,12 @@ namespace ValdaLor
     public enum Music
     {
         /// <summary>
-        /// This is the only member, value zero, so every default Music is Background.
+        /// Background is zero, so every default Music is Background; the other names are the
+        /// same background track.
         /// </summary>
-        Background
+        Background,
+        BackGround = Background,
+        BackGroundSound = Background,
+        Intro = Background
     }
 }

@@ -11,6 +11,8 @@ namespace ValdaLor
         /// Pending is zero, so a new save decision starts as Pending.
         /// </summary>
         Pending,
-        Taken
+        Taken,
+        SaveAndExit = Taken,
+        Yes = Taken
     }
 }

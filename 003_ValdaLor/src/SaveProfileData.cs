@@ -7,6 +7,8 @@ namespace ValdaLor
         /// </summary>
         None,
         Save,
-        DontSave
+        DontSave,
+        Custom = Save,
+        Yes = Save
     }
 }

@@ -15,6 +15,12 @@ namespace ValdaLor
         Oscillating,
         Circling,
         MoveOut,
-        MoveInPath
+        MoveInPath,
+        /// <summary>
+        /// Moves ahead, stopping at obstacles (the two games' names).
+        /// </summary>
+        Forward,
+        WithCollisionDetection = Forward,
+        Jump = Wobble
     }
 }

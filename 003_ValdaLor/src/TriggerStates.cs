@@ -34,9 +34,20 @@ namespace ValdaLor
         SPressed,
         DPressed,
         /// <summary>
-        /// None sits last with value 25; inserting members above it renumbers it.
+        /// None has value 25; inserting members above it renumbers it.
         /// </summary>
-        None
+        None,
+        /// <summary>
+        /// The games' names for the triggers above.
+        /// </summary>
+        Exit = GameExit,
+        A = EnterReleased,
+        Release = EnterReleased,
+        Buy = EnterReleased,
+        LEFT = LeftReleased,
+        RIGHT = RightReleased,
+        Up_HeroMovement = UpReleased,
+        Down_HeroMovement = DownReleased
     }
 
 }
