@@ -1,0 +1,72 @@
+using System;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input;
+using ValdaLor;
+using Xunit;
+
+// Every game in this process shares the static Engine, Keyboard and graphics state.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+    /// <summary>
+    /// Runs a Game frame by frame with Game.RunOneFrame (one Update and one Draw per frame; run
+    /// the tests under Xvfb). The first frame initializes the game and calls its LoadContent.
+    /// The engine's screens and flags are reset before the game is built, so screens of earlier
+    /// tests' games are neither updated nor drawn.
+    /// </summary>
+    public sealed class GameRunner : IDisposable
+    {
+        public readonly Game Game;
+
+        public GameRunner(Func<Game> createGame)
+        {
+            ResetEngine();
+            Game = createGame();
+            // A variable time step gives exactly one Update per frame.
+            Game.IsFixedTimeStep = false;
+            TestKeyboard.ReleaseAll();
+        }
+
+        /// <summary>
+        /// Runs count frames.
+        /// </summary>
+        public void Frames(int count = 1)
+        {
+            for (int i = 0; i < count; i++)
+            {
+                Game.RunOneFrame();
+            }
+        }
+
+        /// <summary>
+        /// Holds the key down for one frame and lets it go in the next; the release has been
+        /// seen by the last frame run.
+        /// </summary>
+        public void Tap(Keys key)
+        {
+            TestKeyboard.Press(key);
+            Frames();
+            TestKeyboard.Release(key);
+            Frames();
+        }
+
+        public static void ResetEngine()
+        {
+            Engine.GameScreens.RemoveAll(screen => screen != Engine.BackgroundScreen);
+            Engine.BackgroundScreen.components.Clear();
+            Engine.BackgroundScreen.Visible = true;
+            Engine.StateOfGame = StateOfGame.None;
+            Engine.IsPaused = false;
+            Engine.LockGamePaddevice = false;
+            Engine.GamePadDevice = null;
+            Engine.GameSound = null;
+        }
+
+        public void Dispose()
+        {
+            TestKeyboard.ReleaseAll();
+            Game.Dispose();
+        }
+    }
+}
