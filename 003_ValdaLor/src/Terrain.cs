@@ -49,7 +49,9 @@ namespace ValdaLor
             }
 
             // Two triangles per grid cell; the terrain draws without culling, so either side shows.
-            int[] indices = new int[(width - 1) * (length - 1) * 6];
+            // Sixteen bit indices, as every graphics profile has them, serve height maps up to 256 by
+            // 256 pixels.
+            short[] indices = new short[(width - 1) * (length - 1) * 6];
             int counter = 0;
             for (int z = 0; z < length - 1; z++)
             {
@@ -60,13 +62,13 @@ namespace ValdaLor
                     int topLeft = x + z * width;
                     int topRight = (x + 1) + z * width;
 
-                    indices[counter++] = topLeft;
-                    indices[counter++] = lowerLeft;
-                    indices[counter++] = topRight;
+                    indices[counter++] = (short)topLeft;
+                    indices[counter++] = (short)lowerLeft;
+                    indices[counter++] = (short)topRight;
 
-                    indices[counter++] = topRight;
-                    indices[counter++] = lowerLeft;
-                    indices[counter++] = lowerRight;
+                    indices[counter++] = (short)topRight;
+                    indices[counter++] = (short)lowerLeft;
+                    indices[counter++] = (short)lowerRight;
                 }
             }
 
@@ -75,11 +77,11 @@ namespace ValdaLor
                 vertices[i].Normal = Vector3.Zero;
             for (int i = 0; i < indices.Length; i += 3)
             {
-                Vector3 normal = Vector3.Cross(vertices[indices[i + 1]].Position - vertices[indices[i]].Position,
-                    vertices[indices[i + 2]].Position - vertices[indices[i]].Position);
-                vertices[indices[i]].Normal += normal;
-                vertices[indices[i + 1]].Normal += normal;
-                vertices[indices[i + 2]].Normal += normal;
+                Vector3 normal = Vector3.Cross(vertices[(ushort)indices[i + 1]].Position - vertices[(ushort)indices[i]].Position,
+                    vertices[(ushort)indices[i + 2]].Position - vertices[(ushort)indices[i]].Position);
+                vertices[(ushort)indices[i]].Normal += normal;
+                vertices[(ushort)indices[i + 1]].Normal += normal;
+                vertices[(ushort)indices[i + 2]].Normal += normal;
             }
             for (int i = 0; i < vertices.Length; i++)
                 vertices[i].Normal = vertices[i].Normal == Vector3.Zero ? Vector3.Up : Vector3.Normalize(vertices[i].Normal);
@@ -87,7 +89,7 @@ namespace ValdaLor
             GraphicsDevice device = Engine.GraphicsDevice;
             vertexBuffer = new VertexBuffer(device, typeof(VertexPositionNormalTexture), vertices.Length, BufferUsage.WriteOnly);
             vertexBuffer.SetData(vertices);
-            indexBuffer = new IndexBuffer(device, IndexElementSize.ThirtyTwoBits, Math.Max(indices.Length, 1), BufferUsage.WriteOnly);
+            indexBuffer = new IndexBuffer(device, IndexElementSize.SixteenBits, Math.Max(indices.Length, 1), BufferUsage.WriteOnly);
             if (indices.Length > 0)
                 indexBuffer.SetData(indices);
 
