@@ -1,0 +1,159 @@
+using System;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+using ValdaLor;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// Tests of the engine's scene objects as the games build them: GameObjects on a board screen
+    /// loading Content/Tests/cube (a unit cube, tests/Content), their self movements, and the
+    /// terrain heights.
+    /// </summary>
+    public class ObjectsTests
+    {
+        private static GameObject Cube(Vector3 position, GameScreen screen)
+        {
+            Model model = Engine.Content.Load<Model>("Content/Tests/cube");
+            return new GameObject(ref model, position, BoundingBoxTypes.box, screen);
+        }
+
+        /// <summary>
+        /// Draws one engine frame into a render target and returns its pixels.
+        /// </summary>
+        private static Color[] DrawFrame(out int width)
+        {
+            GraphicsDevice device = Engine.GraphicsDevice;
+            width = device.Viewport.Width;
+            RenderTarget2D target = new RenderTarget2D(device, width, device.Viewport.Height, false,
+                SurfaceFormat.Color, DepthFormat.Depth24);
+            device.SetRenderTarget(target);
+            Engine.Draw(new GameTime(), ComponentOfType.All);
+            device.SetRenderTarget(null);
+            Color[] pixels = new Color[width * target.Height];
+            target.GetData(pixels);
+            target.Dispose();
+            return pixels;
+        }
+
+        #region Drawing
+
+        [Fact]
+        public void ObjectsSharingAModelDrawWithTheirOwnTextures()
+        {
+            using (GameRunner runner = new GameRunner(() => new EngineGame()))
+            {
+                runner.Frames();
+                GameScreen board = new GameScreen("Board");
+                // The camera at (0, 0, 10) looks at the origin: left cube left of the middle.
+                GameObject left = Cube(new Vector3(-1.5f, 0, 0), board);
+                GameObject right = Cube(new Vector3(1.5f, 0, 0), board);
+                GameObject hidden = Cube(new Vector3(0, 0, 0), board);
+                Assert.Same(left.Model, right.Model);
+                left.ChangeTextureTo(Engine.Content.Load<Texture2D>("Content/Tests/red"));
+                right.ChangeTextureTo(Engine.Content.Load<Texture2D>("Content/Tests/blue"));
+                hidden.Visible = false;
+
+                int width;
+                Color[] pixels = DrawFrame(out width);
+                int row = Engine.GraphicsDevice.Viewport.Height / 2 * width;
+                int leftX = (int)ScreenX(left.Position, width);
+                int rightX = (int)ScreenX(right.Position, width);
+
+                Assert.Equal(new Color(255, 0, 0), pixels[row + leftX]);
+                Assert.Equal(new Color(0, 0, 255), pixels[row + rightX]);
+                Assert.Equal(Color.Black, pixels[row + width / 2]);
+            }
+        }
+
+        /// <summary>
+        /// The screen column of a point on the camera's view.
+        /// </summary>
+        private static float ScreenX(Vector3 point, int width)
+        {
+            Camera camera = Engine.Services.GetService<Camera>();
+            Vector4 clip = Vector4.Transform(point, camera.ViewMatrix * camera.ProjectionMatrix);
+            return (clip.X / clip.W + 1) * width / 2;
+        }
+
+        #endregion
+
+        #region Self movement
+
+        [Fact]
+        public void SelfMovementTurnsItsObjectEachUpdateOnlyWhileRotationIsOn()
+        {
+            using (GameRunner runner = new GameRunner(() => new EngineGame()))
+            {
+                runner.Frames();
+                GameScreen board = new GameScreen("Board");
+                GameObject hero = Cube(new Vector3(1, 2, 3), board);
+                // As the hero's: no screen given, so it joins the hero's screen.
+                BasicSelfMovement spin = new BasicSelfMovement(hero, SelfMovementTypes.Forward);
+                spin.Rotation = new Vector3(0, 0.1f, 0);
+                spin.RotationOn = false;
+                runner.Frames(2);
+                Assert.Equal(Vector3.Zero, hero.EulerRotation);
+
+                spin.RotationOn = true;
+                runner.Frames(3);
+                Assert.Equal(0.3f, hero.EulerRotation.Y, 4);
+
+                spin.RotationOn = false;
+                runner.Frames(2);
+                Assert.Equal(0.3f, hero.EulerRotation.Y, 4);
+                Assert.Equal(new Vector3(1, 2, 3), hero.Position);
+            }
+        }
+
+        [Fact]
+        public void SelfMovementWobblesWhileWobbleIsOnAndThenLeavesTheObject()
+        {
+            using (GameRunner runner = new GameRunner(() => new EngineGame()))
+            {
+                runner.Frames();
+                GameScreen board = new GameScreen("Board");
+                GameObject gift = Cube(Vector3.Zero, board);
+                BasicSelfMovement wobble = new BasicSelfMovement(gift, SelfMovementTypes.Jump);
+                wobble.WobbleIntensity = 0.3f;
+                wobble.WobbleOn = true;
+                runner.Frames();
+                float first = gift.EulerRotation.Z;
+                runner.Frames();
+                Assert.NotEqual(0, first);
+                Assert.NotEqual(first, gift.EulerRotation.Z);
+                Assert.InRange(Math.Abs(gift.EulerRotation.Z), 0, 0.3f);
+
+                wobble.WobbleOn = false;
+                Vector3 stopped = gift.EulerRotation;
+                runner.Frames(2);
+                Assert.Equal(stopped, gift.EulerRotation);
+            }
+        }
+
+        #endregion
+
+        #region Terrain
+
+        [Fact]
+        public void TerrainInfoGivesTheHeightOfTheTerrainBuilt()
+        {
+            using (GameRunner runner = new GameRunner(() => new EngineGame()))
+            {
+                runner.Frames();
+                GameScreen board = new GameScreen("Board");
+                // 3 by 3 pixels whose red value is 0, 51 and 102 in columns x = 0, 1 and 2.
+                Texture2D heightMap = Engine.Content.Load<Texture2D>("Content/Tests/heightmap");
+                new Terrain(heightMap, heightMap, 5, board);
+
+                Assert.Equal(1f, ValdaLor.Utilities.TerrainInfo.GetHeightAt(1, 1), 4);
+                Assert.Equal(1.5f, ValdaLor.Utilities.TerrainInfo.GetHeightAt(1.5f, 0.5f), 4);
+                Assert.Equal(0f, ValdaLor.Utilities.TerrainInfo.GetHeightAt(-5, 1));
+                runner.Frames();
+            }
+        }
+
+        #endregion
+    }
+}
