@@ -89,8 +89,10 @@ namespace Tests
                 runner.Frames();
                 GameScreen board = new GameScreen("Board");
                 GameObject hero = Cube(new Vector3(1, 2, 3), board);
-                // As the hero's: no screen given, so it joins the hero's screen.
+                // As the hero's: no screen given, so it is updated even while the hero's screen
+                // is hidden.
                 BasicSelfMovement spin = new BasicSelfMovement(hero, SelfMovementTypes.Forward);
+                board.Visible = false;
                 spin.Rotation = new Vector3(0, 0.1f, 0);
                 spin.RotationOn = false;
                 runner.Frames(2);

@@ -27,10 +27,9 @@ namespace ValdaLor
         #region Public Methods
 
         /// <summary>
-        /// The movement joins the screen of its scene object.
+        /// The movement joins the engine's background screen.
         /// </summary>
         public BasicMovement(GameObject sceneObject)
-            : base(sceneObject.parent)
         {
             this.sceneObject = sceneObject;
             safePosition = sceneObject.Position;

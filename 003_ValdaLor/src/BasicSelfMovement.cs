@@ -227,10 +227,10 @@ namespace ValdaLor
         #region Constructors
 
         /// <summary>
-        /// The movement joins the screen of its scene object.
+        /// Without a screen the movement joins the engine's background screen, which is always
+        /// updated, so it keeps moving its object on whichever screen that object is shown.
         /// </summary>
         public BasicSelfMovement(GameObject sceneObject, SelfMovementTypes type)
-            : base(sceneObject.parent)
         {
             this.sceneObject = sceneObject;
             selfMovementType = type;
@@ -255,8 +255,15 @@ namespace ValdaLor
             rotationAngle = (float)Math.Atan2(circlingPoint.Z - circlingCenter.Z, circlingPoint.X - circlingCenter.X);
         }
 
+        /// <summary>
+        /// Applies each movement that is on to the scene object; without a scene object nothing
+        /// moves.
+        /// </summary>
         public override void Update()
         {
+            if (sceneObject == null)
+                return;
+
             if (rotationOn)
             {
                 sceneObject.EulerRotation += rotation;
