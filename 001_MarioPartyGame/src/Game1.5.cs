@@ -506,15 +506,15 @@ namespace MarioPartyGame
 										threadFlag = true;
 										loadingContentThread = new Thread(delegate()
 											{
-												// The thread also registers its own abort on exit,
+												// The thread also lets itself end with the game on exit,
 												// so closing the game does not wait for loading to
 												// finish.
 												loadingContentThread.SetProcessorAffinity (5);
-												this.Exiting += delegate(object o, EventArgs e)
+												this.Exiting += delegate(object o, ExitingEventArgs e)
 												{
 													if (loadingContentThread != null)
 													{
-														loadingContentThread.Abort();
+														loadingContentThread.IsBackground = true;
 													}
 												};
 												Initialization(level);

@@ -558,8 +558,7 @@ namespace MarioPartyGame
 			Engine.GraphicsDevice.RenderState.DepthBufferEnable = true;
 			Engine.GraphicsDevice.RenderState.AlphaBlendEnable = false;
 			Engine.GraphicsDevice.RenderState.AlphaTestEnable = false;
-			Engine.GraphicsDevice.SamplerStates[0].AddressU = TextureAddressMode.Wrap;
-			Engine.GraphicsDevice.SamplerStates[0].AddressV = TextureAddressMode.Wrap;
+			Engine.GraphicsDevice.SamplerStates[0] = SamplerState.LinearWrap;
 		}
 		#endregion
 

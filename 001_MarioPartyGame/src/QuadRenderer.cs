@@ -19,7 +19,7 @@ class QuadRenderer
 
         GraphicsDevice device = Engine.GraphicsDevice;
 
-        vertexDecl = new VertexDeclaration(device, 
+        vertexDecl = new VertexDeclaration(
             VertexPositionTexture.VertexElements);
 
         verts = new VertexPositionTexture[4];

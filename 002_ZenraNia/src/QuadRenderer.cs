@@ -1,6 +1,5 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
-using ValdaLor.Xna;
 using ValdaLor;
 
 
@@ -21,7 +20,7 @@ class QuadRenderer
         game = g;
         GraphicsDevice device = Engine.GraphicsDevice;
 
-        vertexDecl = new VertexDeclaration(device, VertexPositionTexture.VertexElements);
+        vertexDecl = new VertexDeclaration(VertexPositionTexture.VertexElements);
         // Positions are placeholders that Render overwrites on each call. Only the texture
         // coordinates are fixed, and the corner (v1.X, v1.Y) maps to UV (0,1).
         verts = new VertexPositionTexture[] {

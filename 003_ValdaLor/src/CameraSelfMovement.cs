@@ -9,9 +9,6 @@ using Xclna.Xna.Animation;
 using Xclna.Xna.Animation.Misc;
 using Xclna.Xna.Animation360;
 
-using GeneralClasses.InputHandling;
-using GeneralClasses.HelperClasses;
-
 namespace ValdaLor
 {
     /// <summary>

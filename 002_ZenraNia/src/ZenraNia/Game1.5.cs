@@ -403,12 +403,12 @@ namespace ZenraNia
                                                 //Set the current thread affinity to processor 5.
                                                 loadingContentThread.SetProcessorAffinity(new int[] { 5 });
                                            
-                                                //Subscribing to game exiting and passing instructions to abort the thread.
-                                                this.Exiting += delegate(object s, EventArgs e)
+                                                //Subscribing to game exiting and letting the thread end with the game.
+                                                this.Exiting += delegate(object s, ExitingEventArgs e)
                                                 {
                                                     if(loadingContentThread != null)
                                                     {
-                                                        loadingContentThread.Abort();
+                                                        loadingContentThread.IsBackground = true;
                                                     }
                                                 };
 
