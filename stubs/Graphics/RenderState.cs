@@ -39,7 +39,7 @@ namespace Microsoft.Xna.Framework.Graphics
 
         public bool AlphaBlendEnable
         {
-            set { device.BlendState = value ? BlendState.AlphaBlend : BlendState.Opaque; }
+            set { device.BlendState = value ? BlendState.NonPremultiplied : BlendState.Opaque; }
         }
 
         public bool DepthBufferEnable

@@ -9,12 +9,12 @@ namespace Microsoft.Xna.Framework.Graphics
         extension(SpriteBatch spriteBatch)
         {
             /// <summary>
-            /// Begins with the sort mode. AlphaBlend is BlendState.AlphaBlend, which suits the
-            /// content pipeline's premultiplied textures and fonts; no state is saved.
+            /// Begins with the sort mode. 3.1's AlphaBlend blends by source alpha, as
+            /// BlendState.NonPremultiplied does, so a color's alpha fades a sprite; no state is saved.
             /// </summary>
             public void Begin(SpriteBlendMode blendMode, SpriteSortMode sortMode, SaveStateMode stateMode)
             {
-                spriteBatch.Begin(sortMode, BlendState.AlphaBlend);
+                spriteBatch.Begin(sortMode, BlendState.NonPremultiplied);
             }
         }
     }
