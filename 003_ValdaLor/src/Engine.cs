@@ -93,7 +93,7 @@ namespace ValdaLor
         /// <summary>
         /// The game's Sound component, shared with the menus.
         /// </summary>
-        public static Component GameSound { get; set; }
+        public static Sound GameSound { get; set; }
 
         public static GamepadDevice GamePadDevice { get; set; }
 
