@@ -631,6 +631,9 @@ namespace MarioPartyGame
             // Initialize runs, so base.Initialize starts it together with the other components;
             // the Guide and gamer services depend on it being running.
             Components.Add(new Microsoft.Xna.Framework.GamerServices.GamerServicesComponent(this));
+            // The keyboard pad is plugged in here, before Initialize, where MonoGame opens the
+            // connected controllers.
+            Components.Add(new KeyboardGamePad(this));
         }
 
         #endregion

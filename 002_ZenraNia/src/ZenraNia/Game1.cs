@@ -594,6 +594,10 @@ namespace ZenraNia
             // Guide and gamer-profile calls fail at run time.
             Components.Add(new GamerServicesComponent(this));
             #endregion
+
+            // The keyboard pad is plugged in here, before Initialize, where MonoGame opens the
+            // connected controllers.
+            Components.Add(new KeyboardGamePad(this));
         }
 
         /// <summary>
