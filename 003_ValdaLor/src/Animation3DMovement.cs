@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Xclna.Xna.Animation;
-using Xclna.Xna.Animation.Streaming;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Microsoft.Xna.Framework;
 using Xclna.Xna.Animation;
-using Xclna.Xna.Animation360;
 
 namespace ValdaLor
 {

@@ -5,8 +5,6 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 
 using Xclna.Xna.Animation;
-using Xclna.Xna.Animation.Misc;
-using Xclna.Xna.Animation360;
 
 using ValdaLor;
 

@@ -6,8 +6,6 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 
 using Xclna.Xna.Animation;
-using Xclna.Xna.Animation.Misc;
-using Xclna.Xna.Animation360;
 
 using GeneralClasses.InputHandling;
 using GeneralClasses.HelperClasses;

@@ -1,0 +1,34 @@
+// Stands in for AnimationInfo of the Xclna animation library (Xclna.Xna.Animation), which no
+// package registry serves.
+using System;
+
+namespace Xclna.Xna.Animation
+{
+    /// <summary>
+    /// One animation clip of a model. MonoGame's model processor keeps a model's bones but not its
+    /// clips, so a clip here holds no keyframes and takes no time: it keeps the bones as the model
+    /// was built.
+    /// </summary>
+    public class AnimationInfo
+    {
+        private string name;
+
+        public AnimationInfo(string name)
+        {
+            this.name = name;
+        }
+
+        public string Name
+        {
+            get { return name; }
+        }
+
+        /// <summary>
+        /// Length of the clip in ticks.
+        /// </summary>
+        public long Duration
+        {
+            get { return 0; }
+        }
+    }
+}
