@@ -91,7 +91,7 @@ namespace ValdaLor
             gamePad = Engine.Services.GetService<GamepadDevice>();
         }
         /// <summary>
-        /// This overload takes the parent screen explicitly and does not look up the input devices.
+        /// This overload takes the parent screen explicitly.
         /// </summary>
         public Animation3DMovement(AnimationGameObject sceneObject, GameScreen parent)
             : base(parent)
@@ -105,6 +105,9 @@ namespace ValdaLor
 
             // Set up the basic movement
             SetUpBasic3DMovement();
+            // Get the default game input devices (Keyboard And Gamepad only)
+            keyBoard = Engine.Services.GetService<KeyboardDevice>();
+            gamePad = Engine.Services.GetService<GamepadDevice>();
         }
         private bool IsSourceObjectCollided()
         {
