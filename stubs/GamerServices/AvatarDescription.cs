@@ -23,13 +23,5 @@ namespace Microsoft.Xna.Framework.GamerServices
         {
             return new AvatarDescription((AvatarBodyType)Random.Shared.Next(2));
         }
-
-        /// <summary>
-        /// A description of the given body type.
-        /// </summary>
-        public static AvatarDescription CreateRandom(AvatarBodyType bodyType)
-        {
-            return new AvatarDescription(bodyType);
-        }
     }
 }

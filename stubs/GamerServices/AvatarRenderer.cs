@@ -12,7 +12,7 @@ namespace Microsoft.Xna.Framework.GamerServices
     /// origin) at World with View and Projection, on the graphics device of the game that added
     /// the GamerServicesComponent. The device work waits for the first Draw.
     /// </summary>
-    public class AvatarRenderer : IDisposable
+    public class AvatarRenderer
     {
         /// <summary>
         /// Triangles of the figure in its own space, shared by all renderers.
@@ -50,13 +50,6 @@ namespace Microsoft.Xna.Framework.GamerServices
             device.DepthStencilState = DepthStencilState.Default;
             effect.CurrentTechnique.Passes[0].Apply();
             device.DrawUserPrimitives(PrimitiveType.TriangleList, figure, 0, figure.Length / 3);
-        }
-
-        public void Dispose()
-        {
-            if (effect != null)
-                effect.Dispose();
-            effect = null;
         }
 
         private static VertexPositionColor[] BuildFigure()
