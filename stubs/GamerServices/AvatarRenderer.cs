@@ -36,6 +36,9 @@ namespace Microsoft.Xna.Framework.GamerServices
         /// </summary>
         public void Draw()
         {
+            // As in XNA, avatars need the gamer services of a GamerServicesComponent.
+            if (GamerServicesComponent.CurrentGame == null)
+                throw new InvalidOperationException("Add a GamerServicesComponent to the game before drawing avatars.");
             GraphicsDevice device = GamerServicesComponent.CurrentGame.GraphicsDevice;
             if (effect == null)
             {
