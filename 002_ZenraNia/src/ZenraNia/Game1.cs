@@ -7,7 +7,6 @@ using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
-using Microsoft.Xna.Framework.Net;
 using ValdaLor;
 using System.Threading;
 
@@ -594,6 +593,10 @@ namespace ZenraNia
             // Guide and gamer-profile calls fail at run time.
             Components.Add(new GamerServicesComponent(this));
             #endregion
+
+            // The keyboard pad is plugged in here, before Initialize, where MonoGame opens the
+            // connected controllers.
+            Components.Add(new KeyboardGamePad(this));
         }
 
         /// <summary>
