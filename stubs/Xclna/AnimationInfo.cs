@@ -11,18 +11,6 @@ namespace Xclna.Xna.Animation
     /// </summary>
     public class AnimationInfo
     {
-        private string name;
-
-        public AnimationInfo(string name)
-        {
-            this.name = name;
-        }
-
-        public string Name
-        {
-            get { return name; }
-        }
-
         /// <summary>
         /// Length of the clip in ticks.
         /// </summary>

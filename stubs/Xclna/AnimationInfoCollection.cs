@@ -20,7 +20,7 @@ namespace Xclna.Xna.Animation
                 AnimationInfo info;
                 if (!animations.TryGetValue(name, out info))
                 {
-                    info = new AnimationInfo(name);
+                    info = new AnimationInfo();
                     animations.Add(name, info);
                 }
                 return info;
