@@ -2,6 +2,7 @@ using System;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using ValdaLor;
+using Xclna.Xna.Animation.Content;
 using Xunit;
 
 // Every game in this process shares the static Engine, Keyboard and graphics state.
@@ -13,7 +14,8 @@ namespace Tests
     /// Runs a Game frame by frame with Game.RunOneFrame (one Update and one Draw per frame; run
     /// the tests under Xvfb). The first frame initializes the game and calls its LoadContent.
     /// The engine's screens and flags are reset before the game is built, so screens of earlier
-    /// tests' games are neither updated nor drawn.
+    /// tests' games are neither updated nor drawn, and the content reader the animation library
+    /// registers on loading, which MonoGame forgets with each disposed game, is registered again.
     /// </summary>
     public sealed class GameRunner : IDisposable
     {
@@ -53,6 +55,7 @@ namespace Tests
 
         public static void ResetEngine()
         {
+            BasicPaletteEffectReader.Register();
             Engine.GameScreens.RemoveAll(screen => screen != Engine.BackgroundScreen);
             Engine.BackgroundScreen.components.Clear();
             Engine.BackgroundScreen.Visible = true;

@@ -14,8 +14,12 @@ namespace Xclna.Xna.Animation.Content
     /// </summary>
     public class BasicPaletteEffectReader : ContentTypeReader<BasicPaletteEffect>
     {
+        /// <summary>
+        /// Hands this reader to MonoGame for the SkinnedEffect of models. MonoGame forgets it when a
+        /// game is disposed, so a process that runs one game after another registers it again.
+        /// </summary>
         [ModuleInitializer]
-        internal static void Register()
+        public static void Register()
         {
             ContentTypeReaderManager.AddTypeCreator("Microsoft.Xna.Framework.Content.SkinnedEffectReader",
                 () => new BasicPaletteEffectReader());
