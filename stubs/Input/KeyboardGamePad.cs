@@ -18,14 +18,15 @@ namespace Microsoft.Xna.Framework.Input
 
         private const string SdlLibrary = "libSDL2-2.0.so.0";
 
-        // SDL_JOYSTICK_TYPE_GAMECONTROLLER, and SDL's controller buttons A..DpadRight.
+        // SDL_JOYSTICK_TYPE_GAMECONTROLLER. SDL maps the buttons of such a virtual joystick onto its
+        // controller buttons in their order, A to DpadRight.
         private const int GameControllerType = 1;
         private const int ButtonCount = 15;
 
         /// <summary>
         /// Keys of the keyboard and the SDL controller button each one presses: A = 0, DPad up,
-        /// down, left, right = 11 to 14. The games read no other key for these, and every other
-        /// step they read from the pad they also read from the keyboard.
+        /// down, left, right = 11 to 14. No code reads these keys itself, so none acts twice; the
+        /// other steps the games read from the pad they also read from the keyboard.
         /// </summary>
         private static readonly Keys[] keys = { Keys.U, Keys.I, Keys.K, Keys.J, Keys.L };
         private static readonly int[] buttons = { 0, 11, 12, 13, 14 };
