@@ -1,6 +1,7 @@
 using System;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Input;
 using ValdaLor;
 using Xunit;
 
@@ -13,10 +14,10 @@ namespace Tests
     /// </summary>
     public class ObjectsTests
     {
-        private static GameObject Cube(Vector3 position, GameScreen screen)
+        private static GameObject Cube(Vector3 position, GameScreen screen, BoundingBoxTypes type = BoundingBoxTypes.box)
         {
             Model model = Engine.Content.Load<Model>("Content/Tests/cube");
-            return new GameObject(ref model, position, BoundingBoxTypes.box, screen);
+            return new GameObject(ref model, position, type, screen);
         }
 
         /// <summary>
@@ -58,8 +59,8 @@ namespace Tests
                 int width;
                 Color[] pixels = DrawFrame(out width);
                 int row = Engine.GraphicsDevice.Viewport.Height / 2 * width;
-                int leftX = (int)ScreenX(left.Position, width);
-                int rightX = (int)ScreenX(right.Position, width);
+                int leftX = (int)ValdaLorUtilities.Convert3DTo2D(left.Position).X;
+                int rightX = (int)ValdaLorUtilities.Convert3DTo2D(right.Position).X;
 
                 Assert.Equal(new Color(255, 0, 0), pixels[row + leftX]);
                 Assert.Equal(new Color(0, 0, 255), pixels[row + rightX]);
@@ -67,14 +68,62 @@ namespace Tests
             }
         }
 
-        /// <summary>
-        /// The screen column of a point on the camera's view.
-        /// </summary>
-        private static float ScreenX(Vector3 point, int width)
+        #endregion
+
+        #region Bounds and picking
+
+        [Fact]
+        public void CollisionsFollowThePositionAndScaleOfTheObjects()
         {
-            Camera camera = Engine.Services.GetService<Camera>();
-            Vector4 clip = Vector4.Transform(point, camera.ViewMatrix * camera.ProjectionMatrix);
-            return (clip.X / clip.W + 1) * width / 2;
+            using (GameRunner runner = new GameRunner(() => new EngineGame()))
+            {
+                runner.Frames();
+                GameScreen board = new GameScreen("Board");
+                // Moving boxes are BoundingBoxSize wide around Position.
+                GameObject box = Cube(Vector3.Zero, board, BoundingBoxTypes.MovingBox);
+                GameObject other = Cube(new Vector3(3, 0, 0), board, BoundingBoxTypes.MovingBox);
+                box.BoundingBoxSize = other.BoundingBoxSize = Vector3.One;
+                Assert.Equal(CollisionType.None, ValdaLorUtilities.CheckCollisionTest(box, other));
+                other.Position -= new Vector3(2.2f, 0, 0);
+                Assert.Equal(CollisionType.Target, ValdaLorUtilities.CheckCollisionTest(box, other));
+                other.Visible = false;
+                Assert.Equal(CollisionType.None, ValdaLorUtilities.CheckCollisionTest(box, other));
+
+                // Spheres and static boxes are the model's bounds at its position and scale: the
+                // unit cube's sphere has a radius of about 0.87.
+                GameObject ball = Cube(new Vector3(0, 5, 0), board, BoundingBoxTypes.MovingSphere);
+                GameObject block = Cube(new Vector3(2.5f, 5, 0), board, BoundingBoxTypes.StaticSimpleBox);
+                Assert.Equal(CollisionType.None, ValdaLorUtilities.CheckCollisionTest(ball, block));
+                ball.Scale = new Vector3(2);
+                Assert.Equal(CollisionType.Target, ValdaLorUtilities.CheckCollisionTest(ball, block));
+                ball.Scale = Vector3.One;
+                block.Scale = new Vector3(3);
+                Assert.Equal(CollisionType.Target, ValdaLorUtilities.CheckCollisionTest(ball, block));
+            }
+        }
+
+        [Fact]
+        public void PickingPicksTheObjectUnderTheScreenPoint()
+        {
+            using (GameRunner runner = new GameRunner(() => new EngineGame()))
+            {
+                runner.Frames();
+                GameScreen question = new GameScreen("Question");
+                GameObject first = Cube(new Vector3(-2, 1, 0), question, BoundingBoxTypes.Circle);
+                GameObject second = Cube(new Vector3(2, -1, 0), question, BoundingBoxTypes.Circle);
+                first.BoundingBoxSize = second.BoundingBoxSize = Vector3.One;
+                Picking picking = new Picking(runner.Game, question);
+
+                Assert.Same(second, picking.PickObject(Click(ValdaLorUtilities.Convert3DTo2D(second.Position)), ButtonState.Pressed));
+                Assert.Same(first, picking.PickObject(Click(ValdaLorUtilities.Convert3DTo2D(first.Position)), ButtonState.Pressed));
+                Assert.Null(picking.PickObject(Click(ValdaLorUtilities.Convert3DTo2D(Vector3.Zero)), ButtonState.Pressed));
+            }
+        }
+
+        private static MouseState Click(Vector2 point)
+        {
+            return new MouseState((int)point.X, (int)point.Y, 0, ButtonState.Pressed, ButtonState.Released,
+                ButtonState.Released, ButtonState.Released, ButtonState.Released);
         }
 
         #endregion
