@@ -23,19 +23,27 @@ namespace Tests
         /// <summary>
         /// Draws one engine frame into a render target and returns its pixels.
         /// </summary>
-        private static Color[] DrawFrame(out int width)
+        private static Color[] DrawFrame()
         {
             GraphicsDevice device = Engine.GraphicsDevice;
-            width = device.Viewport.Width;
-            RenderTarget2D target = new RenderTarget2D(device, width, device.Viewport.Height, false,
+            RenderTarget2D target = new RenderTarget2D(device, device.Viewport.Width, device.Viewport.Height, false,
                 SurfaceFormat.Color, DepthFormat.Depth24);
             device.SetRenderTarget(target);
             Engine.Draw(new GameTime(), ComponentOfType.All);
             device.SetRenderTarget(null);
-            Color[] pixels = new Color[width * target.Height];
+            Color[] pixels = new Color[target.Width * target.Height];
             target.GetData(pixels);
             target.Dispose();
             return pixels;
+        }
+
+        /// <summary>
+        /// The drawn pixel where a point of the scene lands on the screen.
+        /// </summary>
+        private static Color PixelAt(Color[] pixels, Vector3 point)
+        {
+            Vector2 screen = ValdaLorUtilities.Convert3DTo2D(point);
+            return pixels[(int)screen.Y * Engine.GraphicsDevice.Viewport.Width + (int)screen.X];
         }
 
         #region Drawing
@@ -47,24 +55,48 @@ namespace Tests
             {
                 runner.Frames();
                 GameScreen board = new GameScreen("Board");
-                // The camera at (0, 0, 10) looks at the origin: left cube left of the middle.
+                // The camera at (0, 0, 10) looks at the origin.
                 GameObject left = Cube(new Vector3(-1.5f, 0, 0), board);
                 GameObject right = Cube(new Vector3(1.5f, 0, 0), board);
-                GameObject hidden = Cube(new Vector3(0, 0, 0), board);
+                GameObject plain = Cube(new Vector3(0, 2, 0), board);
+                GameObject hidden = Cube(Vector3.Zero, board);
                 Assert.Same(left.Model, right.Model);
                 left.ChangeTextureTo(Engine.Content.Load<Texture2D>("Content/Tests/red"));
                 right.ChangeTextureTo(Engine.Content.Load<Texture2D>("Content/Tests/blue"));
                 hidden.Visible = false;
 
-                int width;
-                Color[] pixels = DrawFrame(out width);
-                int row = Engine.GraphicsDevice.Viewport.Height / 2 * width;
-                int leftX = (int)ValdaLorUtilities.Convert3DTo2D(left.Position).X;
-                int rightX = (int)ValdaLorUtilities.Convert3DTo2D(right.Position).X;
+                Color[] pixels = DrawFrame();
+                Assert.Equal(new Color(255, 0, 0), PixelAt(pixels, left.Position));
+                Assert.Equal(new Color(0, 0, 255), PixelAt(pixels, right.Position));
+                // The model's own texture is white.
+                Assert.Equal(Color.White, PixelAt(pixels, plain.Position));
+                Assert.Equal(Color.Black, PixelAt(pixels, hidden.Position));
+            }
+        }
 
-                Assert.Equal(new Color(255, 0, 0), pixels[row + leftX]);
-                Assert.Equal(new Color(0, 0, 255), pixels[row + rightX]);
-                Assert.Equal(Color.Black, pixels[row + width / 2]);
+        [Fact]
+        public void AnEffectChangeKeepsTheObjectsTextureOnlyWhenAsked()
+        {
+            using (GameRunner runner = new GameRunner(() => new EngineGame()))
+            {
+                runner.Frames();
+                GameScreen board = new GameScreen("Board");
+                Texture2D red = Engine.Content.Load<Texture2D>("Content/Tests/red");
+                Texture2D blue = Engine.Content.Load<Texture2D>("Content/Tests/blue");
+                Effect singleLight = Engine.Content.Load<Effect>("Content/Tests/effect_SingleLight");
+                // As each level's blocks: the score texture, then the lit effect that keeps it.
+                GameObject block = Cube(new Vector3(-1.5f, 0, 0), board);
+                block.ChangeTextureTo(red);
+                singleLight.Parameters["Texture"].SetValue(blue);
+                block.ChangeEffectTo(singleLight, true);
+                // As the tree's: the effect brings the texture the game gave it when changed.
+                GameObject branch = Cube(new Vector3(1.5f, 0, 0), board);
+                branch.ChangeEffectTo(singleLight, false);
+                singleLight.Parameters["Texture"].SetValue(red);
+
+                Color[] pixels = DrawFrame();
+                Assert.Equal(new Color(255, 0, 0), PixelAt(pixels, block.Position));
+                Assert.Equal(new Color(0, 0, 255), PixelAt(pixels, branch.Position));
             }
         }
 

@@ -189,9 +189,26 @@ namespace ValdaLor
             {
                 for (int j = 0; j < model.Meshes[i].MeshParts.Count; j++)
                 {
-                    partEffects[k++] = model.Meshes[i].MeshParts[j].Effect.Clone();
+                    partEffects[k++] = CloneEffect(model.Meshes[i].MeshParts[j].Effect);
                 }
             }
+        }
+
+        /// <summary>
+        /// A copy of the effect with its parameter values. MonoGame's Clone copies the values of
+        /// every parameter but the textures, so those are copied here.
+        /// </summary>
+        private static Effect CloneEffect(Effect effect)
+        {
+            Effect clone = effect.Clone();
+            for (int i = 0; i < effect.Parameters.Count; i++)
+            {
+                if (effect.Parameters[i].ParameterType == EffectParameterType.Texture2D)
+                    clone.Parameters[i].SetValue(effect.Parameters[i].GetValueTexture2D());
+                else if (effect.Parameters[i].ParameterType == EffectParameterType.TextureCube)
+                    clone.Parameters[i].SetValue(effect.Parameters[i].GetValueTextureCube());
+            }
+            return clone;
         }
 
         /// <summary>
@@ -268,7 +285,7 @@ namespace ValdaLor
             {
                 customEffect.Dispose();
             }
-            customEffect = effect.Clone();
+            customEffect = CloneEffect(effect);
             this.keepTexture = keepTexture;
         }
 
