@@ -1,5 +1,7 @@
 using System;
+using System.Reflection;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Input;
 using ValdaLor;
 using Xunit;
@@ -61,6 +63,11 @@ namespace Tests
             Engine.LockGamePaddevice = false;
             Engine.GamePadDevice = null;
             Engine.GameSound = null;
+            // Disposing a Game shuts OpenAL down and MonoGame starts it only once per process, so
+            // it is started again for the next game's sounds.
+            typeof(SoundEffect).Assembly.GetType("Microsoft.Xna.Framework.Audio.OpenALSoundController")
+                .GetMethod("EnsureInitialized", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)
+                .Invoke(null, null);
         }
 
         public void Dispose()
