@@ -56,8 +56,13 @@ namespace ValdaLor
 
         #endregion Accessors
 
+        /// <summary>
+        /// The panel belongs to the screens it is assigned to, so it leaves the engine's
+        /// background screen that a component without a parent joins.
+        /// </summary>
         public GraphicsHUD(int rows)
         {
+            Engine.BackgroundScreen.components.Remove(this);
             this.rows = rows;
             entryList = new List<Entry>();
             entries = new Dictionary<string, Entry>();

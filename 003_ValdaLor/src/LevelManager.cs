@@ -14,7 +14,6 @@ namespace ValdaLor
     /// </summary>
     public class LevelManager : Component
     {
-        private Game game;
         private List<Level> levels;
         private GameScreen startScreen;
         private GameScreen endScreen;
@@ -98,9 +97,11 @@ namespace ValdaLor
 
         #endregion Accessors
 
+        /// <summary>
+        /// The engine runs the manager, so the game is not kept.
+        /// </summary>
         public LevelManager(Game game)
         {
-            this.game = game;
             levels = new List<Level>();
             startScreen = new GameScreen("LevelManagerStartScreen");
             startScreen.Visible = false;
@@ -158,11 +159,7 @@ namespace ValdaLor
                     }
                     else if (menuSystem.Update(Engine.GameTime.ElapsedGameTime.TotalMilliseconds) == null)
                     {
-                        // Esc on the start page leaves the game.
-                        if (menuSystem.ActiveScreen == menuSystem.StartScreen)
-                            game.Exit();
-                        else
-                            ActOnMenu();
+                        ActOnMenu();
                     }
                     else if (inGameMenu && Engine.StateOfGame == StateOfGame.startScreen)
                     {
@@ -248,6 +245,7 @@ namespace ValdaLor
 
         /// <summary>
         /// Acts on the item without a link that closed the menu: New Game, Load Game or Resume.
+        /// Esc on the start page also closes it; the game quits on the trigger that page set.
         /// </summary>
         private void ActOnMenu()
         {
