@@ -19,9 +19,10 @@ namespace ValdaLor
         #endregion
 
         /// <summary>
-        /// The movement joins the engine's background screen.
+        /// The movement joins the screen of its scene object.
         /// </summary>
         public BasicInPathMovement(GameObject sceneObject, GameObject targetObject, BasicInPathMovementTypes type)
+            : base(sceneObject.parent)
         {
             this.sceneObject = sceneObject;
             this.targetObject = targetObject;
@@ -30,12 +31,11 @@ namespace ValdaLor
 
         /// <summary>
         /// Linear moves the object toward the target until it reaches it. Circular moves it around
-        /// the target on the ground plane, keeping its distance. Without a scene object or a target
-        /// nothing moves.
+        /// the target on the ground plane, keeping its distance. Without a target nothing moves.
         /// </summary>
         public override void Update()
         {
-            if (sceneObject == null || targetObject == null)
+            if (targetObject == null)
                 return;
 
             Vector3 position = sceneObject.Position;

@@ -27,9 +27,10 @@ namespace ValdaLor
         #region Public Methods
 
         /// <summary>
-        /// The movement joins the engine's background screen.
+        /// The movement joins the screen of its scene object.
         /// </summary>
         public BasicMovement(GameObject sceneObject)
+            : base(sceneObject.parent)
         {
             this.sceneObject = sceneObject;
             safePosition = sceneObject.Position;
