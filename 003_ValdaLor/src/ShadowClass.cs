@@ -46,7 +46,7 @@ namespace ValdaLor
                     continue;
 
                 // The shadow lies a little above the ground so it is not hidden by it.
-                float groundHeight = ValdaLor.Utilities.TerrainInfo.GetHeightAt(sceneObject.Position.X, sceneObject.Position.Z) + 0.05f;
+                float groundHeight = terrain.GetHeightAt(sceneObject.Position.X, sceneObject.Position.Z) + 0.05f;
                 Matrix shadow = Matrix.CreateShadow(lightDirection, new Plane(Vector3.Up, -groundHeight));
                 Matrix world = sceneObject.World;
                 Model model = sceneObject.Model;

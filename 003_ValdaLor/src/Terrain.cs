@@ -98,7 +98,25 @@ namespace ValdaLor
             effect.TextureEnabled = true;
             effect.EnableDefaultLighting();
 
-            ValdaLor.Utilities.TerrainInfo.heights = heights;
+            ValdaLor.Utilities.TerrainInfo.terrain = this;
+        }
+
+        /// <summary>
+        /// The height at the world position (x, z), interpolated between the four nearest
+        /// height-map points; 0 outside the terrain.
+        /// </summary>
+        internal float GetHeightAt(float x, float z)
+        {
+            int x0 = (int)Math.Floor(x);
+            int z0 = (int)Math.Floor(z);
+            if (x0 < 0 || z0 < 0 || x0 >= heights.GetLength(0) - 1 || z0 >= heights.GetLength(1) - 1)
+                return 0;
+
+            float fx = x - x0;
+            float fz = z - z0;
+            float top = MathHelper.Lerp(heights[x0, z0], heights[x0 + 1, z0], fx);
+            float bottom = MathHelper.Lerp(heights[x0, z0 + 1], heights[x0 + 1, z0 + 1], fx);
+            return MathHelper.Lerp(top, bottom, fz);
         }
 
         public override void Draw()
