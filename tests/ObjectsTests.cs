@@ -1,6 +1,9 @@
 using System;
+using System.IO;
+using System.Text;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Input;
 using ValdaLor;
 using Xunit;
 
@@ -13,28 +16,69 @@ namespace Tests
     /// </summary>
     public class ObjectsTests
     {
-        private static GameObject Cube(Vector3 position, GameScreen screen)
+        private static GameObject Cube(Vector3 position, GameScreen screen, BoundingBoxTypes type = BoundingBoxTypes.box)
         {
             Model model = Engine.Content.Load<Model>("Content/Tests/cube");
-            return new GameObject(ref model, position, BoundingBoxTypes.box, screen);
+            return new GameObject(ref model, position, type, screen);
         }
 
         /// <summary>
         /// Draws one engine frame into a render target and returns its pixels.
         /// </summary>
-        private static Color[] DrawFrame(out int width)
+        private static Color[] DrawFrame()
         {
             GraphicsDevice device = Engine.GraphicsDevice;
-            width = device.Viewport.Width;
-            RenderTarget2D target = new RenderTarget2D(device, width, device.Viewport.Height, false,
+            RenderTarget2D target = new RenderTarget2D(device, device.Viewport.Width, device.Viewport.Height, false,
                 SurfaceFormat.Color, DepthFormat.Depth24);
             device.SetRenderTarget(target);
             Engine.Draw(new GameTime(), ComponentOfType.All);
             device.SetRenderTarget(null);
-            Color[] pixels = new Color[width * target.Height];
+            Color[] pixels = new Color[target.Width * target.Height];
             target.GetData(pixels);
             target.Dispose();
             return pixels;
+        }
+
+        /// <summary>
+        /// The drawn pixel where a point of the scene lands on the screen.
+        /// </summary>
+        private static Color PixelAt(Color[] pixels, Vector3 point)
+        {
+            Vector2 screen = ValdaLorUtilities.Convert3DTo2D(point);
+            return pixels[(int)screen.Y * Engine.GraphicsDevice.Viewport.Width + (int)screen.X];
+        }
+
+        /// <summary>
+        /// Writes a 1-pixel white cube map, loadable as TextureCube under assetName.
+        /// </summary>
+        private static void WriteTextureCube(string assetName)
+        {
+            MemoryStream body = new MemoryStream();
+            BinaryWriter writer = new BinaryWriter(body, Encoding.UTF8);
+            writer.Write7BitEncodedInt(1);
+            writer.Write("Microsoft.Xna.Framework.Content.TextureCubeReader");
+            writer.Write(0);
+            writer.Write7BitEncodedInt(0);
+            writer.Write7BitEncodedInt(1);
+            // Color format, size 1, one level, then each of the six faces.
+            writer.Write(0);
+            writer.Write(1);
+            writer.Write(1);
+            for (int face = 0; face < 6; face++)
+            {
+                writer.Write(4);
+                writer.Write(uint.MaxValue);
+            }
+            writer.Flush();
+            string path = Path.Combine(AppContext.BaseDirectory, assetName + ".xnb");
+            using (BinaryWriter file = new BinaryWriter(File.Create(path)))
+            {
+                file.Write(Encoding.ASCII.GetBytes("XNBd"));
+                file.Write((byte)5);
+                file.Write((byte)0);
+                file.Write((int)(10 + body.Length));
+                file.Write(body.ToArray());
+            }
         }
 
         #region Drawing
@@ -46,35 +90,165 @@ namespace Tests
             {
                 runner.Frames();
                 GameScreen board = new GameScreen("Board");
-                // The camera at (0, 0, 10) looks at the origin: left cube left of the middle.
+                // The camera at (0, 0, 10) looks at the origin.
                 GameObject left = Cube(new Vector3(-1.5f, 0, 0), board);
                 GameObject right = Cube(new Vector3(1.5f, 0, 0), board);
-                GameObject hidden = Cube(new Vector3(0, 0, 0), board);
+                GameObject plain = Cube(new Vector3(0, 2, 0), board);
+                GameObject hidden = Cube(Vector3.Zero, board);
                 Assert.Same(left.Model, right.Model);
                 left.ChangeTextureTo(Engine.Content.Load<Texture2D>("Content/Tests/red"));
                 right.ChangeTextureTo(Engine.Content.Load<Texture2D>("Content/Tests/blue"));
                 hidden.Visible = false;
 
-                int width;
-                Color[] pixels = DrawFrame(out width);
-                int row = Engine.GraphicsDevice.Viewport.Height / 2 * width;
-                int leftX = (int)ScreenX(left.Position, width);
-                int rightX = (int)ScreenX(right.Position, width);
-
-                Assert.Equal(new Color(255, 0, 0), pixels[row + leftX]);
-                Assert.Equal(new Color(0, 0, 255), pixels[row + rightX]);
-                Assert.Equal(Color.Black, pixels[row + width / 2]);
+                Color[] pixels = DrawFrame();
+                Assert.Equal(new Color(255, 0, 0), PixelAt(pixels, left.Position));
+                Assert.Equal(new Color(0, 0, 255), PixelAt(pixels, right.Position));
+                // The model's own texture is white.
+                Assert.Equal(Color.White, PixelAt(pixels, plain.Position));
+                Assert.Equal(Color.Black, PixelAt(pixels, hidden.Position));
             }
         }
 
-        /// <summary>
-        /// The screen column of a point on the camera's view.
-        /// </summary>
-        private static float ScreenX(Vector3 point, int width)
+        [Fact]
+        public void AnEffectChangeKeepsTheObjectsTextureOnlyWhenAsked()
         {
-            Camera camera = Engine.Services.GetService<Camera>();
-            Vector4 clip = Vector4.Transform(point, camera.ViewMatrix * camera.ProjectionMatrix);
-            return (clip.X / clip.W + 1) * width / 2;
+            using (GameRunner runner = new GameRunner(() => new EngineGame()))
+            {
+                runner.Frames();
+                GameScreen board = new GameScreen("Board");
+                Texture2D red = Engine.Content.Load<Texture2D>("Content/Tests/red");
+                Texture2D blue = Engine.Content.Load<Texture2D>("Content/Tests/blue");
+                Effect singleLight = Engine.Content.Load<Effect>("Content/Tests/effect_SingleLight");
+                // As each level's blocks: the score texture, then the lit effect that keeps it.
+                GameObject block = Cube(new Vector3(-1.5f, 0, 0), board);
+                block.ChangeTextureTo(red);
+                singleLight.Parameters["Texture"].SetValue(blue);
+                block.ChangeEffectTo(singleLight, true);
+                // As the tree's: the effect brings the texture the game gave it when changed.
+                GameObject branch = Cube(new Vector3(1.5f, 0, 0), board);
+                branch.ChangeEffectTo(singleLight, false);
+                singleLight.Parameters["Texture"].SetValue(red);
+
+                Color[] pixels = DrawFrame();
+                Assert.Equal(new Color(255, 0, 0), PixelAt(pixels, block.Position));
+                Assert.Equal(new Color(0, 0, 255), PixelAt(pixels, branch.Position));
+            }
+        }
+
+        #endregion
+
+        #region Bounds and picking
+
+        [Fact]
+        public void CollisionsFollowThePositionAndScaleOfTheObjects()
+        {
+            using (GameRunner runner = new GameRunner(() => new EngineGame()))
+            {
+                runner.Frames();
+                GameScreen board = new GameScreen("Board");
+                // Moving boxes are BoundingBoxSize wide around Position.
+                GameObject box = Cube(Vector3.Zero, board, BoundingBoxTypes.MovingBox);
+                GameObject other = Cube(new Vector3(3, 0, 0), board, BoundingBoxTypes.MovingBox);
+                box.BoundingBoxSize = other.BoundingBoxSize = Vector3.One;
+                Assert.Equal(CollisionType.None, ValdaLorUtilities.CheckCollisionTest(box, other));
+                other.Position -= new Vector3(2.2f, 0, 0);
+                Assert.Equal(CollisionType.Target, ValdaLorUtilities.CheckCollisionTest(box, other));
+                other.Visible = false;
+                Assert.Equal(CollisionType.None, ValdaLorUtilities.CheckCollisionTest(box, other));
+
+                // Spheres and static boxes are the model's bounds at its position and scale: the
+                // unit cube's sphere has a radius of about 0.87.
+                GameObject ball = Cube(new Vector3(0, 5, 0), board, BoundingBoxTypes.MovingSphere);
+                GameObject block = Cube(new Vector3(2.5f, 5, 0), board, BoundingBoxTypes.StaticSimpleBox);
+                Assert.Equal(CollisionType.None, ValdaLorUtilities.CheckCollisionTest(ball, block));
+                ball.Scale = new Vector3(2);
+                Assert.Equal(CollisionType.Target, ValdaLorUtilities.CheckCollisionTest(ball, block));
+                ball.Scale = Vector3.One;
+                block.Scale = new Vector3(3);
+                Assert.Equal(CollisionType.Target, ValdaLorUtilities.CheckCollisionTest(ball, block));
+            }
+        }
+
+        [Fact]
+        public void PickingPicksTheObjectUnderTheScreenPoint()
+        {
+            using (GameRunner runner = new GameRunner(() => new EngineGame()))
+            {
+                runner.Frames();
+                GameScreen question = new GameScreen("Question");
+                GameObject first = Cube(new Vector3(-2, 1, 0), question, BoundingBoxTypes.Circle);
+                GameObject second = Cube(new Vector3(2, -1, 0), question, BoundingBoxTypes.Circle);
+                first.BoundingBoxSize = second.BoundingBoxSize = Vector3.One;
+                Picking picking = new Picking(runner.Game, question);
+
+                Assert.Same(second, picking.PickObject(Click(ValdaLorUtilities.Convert3DTo2D(second.Position)), ButtonState.Pressed));
+                Assert.Same(first, picking.PickObject(Click(ValdaLorUtilities.Convert3DTo2D(first.Position)), ButtonState.Pressed));
+                Assert.Null(picking.PickObject(Click(ValdaLorUtilities.Convert3DTo2D(Vector3.Zero)), ButtonState.Pressed));
+            }
+        }
+
+        private static MouseState Click(Vector2 point)
+        {
+            return new MouseState((int)point.X, (int)point.Y, 0, ButtonState.Pressed, ButtonState.Released,
+                ButtonState.Released, ButtonState.Released, ButtonState.Released);
+        }
+
+        #endregion
+
+        #region Built from data
+
+        [Fact]
+        public void YObjectsBuildsEachObjectKindFromItsData()
+        {
+            using (GameRunner runner = new GameRunner(() => new EngineGame()))
+            {
+                runner.Frames();
+                WriteTextureCube("Content/Tests/sky");
+                GameScreen level = new GameScreen("Level");
+                // Entries are built in the order they are registered; movements name their
+                // objects, the shadow its terrain.
+                YObjects.RegisterObject(new GameObjectData { modelName = "Tests/cube", componentName = "Hero",
+                    position = new Vector3(1, 2, 3), scale = new Vector3(2), boundingBoxSize = new Vector3(4) }, typeof(GameObject), level);
+                YObjects.RegisterObject(new GameObjectData { modelName = "Tests/cube", componentName = "Chaser",
+                    position = new Vector3(10, 0, 10) }, typeof(GameObject), level);
+                YObjects.RegisterObject(new GameObjectData { modelName = "Tests/cube", componentName = "Follower",
+                    position = new Vector3(1, 2, -7) }, typeof(GameObject), level);
+                YObjects.RegisterObject(new TerrainData { heightMapName = "Tests/heightmap", textureName = "Tests/red",
+                    componentName = "Ground", heightScale = 5 }, typeof(Terrain), level);
+                YObjects.RegisterObject(new SkyBoxData { modelName = "Tests/cube", effectName = "Tests/SkyBoxEffect",
+                    textureCubeName = "Tests/sky", componentName = "Sky", size = 100 }, typeof(SkyBox), level);
+                YObjects.RegisterObject(new BasicSelfMovementData { sceneObjectName = "Hero", componentName = "Spin",
+                    rotationOn = true, rotation = new Vector3(0, 0.1f, 0) }, typeof(BasicSelfMovement), level);
+                BasicMovementData walk = new BasicMovementData { sceneObjectName = "Hero", componentName = "Walk" };
+                walk.AddCollisionTargets("Chaser");
+                YObjects.RegisterObject(walk, typeof(BasicMovement), level);
+                YObjects.RegisterObject(new BasicFreeMovementData { sceneObjectName = "Chaser", targetObjectName = "Hero",
+                    behaviourState = BehaviourState.Chase, componentName = "Chase", speed = 0.5f }, typeof(BasicFreeMovement), level);
+                YObjects.RegisterObject(new BasicInPathMovementData { sceneObjectName = "Follower", targetObjectName = "Hero",
+                    componentName = "Path" }, typeof(BasicInPathMovement), level);
+                YObjects.RegisterObject(new ShadowClassData { terrainName = "Ground", componentName = "Shadows" }, typeof(ShadowClass), level);
+
+                YObjects.InitializeObjects(level);
+
+                GameObject hero = YObjects.GetObject<GameObject>("Hero", level);
+                Assert.Equal(new Vector3(1, 2, 3), hero.Position);
+                Assert.Equal(new BoundingBox(new Vector3(-1, 0, 1), new Vector3(3, 4, 5)), hero.BoundingBox);
+                Assert.Equal(2f, hero.BoundingSphere.Radius / YObjects.GetObject<GameObject>("Chaser", level).BoundingSphere.Radius, 3);
+                Assert.Equal(1f, ValdaLor.Utilities.TerrainInfo.GetHeightAt(1, 1), 4);
+                Assert.Equal(100f, YObjects.GetObject<SkyBox>("Sky", level).Size);
+                Assert.NotNull(YObjects.GetObject<BasicMovement>("Walk", level));
+                Assert.NotNull(YObjects.GetObject<ShadowClass>("Shadows", level));
+                GameObject chaser = YObjects.GetObject<GameObject>("Chaser", level);
+                GameObject follower = YObjects.GetObject<GameObject>("Follower", level);
+                float chaserDistance = Vector3.Distance(chaser.Position, hero.Position);
+                float followerDistance = Vector3.Distance(follower.Position, hero.Position);
+
+                runner.Frames(3);
+                Assert.Equal(0.3f, hero.EulerRotation.Y, 4);
+                Assert.Equal(new Vector3(1, 2, 3), hero.Position);
+                Assert.True(Vector3.Distance(chaser.Position, hero.Position) < chaserDistance - 1);
+                Assert.Equal(followerDistance - 0.15f, Vector3.Distance(follower.Position, hero.Position), 3);
+            }
         }
 
         #endregion
