@@ -97,9 +97,9 @@ namespace ValdaLorExample
 
             cameraSelfMovement.CameraSelfMovementType = SelfCameraMovementTypes.Oscillating;
             cameraSelfMovement.OscPosition1 = new Vector3(32, 25, 60);
-            cameraSelfMovement.OscPosition2 = new Vector3(32, 15, 35);
+            cameraSelfMovement.OscPosition2 = new Vector3(32, 40, 95);
             cameraSelfMovement.OscIncr = 0.1f;
-            cameraSelfMovement.OscLimit = 250;
+            cameraSelfMovement.OscLimit = 300;
         }
 
         /// <summary>
