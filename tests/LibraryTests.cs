@@ -1,0 +1,173 @@
+using System;
+using System.Collections.Generic;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input;
+using ValdaLor;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// Tests of the engine's library jobs that neither game reaches, used as the engine's example
+    /// uses them: the animated object walked by the keys, the scripted camera and the camera's own
+    /// movement, and the event relay.
+    /// </summary>
+    public class LibraryTests
+    {
+        #region Animated object
+
+        [Fact]
+        public void AnimatedObjectBuiltFromDataWalksAndTurnsWithTheKeysAndStopsAtItsTarget()
+        {
+            using (GameRunner runner = new GameRunner(() => new EngineGame()))
+            {
+                runner.Frames();
+                // The movement reads the pad as well as the keyboard.
+                Engine.Services.AddService(typeof(GamepadDevice), new GamepadDevice(PlayerIndex.One));
+                GameScreen level = new GameScreen("Level");
+                YObjects.RegisterObject(new GameObjectData { modelName = "Tests/cube", componentName = "Wall",
+                    position = new Vector3(0, 0, -3), boundingBoxSize = Vector3.One }, typeof(GameObject), level);
+                YObjects.RegisterObject(new AnimationGameObjectData { game = runner.Game, modelName = "Tests/animated",
+                    effectFileName = "Tests/animatedEffect", componentName = "Hero" }, typeof(AnimationGameObject), level);
+                Animation3DMovementData walk = new Animation3DMovementData { sceneObjectName = "Hero", componentName = "Walk" };
+                walk.AddCollisionTargets("Wall");
+                YObjects.RegisterObject(walk, typeof(Animation3DMovement), level);
+                YObjects.InitializeObjects(level);
+                AnimationGameObject hero = YObjects.GetObject<AnimationGameObject>("Hero", level);
+                Animation3DMovement movement = YObjects.GetObject<Animation3DMovement>("Walk", level);
+
+                // W steps forward (-Z) by Speed on each update, Left turns by RotationSpeed.
+                TestKeyboard.Press(Keys.W);
+                runner.Frames(5);
+                Assert.Equal(-5 * movement.Speed, hero.Position.Z, 4);
+                Assert.Equal(0f, hero.Position.X);
+                TestKeyboard.Release(Keys.W);
+                TestKeyboard.Press(Keys.Left);
+                runner.Frames(4);
+                Assert.Equal(4 * movement.RotationSpeed, hero.Euler_Rotation, 4);
+
+                // The wall's box begins at Z = -2.5: the hero is held in front of it, stepped back
+                // after each move into it.
+                TestKeyboard.Release(Keys.Left);
+                TestKeyboard.Press(Keys.W);
+                runner.Frames(30);
+                Assert.InRange(hero.Position.Z, -2.5f, -2f);
+            }
+        }
+
+        #endregion
+
+        #region Camera
+
+        [Fact]
+        public void ScriptedCameraFollowsItsPathThenCirclesOnceAndStops()
+        {
+            using (GameRunner runner = new GameRunner(() => new EngineGame()))
+            {
+                runner.Frames();
+                Camera camera = Engine.Services.GetService<Camera>();
+                camera.Position = new Vector3(0, 0, 10);
+                // The data record is the scripting itself; the game runs it each frame.
+                CameraScriptingData script = new CameraScriptingData();
+                script.AddScriptingTypes(SelfCameraMovementTypes.MoveInPath, SelfCameraMovementTypes.Circling);
+                script.AddParametersForMoveInPath(1, new Vector3(0, 0, 5), new Vector3(5, 0, 5));
+                script.AddParametersForCircling(new Vector3(5, 0, 0), new Vector3(5, 0, 5), 0.5f, true, false);
+                script.SetScriptingActive();
+
+                // The path is walked one unit per frame, towards each point in turn.
+                runner.Frames(2);
+                script.UpdateCameraScripting();
+                Assert.Equal(new Vector3(0, 0, 8), camera.Position);
+
+                int circlingFrames = 0;
+                for (int frame = 0; frame < 100 && script.ScriptingActive; frame++)
+                {
+                    runner.Frames();
+                    if (script.CurrentScriptingStructure.currentScriptingType == SelfCameraMovementTypes.Circling)
+                    {
+                        circlingFrames++;
+                        Assert.Equal(5f, Vector3.Distance(camera.Position, new Vector3(5, 0, 0)), 3);
+                    }
+                    script.UpdateCameraScripting();
+                }
+                // Once around at half a radian per frame, then the script is over.
+                Assert.False(script.ScriptingActive);
+                Assert.InRange(circlingFrames, 12, 14);
+                Vector3 end = camera.Position;
+                runner.Frames(3);
+                Assert.Equal(end, camera.Position);
+            }
+        }
+
+        [Fact]
+        public void CameraSelfMovementMovesTheCameraOutToItsPositionAndOscillates()
+        {
+            using (GameRunner runner = new GameRunner(() => new EngineGame()))
+            {
+                runner.Frames();
+                Camera camera = Engine.Services.GetService<Camera>();
+                camera.Position = Vector3.Zero;
+                CameraSelfMovementData selfMovement = new CameraSelfMovementData();
+                selfMovement.CameraSelfMovementType = SelfCameraMovementTypes.Moveout;
+                selfMovement.MoveOutPosition = new Vector3(0, 10, 0);
+                selfMovement.MoveOutIncrement = 2;
+                selfMovement.MoveOutReset();
+
+                runner.Frames(2);
+                Assert.Equal(new Vector3(0, 4, 0), camera.Position);
+                runner.Frames(10);
+                Assert.False(selfMovement.MoveOutActive);
+                Assert.Equal(new Vector3(0, 8, 0), camera.Position);
+
+                // Oscillating moves towards the second position, then back for as many updates.
+                selfMovement.CameraSelfMovementType = SelfCameraMovementTypes.Oscillating;
+                selfMovement.OscPosition1 = new Vector3(0, 8, 0);
+                selfMovement.OscPosition2 = new Vector3(4, 8, 0);
+                selfMovement.OscIncr = 1;
+                selfMovement.OscLimit = 3;
+                selfMovement.OscillatingOn = true;
+                runner.Frames(3);
+                Assert.Equal(new Vector3(3, 8, 0), camera.Position);
+                runner.Frames(3);
+                Assert.Equal(new Vector3(0, 8, 0), camera.Position);
+            }
+        }
+
+        #endregion
+
+        #region Events
+
+        [Fact]
+        public void EventManagerRaisesEachEventToItsHandlersOnly()
+        {
+            List<string> raised = new List<string>();
+            EventHandler signIn = (sender, e) => raised.Add("SignIn");
+            EventHandler memoryOut = (sender, e) => raised.Add("MemoryOut");
+            EventHandler guideOn = (sender, e) => raised.Add("GuideOn");
+            EventManager.OnSignIn += signIn;
+            EventManager.OnMemoryOut += memoryOut;
+            EventManager.OnGuideOn += guideOn;
+            try
+            {
+                // Events without handlers are raised to nobody.
+                EventManager.SignOut();
+                EventManager.MemorySelect();
+                EventManager.ControllerSwitchedOff();
+                EventManager.GuideOn();
+                EventManager.SignIn();
+                EventManager.MemoryOut();
+                Assert.Equal(new[] { "GuideOn", "SignIn", "MemoryOut" }, raised);
+            }
+            finally
+            {
+                EventManager.OnSignIn -= signIn;
+                EventManager.OnMemoryOut -= memoryOut;
+                EventManager.OnGuideOn -= guideOn;
+            }
+            EventManager.SignIn();
+            Assert.Equal(3, raised.Count);
+        }
+
+        #endregion
+    }
+}
