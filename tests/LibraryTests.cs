@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
+using Microsoft.Xna.Framework.Media;
 using ValdaLor;
 using Xunit;
 
@@ -9,11 +11,69 @@ namespace Tests
 {
     /// <summary>
     /// Tests of the engine's library jobs that neither game reaches, used as the engine's example
-    /// uses them: the animated object walked by the keys, the scripted camera and the camera's own
-    /// movement, and the event relay.
+    /// uses them: the water and the screen kinds built from data, the animated object walked by the
+    /// keys, the scripted camera and the camera's own movement, and the event relay.
     /// </summary>
     public class LibraryTests
     {
+        /// <summary>
+        /// The pixel the engine's last Draw left on the back buffer at a screen point.
+        /// </summary>
+        private static Color PixelAt(Vector2 point)
+        {
+            Color[] pixel = new Color[1];
+            Engine.GraphicsDevice.GetBackBufferData(new Rectangle((int)point.X, (int)point.Y, 1, 1), pixel, 0, 1);
+            return pixel[0];
+        }
+
+        #region Built from data
+
+        [Fact]
+        public void YObjectsBuildsTheWaterAndTheScreenKindsFromTheirData()
+        {
+            using (GameRunner runner = new GameRunner(() => new EngineGame()))
+            {
+                runner.Frames();
+                SpriteFont font = Engine.Content.Load<SpriteFont>("Content/Fonts/DialogFont");
+                FontManager fonts = new FontManager();
+                fonts.Add("DialogFont", ref font);
+                Engine.Services.AddService(typeof(FontManager), fonts);
+                Engine.DrawingSpriteVisible = true;
+                // The water draws a sky box around itself; the camera looks at the water from inside it.
+                Camera camera = Engine.Services.GetService<Camera>();
+                camera.Position = new Vector3(8, 5, 6);
+                camera.LookAt = new Vector3(8, 2, -4);
+                GameScreen level = new GameScreen("Level");
+                YObjects.RegisterObject(new WaterClassData { componentName = "Water", width = 16, length = 16, waterHeight = 2 },
+                    typeof(WaterClass), level);
+                YObjects.RegisterObject(new ParticleSystemData { settingName = "Shaders/SnowSettings", componentName = "Snow" },
+                    typeof(ParticleSystem), level);
+                YObjects.RegisterObject(new SoundData { backGroundSound = "BackgroundAudio/mpBackground2", componentName = "Music" },
+                    typeof(Sound), level);
+                YObjects.RegisterObject(new DialogData { backgroundTextureName = "Tests/red", message = "", componentName = "Message" },
+                    typeof(Dialog), level);
+                YObjects.RegisterObject(new HelpWindowData { windowTextureName = "Content/Tests/blue", font = font,
+                    windowSize = new Rectangle(0, 100, 20, 20), windowText = "", displayHelpWindow = true, componentName = "Help" }, typeof(HelpWindow), level);
+                YObjects.RegisterObject(new DrawingSpritesData { textureName = "Tests/red", componentName = "Logo" },
+                    typeof(DrawingSprites), level);
+                YObjects.InitializeObjects(level);
+
+                Assert.Equal(MediaState.Playing, MediaPlayer.State);
+                Assert.NotNull(YObjects.GetObject<ParticleSystem>("Snow", level));
+                runner.Frames();
+                Engine.Draw(Engine.GameTime, ComponentOfType.All);
+                // The water surface at its height shows its bump map; the dialog is centred, the
+                // help window fills its rectangle and the sprite sits at the top left.
+                Assert.Equal(Color.Blue, PixelAt(ValdaLorUtilities.Convert3DTo2D(new Vector3(4, 2, -4))));
+                Assert.Equal(Color.Red, PixelAt(new Vector2(Engine.GraphicsDevice.Viewport.Width / 2, Engine.GraphicsDevice.Viewport.Height / 2)));
+                Assert.Equal(Color.Blue, PixelAt(new Vector2(10, 110)));
+                Assert.Equal(Color.Red, PixelAt(Vector2.Zero));
+                MediaPlayer.Stop();
+            }
+        }
+
+        #endregion
+
         #region Animated object
 
         [Fact]
