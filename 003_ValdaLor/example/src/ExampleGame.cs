@@ -1,7 +1,6 @@
 using System;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
-using Microsoft.Xna.Framework.Input;
 using ValdaLor;
 
 namespace ValdaLorExample
@@ -236,7 +235,6 @@ namespace ValdaLorExample
             YObjects.RegisterObject(cameraScripting, typeof(CameraScripting), sceneScreen);
 
             cameraSelfMovement = new CameraSelfMovementData();
-            cameraSelfMovement.Name = "CameraSelfMovement";
             YObjects.RegisterObject(cameraSelfMovement, typeof(CameraSelfMovement), sceneScreen);
         }
 
