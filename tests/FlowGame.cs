@@ -51,6 +51,7 @@ namespace Tests
             menu.MenuScreens[0].AddMenuItem("Play Game", menu.MenuScreens[1]);
             menu.MenuScreens[0].AddMenuItem("Options", menu.MenuScreens[2]);
             menu.MenuScreens[1].AddMenuItem("New Game", null, MenuState.SelectLevel, StateOfGame.paused);
+            menu.MenuScreens[1].AddMenuItem("Load Game", null, MenuState.LevelScreen, StateOfGame.paused);
             menu.MenuScreens[2].AddMenuItem("How To Play?", menu.MenuScreens[4]);
             menu.MenuScreens[2].AddMenuItem("Controls", menu.MenuScreens[5]);
             menu.MenuScreens[2].AddMenuItem("Settings", menu.MenuScreens[7]);

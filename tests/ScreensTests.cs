@@ -173,24 +173,41 @@ namespace Tests
         }
 
         [Fact]
-        public void BackToMenuAsksFirstThenLeavesTheLevelForTheMenu()
+        public void BackToMenuAsksToLeaveAndToSaveAndLoadGameStartsAtTheSavedLevel()
         {
             using (GameRunner runner = new GameRunner(() => new FlowGame()))
             {
                 FlowGame game = StartLevelOne(runner);
+                game.levels[0].LevelThresholdReached = true;
+                runner.Frames();
+                runner.Tap(Keys.Enter);
+                runner.Tap(Keys.Enter);
                 runner.Tap(Keys.Escape);
                 Settle(runner, game);
                 Choose(runner, game, 2);
                 Assert.True(LevelManager.confirmExit);
 
                 runner.Tap(Keys.Enter);
+                Assert.True(LevelManager.confirmExit);
+                runner.Tap(Keys.Enter);
                 Assert.False(LevelManager.confirmExit);
+                Assert.Equal(SaveProfileData.Save, LevelManager.saveProfileData);
                 Assert.True(LevelManager.IsBacktoMenuCalled);
+                Assert.False(game.levels[1][1].Visible);
                 Assert.Same(game.levelManager.MenuSystem.StartScreen, game.levelManager.MenuSystem.ActiveScreen);
                 Assert.Equal(LevelManagerState.Donefor, game.levelManager.levelManagerState);
                 runner.Frames();
                 Assert.Equal(LevelManagerState.MenuScreen, game.levelManager.levelManagerState);
                 LevelManager.IsBacktoMenuCalled = false;
+
+                Settle(runner, game);
+                runner.Tap(Keys.Enter);
+                Settle(runner, game);
+                Choose(runner, game, 0);
+                runner.Tap(Keys.Down);
+                runner.Tap(Keys.Enter);
+                Assert.Equal(GameSelection.LoadGame, LevelManager.gameSelection);
+                Assert.True(game.levels[1][0].Visible);
             }
         }
 

@@ -24,6 +24,10 @@ namespace ValdaLor
         /// True while the menu is shown over a level that is being played.
         /// </summary>
         private bool inGameMenu;
+        /// <summary>
+        /// True once the player has agreed to leave, while the prompt asks whether to save.
+        /// </summary>
+        private bool askSave;
         public LevelManagerState levelManagerState;
 
         private static int startLevelIndex = 1;
@@ -34,10 +38,14 @@ namespace ValdaLor
         /// </summary>
         public static GameSelection gameSelection;
         /// <summary>
-        /// True while the prompt asks whether to leave the level for the menu; the game then calls
-        /// Draw.
+        /// True while the prompt asks whether to leave the level for the menu, and then whether to
+        /// save; the game then calls Draw.
         /// </summary>
         public static bool confirmExit;
+        /// <summary>
+        /// Taken once the save question is answered, with the answer in saveProfileData, until
+        /// the menu is back; a save is shown by Draw meanwhile.
+        /// </summary>
         public static SaveDecision saveDecision;
         public static SaveProfileData saveProfileData;
 
@@ -231,6 +239,8 @@ namespace ValdaLor
                     if (!endScreen.Visible)
                     {
                         // The session is over and the game has had one frame to see it.
+                        saveDecision = SaveDecision.Pending;
+                        saveProfileData = SaveProfileData.None;
                         levelManagerState = LevelManagerState.MenuScreen;
                     }
                     else if (enter)
@@ -275,28 +285,44 @@ namespace ValdaLor
             }
         }
 
-
         /// <summary>
-        /// Enter leaves the level for the menu, Esc returns to the pause menu.
+        /// Enter agrees to leave the level and Esc returns to the pause menu; then Enter saves the
+        /// progress, so Load Game starts again at this level, and Esc leaves without saving.
         /// </summary>
         private void UpdateExitPrompt()
         {
-            if (Engine.TriggerState == TriggerStates.EnterReleased)
+            bool yes = Engine.TriggerState == TriggerStates.EnterReleased;
+            bool no = Engine.TriggerState == TriggerStates.EscReleased;
+            if (!askSave)
             {
-                confirmExit = false;
-                menuSystem.blocksUpdate = false;
-                menuSystem.MenuState = MenuState.None;
+                if (yes)
+                {
+                    askSave = true;
+                }
+                else if (no)
+                {
+                    CloseExitPrompt();
+                    Engine.StateOfGame = StateOfGame.Pause;
+                }
+            }
+            else if (yes || no)
+            {
+                askSave = false;
+                CloseExitPrompt();
+                saveDecision = SaveDecision.Taken;
+                saveProfileData = yes ? SaveProfileData.Save : SaveProfileData.DontSave;
+                if (yes)
+                    startLevelIndex = currentLevelIndex + 1;
                 isBacktoMenuCalled = true;
                 levels[currentLevelIndex].Initialized = false;
                 OpenMenu();
             }
-            else if (Engine.TriggerState == TriggerStates.EscReleased)
-            {
-                confirmExit = false;
-                menuSystem.blocksUpdate = false;
-                menuSystem.MenuState = MenuState.None;
-                Engine.StateOfGame = StateOfGame.Pause;
-            }
+        }
+
+        private void CloseExitPrompt()
+        {
+            confirmExit = false;
+            menuSystem.blocksUpdate = false;
         }
 
         private void ShowLevelStart()
@@ -350,18 +376,25 @@ namespace ValdaLor
         }
 
         /// <summary>
-        /// Draws the prompt the manager has raised into the SpriteBatch the game has begun.
+        /// Draws the prompt the manager has raised, or the note of a save, into the SpriteBatch
+        /// the game has begun.
         /// </summary>
         public new void Draw()
         {
-            if (!confirmExit)
+            string question;
+            if (confirmExit)
+                question = askSave ? "Save your progress?" : "Leave the level for the menu?";
+            else if (saveDecision == SaveDecision.Taken && saveProfileData == SaveProfileData.Save)
+                question = "Progress saved.";
+            else
                 return;
             SpriteFont font = Engine.Services.GetService<FontManager>().GetFont();
             Viewport viewport = Engine.GraphicsDevice.Viewport;
             Rectangle box = new Rectangle(viewport.Width / 4, viewport.Height / 3, viewport.Width / 2, viewport.Height / 3);
             Engine.SpriteBatch.Draw(background, box, Color.White);
-            Engine.SpriteBatch.DrawString(font, "Leave the level for the menu?", new Vector2(box.X + 40, box.Y + 40), Color.Black);
-            Engine.SpriteBatch.DrawString(font, "Enter: Yes     Esc: No", new Vector2(box.X + 40, box.Bottom - 80), Color.Black);
+            Engine.SpriteBatch.DrawString(font, question, new Vector2(box.X + 40, box.Y + 40), Color.Black);
+            if (confirmExit)
+                Engine.SpriteBatch.DrawString(font, "Enter: Yes     Esc: No", new Vector2(box.X + 40, box.Bottom - 80), Color.Black);
         }
     }
 }
