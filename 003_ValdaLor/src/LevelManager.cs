@@ -186,7 +186,6 @@ namespace ValdaLor
                 case LevelManagerState.LevelMenuScreen:
                     if (enter)
                     {
-                        level[0].Visible = false;
                         StartGameplay(level);
                     }
                     break;
@@ -194,15 +193,13 @@ namespace ValdaLor
                     if (level.LevelThresholdReached)
                     {
                         level.LevelThresholdReached = false;
-                        level[1].Visible = false;
-                        level[2].Visible = true;
+                        level.SetScreenActive(2);
                         levelManagerState = LevelManagerState.EndScreen;
                     }
                     else if (level.LevelIncomplete)
                     {
                         level.LevelIncomplete = false;
-                        level[1].Visible = false;
-                        level[3].Visible = true;
+                        level.SetScreenActive(3);
                         levelManagerState = LevelManagerState.EndScreen;
                     }
                     else if (Engine.TriggerState == TriggerStates.EscReleased || Engine.TriggerState == TriggerStates.StartReleased)
@@ -211,12 +208,13 @@ namespace ValdaLor
                     }
                     break;
                 case LevelManagerState.EndScreen:
-                    if (level[3].Visible)
+                    if (level.GetCurrentScreen() == level[3])
                     {
-                        // The incomplete page retries the same level on Space.
+                        // The incomplete page retries the same level on Space, with the lives it
+                        // started with.
                         if (Engine.TriggerState == TriggerStates.SpaceReleased)
                         {
-                            level[3].Visible = false;
+                            level.Lives = level.LevelStartLives;
                             StartGameplay(level);
                         }
                     }
@@ -280,7 +278,7 @@ namespace ValdaLor
             else if (inGameMenu && menuState == MenuState.Off)
             {
                 CloseMenu();
-                levels[currentLevelIndex][1].Visible = true;
+                levels[currentLevelIndex].SetScreenActive(1);
                 levelManagerState = LevelManagerState.GameScreen;
             }
         }
@@ -327,7 +325,7 @@ namespace ValdaLor
 
         private void ShowLevelStart()
         {
-            levels[currentLevelIndex][0].Visible = true;
+            levels[currentLevelIndex].SetScreenActive(0);
             levelManagerState = LevelManagerState.LevelMenuScreen;
         }
 
@@ -336,7 +334,7 @@ namespace ValdaLor
         /// </summary>
         private void StartGameplay(Level level)
         {
-            level[1].Visible = true;
+            level.SetScreenActive(1);
             level.Initialized = true;
             Engine.StateOfGame = StateOfGame.GameScreen;
             levelManagerState = LevelManagerState.GameScreen;
