@@ -138,7 +138,7 @@ namespace ValdaLor
         /// <summary>
         /// Adds a page at the next index of MenuScreens; the pages are found by that index.
         /// </summary>
-        public MenuScreen AddMenuScreen(ref SpriteFont font, string title, bool selectionEnable,
+        public void AddMenuScreen(ref SpriteFont font, string title, bool selectionEnable,
             bool backEnable, string selectionText, Texture2D background, bool isStaticPage)
         {
             MenuScreen menuScreen = new MenuScreen(this, font, title, selectionEnable, backEnable,
@@ -146,7 +146,6 @@ namespace ValdaLor
             menuScreen.name = title;
             menuScreen.isStaticPage = isStaticPage;
             menuScreens.Add(menuScreen);
-            return menuScreen;
         }
 
         /// <summary>

@@ -19,6 +19,8 @@ namespace ValdaLor
         private Vector2 startSize;
         private Vector2 endSize;
         private List<Particle> particles;
+        private VertexPositionColorTexture[] vertices;
+        private short[] indices;
         private BasicEffect effect;
         private static Random random = new Random();
 
@@ -64,6 +66,18 @@ namespace ValdaLor
             startSize = settings.StartSize;
             endSize = settings.EndSize;
             particles = new List<Particle>();
+            // Four corners and two triangles for every particle that can be alive.
+            vertices = new VertexPositionColorTexture[settings.MaxParticles * 4];
+            indices = new short[settings.MaxParticles * 6];
+            for (int i = 0; i < settings.MaxParticles; i++)
+            {
+                indices[i * 6] = (short)(i * 4);
+                indices[i * 6 + 1] = (short)(i * 4 + 1);
+                indices[i * 6 + 2] = (short)(i * 4 + 2);
+                indices[i * 6 + 3] = (short)(i * 4);
+                indices[i * 6 + 4] = (short)(i * 4 + 2);
+                indices[i * 6 + 5] = (short)(i * 4 + 3);
+            }
             effect = new BasicEffect(Engine.GraphicsDevice);
             effect.TextureEnabled = true;
             effect.VertexColorEnabled = true;
@@ -133,8 +147,6 @@ namespace ValdaLor
                 return;
             Camera camera = Engine.Services.GetService<Camera>();
             Matrix cameraWorld = Matrix.Invert(camera.ViewMatrix);
-            VertexPositionColorTexture[] vertices = new VertexPositionColorTexture[particles.Count * 4];
-            short[] indices = new short[particles.Count * 6];
             for (int i = 0; i < particles.Count; i++)
             {
                 Particle particle = particles[i];
@@ -149,12 +161,6 @@ namespace ValdaLor
                 vertices[i * 4 + 1] = new VertexPositionColorTexture(particle.position + right + up, color, new Vector2(1, 0));
                 vertices[i * 4 + 2] = new VertexPositionColorTexture(particle.position + right - up, color, new Vector2(1, 1));
                 vertices[i * 4 + 3] = new VertexPositionColorTexture(particle.position - right - up, color, new Vector2(0, 1));
-                indices[i * 6] = (short)(i * 4);
-                indices[i * 6 + 1] = (short)(i * 4 + 1);
-                indices[i * 6 + 2] = (short)(i * 4 + 2);
-                indices[i * 6 + 3] = (short)(i * 4);
-                indices[i * 6 + 4] = (short)(i * 4 + 2);
-                indices[i * 6 + 5] = (short)(i * 4 + 3);
             }
             GraphicsDevice device = Engine.GraphicsDevice;
             BlendState blendState = device.BlendState;
@@ -167,7 +173,7 @@ namespace ValdaLor
             effect.Projection = camera.ProjectionMatrix;
             effect.Texture = texture;
             effect.CurrentTechnique.Passes[0].Apply();
-            device.DrawUserIndexedPrimitives(PrimitiveType.TriangleList, vertices, 0, vertices.Length, indices, 0, particles.Count * 2);
+            device.DrawUserIndexedPrimitives(PrimitiveType.TriangleList, vertices, 0, particles.Count * 4, indices, 0, particles.Count * 2);
             device.BlendState = blendState;
             device.DepthStencilState = depthStencilState;
             device.RasterizerState = rasterizerState;
