@@ -9,7 +9,8 @@ namespace Tests
     /// A small game whose LoadContent builds the flow as both games do: a LevelManager with
     /// levels and their pages, the intro and final pages, the menu system with the games' page
     /// indexes and items, and the game's Sound. Its Update shows the title page after the splash
-    /// and takes a level's Initialized as the games' loading does.
+    /// and takes a level's Initialized as the games' loading does; its Draw calls the manager's
+    /// Draw as the games do.
     /// </summary>
     public class FlowGame : EngineGame
     {
@@ -98,6 +99,20 @@ namespace Tests
                 level.Initialized = false;
             }
             base.Update(gameTime);
+        }
+
+        /// <summary>
+        /// The games' own sprite pass draws the manager's overlays on the same condition.
+        /// </summary>
+        protected override void Draw(GameTime gameTime)
+        {
+            Engine.Draw(gameTime, ComponentOfType.All);
+            Engine.SpriteBatch.Begin();
+            if (LevelManager.confirmExit || levelManager.MenuSystem.MenuState == MenuState.IngameMenuShow || LevelManager.saveDecision == SaveDecision.SaveAndExit && LevelManager.saveProfileData == SaveProfileData.Custom)
+            {
+                levelManager.Draw();
+            }
+            Engine.SpriteBatch.End();
         }
     }
 }

@@ -161,6 +161,7 @@ namespace Tests
                 FlowGame game = StartLevelOne(runner);
                 runner.Tap(Keys.Escape);
                 Assert.Same(game.levelManager.MenuSystem.PauseScreen, game.levelManager.MenuSystem.ActiveScreen);
+                Assert.Equal(MenuState.IngameMenuShow, game.levelManager.MenuSystem.MenuState);
                 Assert.False(game.levels[0][1].Visible);
                 Assert.Equal(StateOfGame.Pause, Engine.StateOfGame);
 

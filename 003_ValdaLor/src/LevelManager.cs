@@ -175,6 +175,12 @@ namespace ValdaLor
                         confirmExit = true;
                         menuSystem.blocksUpdate = true;
                     }
+                    if (inGameMenu)
+                    {
+                        // The game draws the menu over the level while the menu is in this state;
+                        // the items' own states have been acted on above.
+                        menuSystem.MenuState = MenuState.IngameMenuShow;
+                    }
                     break;
                 case LevelManagerState.StartScreen:
                     if (enter)
@@ -341,7 +347,8 @@ namespace ValdaLor
         }
 
         /// <summary>
-        /// Hides the level being played and shows the pause page over it.
+        /// Hides the level being played and opens the pause page, which the game draws through
+        /// Draw.
         /// </summary>
         private void OpenPauseMenu(Level level)
         {
@@ -350,7 +357,7 @@ namespace ValdaLor
             Engine.StateOfGame = StateOfGame.Pause;
             menuSystem.ActiveScreen = menuSystem.PauseScreen;
             menuSystem.ActiveScreen.WakeUp();
-            menuSystem.menuOn = true;
+            menuSystem.MenuState = MenuState.IngameMenuShow;
             levelManagerState = LevelManagerState.MenuScreen;
         }
 
@@ -361,6 +368,7 @@ namespace ValdaLor
         private void OpenMenu()
         {
             inGameMenu = false;
+            menuSystem.MenuState = MenuState.None;
             menuSystem.ActiveScreen = menuSystem.StartScreen;
             menuSystem.ActiveScreen.WakeUp();
             menuSystem.menuOn = true;
@@ -374,11 +382,13 @@ namespace ValdaLor
         }
 
         /// <summary>
-        /// Draws the prompt the manager has raised, or the note of a save, into the SpriteBatch
-        /// the game has begun.
+        /// Draws the menu shown over a level, the prompt the manager has raised, or the note of a
+        /// save, into the SpriteBatch the game has begun, so they lie over everything else.
         /// </summary>
         public new void Draw()
         {
+            if (inGameMenu)
+                menuSystem.ActiveScreen.Draw();
             string question;
             if (confirmExit)
                 question = askSave ? "Save your progress?" : "Leave the level for the menu?";

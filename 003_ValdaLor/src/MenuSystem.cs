@@ -6,8 +6,8 @@ using Microsoft.Xna.Framework.Graphics;
 namespace ValdaLor
 {
     /// <summary>
-    /// The pages of the menu and the one being shown. While the menu is on, the level manager
-    /// updates the active page and asks it for its input each frame, and the engine draws it as a
+    /// The pages of the menu and the one being shown. The level manager updates the active page
+    /// and asks it for its input each frame; while the menu is on, the engine draws it as a
     /// component of its default screen.
     /// </summary>
     public class MenuSystem : Component
