@@ -154,6 +154,27 @@ namespace Tests
         }
 
         [Fact]
+        public void IncompleteLevelShowsItsPageAndSpaceRetriesIt()
+        {
+            using (GameRunner runner = new GameRunner(() => new FlowGame()))
+            {
+                FlowGame game = StartLevelOne(runner);
+                runner.Frames();
+                game.levels[0].LevelIncomplete = true;
+                runner.Frames();
+                Assert.True(game.levels[0][3].Visible);
+                runner.Tap(Keys.Enter);
+                Assert.True(game.levels[0][3].Visible);
+
+                runner.Tap(Keys.Space);
+                Assert.True(game.levels[0][1].Visible);
+                runner.Frames();
+                Assert.Equal(2, game.levelsStarted);
+                Assert.Equal(0, game.levelManager.CurrentLevelIndex);
+            }
+        }
+
+        [Fact]
         public void PauseResumeReturnsToGameplay()
         {
             using (GameRunner runner = new GameRunner(() => new FlowGame()))
