@@ -12,7 +12,7 @@ namespace Microsoft.Xna.Framework.GamerServices
     /// origin) at World with View and Projection, on the graphics device of the game that added
     /// the GamerServicesComponent. The device work waits for the first Draw.
     /// </summary>
-    public class AvatarRenderer : IDisposable
+    public class AvatarRenderer
     {
         /// <summary>
         /// Triangles of the figure in its own space, shared by all renderers.
@@ -36,6 +36,9 @@ namespace Microsoft.Xna.Framework.GamerServices
         /// </summary>
         public void Draw()
         {
+            // As in XNA, avatars need the gamer services of a GamerServicesComponent.
+            if (GamerServicesComponent.CurrentGame == null)
+                throw new InvalidOperationException("Add a GamerServicesComponent to the game before drawing avatars.");
             GraphicsDevice device = GamerServicesComponent.CurrentGame.GraphicsDevice;
             if (effect == null)
             {
@@ -50,13 +53,6 @@ namespace Microsoft.Xna.Framework.GamerServices
             device.DepthStencilState = DepthStencilState.Default;
             effect.CurrentTechnique.Passes[0].Apply();
             device.DrawUserPrimitives(PrimitiveType.TriangleList, figure, 0, figure.Length / 3);
-        }
-
-        public void Dispose()
-        {
-            if (effect != null)
-                effect.Dispose();
-            effect = null;
         }
 
         private static VertexPositionColor[] BuildFigure()
