@@ -65,6 +65,10 @@ namespace ValdaLor
             set { pauseScreen = value; }
         }
 
+        /// <summary>
+        /// No page of the games is a high score page, and no item sets the difficulty, so these
+        /// two stay null.
+        /// </summary>
         public MenuScreen HighScoreScreen
         {
             get { return highScoreScreen; }
