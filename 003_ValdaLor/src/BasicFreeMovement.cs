@@ -43,8 +43,14 @@ namespace ValdaLor
             boundaryConditionState = state;
         }
 
+        /// <summary>
+        /// Turns and steps the scene object; without a scene object nothing moves.
+        /// </summary>
         public override void Update()
         {
+            if (sceneObject == null)
+                return;
+
             Vector3 rotation = sceneObject.EulerRotation;
             float turn;
             if (targetObject == null || behaviourState == BehaviourState.Wander)
