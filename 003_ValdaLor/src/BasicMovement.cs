@@ -120,10 +120,7 @@ namespace ValdaLor
             // stays there until it is moved.
             if (position != sceneObject.Position)
             {
-                position.X = MathHelper.Clamp(position.X, sceneObject.MinPosition.X, sceneObject.MaxPosition.X);
-                position.Y = MathHelper.Clamp(position.Y, sceneObject.MinPosition.Y, sceneObject.MaxPosition.Y);
-                position.Z = MathHelper.Clamp(position.Z, sceneObject.MinPosition.Z, sceneObject.MaxPosition.Z);
-                sceneObject.Position = position;
+                sceneObject.Position = Vector3.Clamp(position, sceneObject.MinPosition, sceneObject.MaxPosition);
             }
         }
 

@@ -134,14 +134,10 @@ namespace ValdaLor
         {
             get
             {
-                Matrix world = World;
-                model.CopyAbsoluteBoneTransformsTo(boneTransforms);
-                BoundingSphere sphere = model.Meshes[0].BoundingSphere.Transform(boneTransforms[model.Meshes[0].ParentBone.Index] * world);
-                for (int i = 1; i < model.Meshes.Count; i++)
-                {
-                    sphere = BoundingSphere.CreateMerged(sphere,
-                        model.Meshes[i].BoundingSphere.Transform(boneTransforms[model.Meshes[i].ParentBone.Index] * world));
-                }
+                BoundingSphere[] spheres = GetMeshSpheres();
+                BoundingSphere sphere = spheres[0];
+                for (int i = 1; i < spheres.Length; i++)
+                    sphere = BoundingSphere.CreateMerged(sphere, spheres[i]);
                 return sphere;
             }
         }
@@ -239,14 +235,24 @@ namespace ValdaLor
         /// </summary>
         public BoundingBox[] GetStaticComplexBoundingBoxes()
         {
+            BoundingSphere[] spheres = GetMeshSpheres();
+            BoundingBox[] boxes = new BoundingBox[spheres.Length];
+            for (int i = 0; i < boxes.Length; i++)
+                boxes[i] = BoundingBox.CreateFromSphere(spheres[i]);
+            return boxes;
+        }
+
+        /// <summary>
+        /// The bounding sphere of each mesh in world space
+        /// </summary>
+        private BoundingSphere[] GetMeshSpheres()
+        {
             Matrix world = World;
             model.CopyAbsoluteBoneTransformsTo(boneTransforms);
-            BoundingBox[] boxes = new BoundingBox[model.Meshes.Count];
-            for (int i = 0; i < boxes.Length; i++)
-            {
-                boxes[i] = BoundingBox.CreateFromSphere(model.Meshes[i].BoundingSphere.Transform(boneTransforms[model.Meshes[i].ParentBone.Index] * world));
-            }
-            return boxes;
+            BoundingSphere[] spheres = new BoundingSphere[model.Meshes.Count];
+            for (int i = 0; i < spheres.Length; i++)
+                spheres[i] = model.Meshes[i].BoundingSphere.Transform(boneTransforms[model.Meshes[i].ParentBone.Index] * world);
+            return spheres;
         }
 
         /// <summary>
@@ -287,6 +293,25 @@ namespace ValdaLor
             }
             customEffect = CloneEffect(effect);
             this.keepTexture = keepTexture;
+        }
+
+        /// <summary>
+        /// Draws one part of a model with every pass of the effect's current technique. The part's
+        /// own effect is not used, so models shared by several objects stay untouched.
+        /// </summary>
+        internal static void DrawMeshPart(ModelMeshPart part, Effect effect)
+        {
+            if (part.PrimitiveCount == 0)
+                return;
+
+            GraphicsDevice device = Engine.GraphicsDevice;
+            device.SetVertexBuffer(part.VertexBuffer);
+            device.Indices = part.IndexBuffer;
+            for (int p = 0; p < effect.CurrentTechnique.Passes.Count; p++)
+            {
+                effect.CurrentTechnique.Passes[p].Apply();
+                device.DrawIndexedPrimitives(PrimitiveType.TriangleList, part.VertexOffset, part.StartIndex, part.PrimitiveCount);
+            }
         }
 
         /// <summary>
@@ -335,16 +360,7 @@ namespace ValdaLor
                         effect.Parameters["Texture"]?.SetValue(texture != null ? texture : basic != null ? basic.Texture : null);
                     }
 
-                    if (part.PrimitiveCount > 0)
-                    {
-                        device.SetVertexBuffer(part.VertexBuffer);
-                        device.Indices = part.IndexBuffer;
-                        for (int p = 0; p < effect.CurrentTechnique.Passes.Count; p++)
-                        {
-                            effect.CurrentTechnique.Passes[p].Apply();
-                            device.DrawIndexedPrimitives(PrimitiveType.TriangleList, part.VertexOffset, part.StartIndex, part.PrimitiveCount);
-                        }
-                    }
+                    DrawMeshPart(part, effect);
                 }
             }
         }

@@ -58,15 +58,7 @@ namespace ValdaLor
                     ModelMesh mesh = model.Meshes[i];
                     shadowEffect.World = transforms[mesh.ParentBone.Index] * world * shadow;
                     for (int j = 0; j < mesh.MeshParts.Count; j++)
-                    {
-                        ModelMeshPart part = mesh.MeshParts[j];
-                        if (part.PrimitiveCount == 0)
-                            continue;
-                        device.SetVertexBuffer(part.VertexBuffer);
-                        device.Indices = part.IndexBuffer;
-                        shadowEffect.CurrentTechnique.Passes[0].Apply();
-                        device.DrawIndexedPrimitives(PrimitiveType.TriangleList, part.VertexOffset, part.StartIndex, part.PrimitiveCount);
-                    }
+                        GameObject.DrawMeshPart(mesh.MeshParts[j], shadowEffect);
                 }
             }
         }

@@ -63,18 +63,7 @@ namespace ValdaLor
                 ModelMesh mesh = model.Meshes[i];
                 effect.Parameters["World"]?.SetValue(transforms[mesh.ParentBone.Index] * world);
                 for (int j = 0; j < mesh.MeshParts.Count; j++)
-                {
-                    ModelMeshPart part = mesh.MeshParts[j];
-                    if (part.PrimitiveCount == 0)
-                        continue;
-                    device.SetVertexBuffer(part.VertexBuffer);
-                    device.Indices = part.IndexBuffer;
-                    for (int p = 0; p < effect.CurrentTechnique.Passes.Count; p++)
-                    {
-                        effect.CurrentTechnique.Passes[p].Apply();
-                        device.DrawIndexedPrimitives(PrimitiveType.TriangleList, part.VertexOffset, part.StartIndex, part.PrimitiveCount);
-                    }
-                }
+                    GameObject.DrawMeshPart(mesh.MeshParts[j], effect);
             }
         }
     }
