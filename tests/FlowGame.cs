@@ -9,7 +9,8 @@ namespace Tests
     /// A small game whose LoadContent builds the flow as both games do: a LevelManager with
     /// levels and their pages, the intro and final pages, the menu system with the games' page
     /// indexes and items, and the game's Sound. Its Update shows the title page after the splash
-    /// and takes a level's Initialized as the games' loading does.
+    /// and takes a level's Initialized as the games' loading does; its Draw calls the manager's
+    /// Draw as the games do.
     /// </summary>
     public class FlowGame : EngineGame
     {
@@ -51,6 +52,7 @@ namespace Tests
             menu.MenuScreens[0].AddMenuItem("Play Game", menu.MenuScreens[1]);
             menu.MenuScreens[0].AddMenuItem("Options", menu.MenuScreens[2]);
             menu.MenuScreens[1].AddMenuItem("New Game", null, MenuState.SelectLevel, StateOfGame.paused);
+            menu.MenuScreens[1].AddMenuItem("Load Game", null, MenuState.LevelScreen, StateOfGame.paused);
             menu.MenuScreens[2].AddMenuItem("How To Play?", menu.MenuScreens[4]);
             menu.MenuScreens[2].AddMenuItem("Controls", menu.MenuScreens[5]);
             menu.MenuScreens[2].AddMenuItem("Settings", menu.MenuScreens[7]);
@@ -97,6 +99,20 @@ namespace Tests
                 level.Initialized = false;
             }
             base.Update(gameTime);
+        }
+
+        /// <summary>
+        /// The games' own sprite pass draws the manager's overlays on the same condition.
+        /// </summary>
+        protected override void Draw(GameTime gameTime)
+        {
+            Engine.Draw(gameTime, ComponentOfType.All);
+            Engine.SpriteBatch.Begin();
+            if (LevelManager.confirmExit || levelManager.MenuSystem.MenuState == MenuState.IngameMenuShow || LevelManager.saveDecision == SaveDecision.SaveAndExit && LevelManager.saveProfileData == SaveProfileData.Custom)
+            {
+                levelManager.Draw();
+            }
+            Engine.SpriteBatch.End();
         }
     }
 }

@@ -6,8 +6,8 @@ using Microsoft.Xna.Framework.Graphics;
 namespace ValdaLor
 {
     /// <summary>
-    /// The pages of the menu and the one being shown. While the menu is on, the level manager
-    /// updates the active page and asks it for its input each frame, and the engine draws it as a
+    /// The pages of the menu and the one being shown. The level manager updates the active page
+    /// and asks it for its input each frame; while the menu is on, the engine draws it as a
     /// component of its default screen.
     /// </summary>
     public class MenuSystem : Component
@@ -65,6 +65,10 @@ namespace ValdaLor
             set { pauseScreen = value; }
         }
 
+        /// <summary>
+        /// No page of the games is a high score page, and no item sets the difficulty, so these
+        /// two stay null.
+        /// </summary>
         public MenuScreen HighScoreScreen
         {
             get { return highScoreScreen; }
@@ -138,7 +142,7 @@ namespace ValdaLor
         /// <summary>
         /// Adds a page at the next index of MenuScreens; the pages are found by that index.
         /// </summary>
-        public MenuScreen AddMenuScreen(ref SpriteFont font, string title, bool selectionEnable,
+        public void AddMenuScreen(ref SpriteFont font, string title, bool selectionEnable,
             bool backEnable, string selectionText, Texture2D background, bool isStaticPage)
         {
             MenuScreen menuScreen = new MenuScreen(this, font, title, selectionEnable, backEnable,
@@ -146,7 +150,6 @@ namespace ValdaLor
             menuScreen.name = title;
             menuScreen.isStaticPage = isStaticPage;
             menuScreens.Add(menuScreen);
-            return menuScreen;
         }
 
         /// <summary>
