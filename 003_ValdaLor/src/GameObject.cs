@@ -134,14 +134,10 @@ namespace ValdaLor
         {
             get
             {
-                Matrix world = World;
-                model.CopyAbsoluteBoneTransformsTo(boneTransforms);
-                BoundingSphere sphere = model.Meshes[0].BoundingSphere.Transform(boneTransforms[model.Meshes[0].ParentBone.Index] * world);
-                for (int i = 1; i < model.Meshes.Count; i++)
-                {
-                    sphere = BoundingSphere.CreateMerged(sphere,
-                        model.Meshes[i].BoundingSphere.Transform(boneTransforms[model.Meshes[i].ParentBone.Index] * world));
-                }
+                BoundingSphere[] spheres = GetMeshSpheres();
+                BoundingSphere sphere = spheres[0];
+                for (int i = 1; i < spheres.Length; i++)
+                    sphere = BoundingSphere.CreateMerged(sphere, spheres[i]);
                 return sphere;
             }
         }
@@ -189,9 +185,26 @@ namespace ValdaLor
             {
                 for (int j = 0; j < model.Meshes[i].MeshParts.Count; j++)
                 {
-                    partEffects[k++] = model.Meshes[i].MeshParts[j].Effect.Clone();
+                    partEffects[k++] = CloneEffect(model.Meshes[i].MeshParts[j].Effect);
                 }
             }
+        }
+
+        /// <summary>
+        /// A copy of the effect with its parameter values. MonoGame's Clone copies the values of
+        /// every parameter but the textures, so those are copied here.
+        /// </summary>
+        private static Effect CloneEffect(Effect effect)
+        {
+            Effect clone = effect.Clone();
+            for (int i = 0; i < effect.Parameters.Count; i++)
+            {
+                if (effect.Parameters[i].ParameterType == EffectParameterType.Texture2D)
+                    clone.Parameters[i].SetValue(effect.Parameters[i].GetValueTexture2D());
+                else if (effect.Parameters[i].ParameterType == EffectParameterType.TextureCube)
+                    clone.Parameters[i].SetValue(effect.Parameters[i].GetValueTextureCube());
+            }
+            return clone;
         }
 
         /// <summary>
@@ -222,14 +235,24 @@ namespace ValdaLor
         /// </summary>
         public BoundingBox[] GetStaticComplexBoundingBoxes()
         {
+            BoundingSphere[] spheres = GetMeshSpheres();
+            BoundingBox[] boxes = new BoundingBox[spheres.Length];
+            for (int i = 0; i < boxes.Length; i++)
+                boxes[i] = BoundingBox.CreateFromSphere(spheres[i]);
+            return boxes;
+        }
+
+        /// <summary>
+        /// The bounding sphere of each mesh in world space
+        /// </summary>
+        private BoundingSphere[] GetMeshSpheres()
+        {
             Matrix world = World;
             model.CopyAbsoluteBoneTransformsTo(boneTransforms);
-            BoundingBox[] boxes = new BoundingBox[model.Meshes.Count];
-            for (int i = 0; i < boxes.Length; i++)
-            {
-                boxes[i] = BoundingBox.CreateFromSphere(model.Meshes[i].BoundingSphere.Transform(boneTransforms[model.Meshes[i].ParentBone.Index] * world));
-            }
-            return boxes;
+            BoundingSphere[] spheres = new BoundingSphere[model.Meshes.Count];
+            for (int i = 0; i < spheres.Length; i++)
+                spheres[i] = model.Meshes[i].BoundingSphere.Transform(boneTransforms[model.Meshes[i].ParentBone.Index] * world);
+            return spheres;
         }
 
         /// <summary>
@@ -268,8 +291,27 @@ namespace ValdaLor
             {
                 customEffect.Dispose();
             }
-            customEffect = effect.Clone();
+            customEffect = CloneEffect(effect);
             this.keepTexture = keepTexture;
+        }
+
+        /// <summary>
+        /// Draws one part of a model with every pass of the effect's current technique. The part's
+        /// own effect is not used, so models shared by several objects stay untouched.
+        /// </summary>
+        internal static void DrawMeshPart(ModelMeshPart part, Effect effect)
+        {
+            if (part.PrimitiveCount == 0)
+                return;
+
+            GraphicsDevice device = Engine.GraphicsDevice;
+            device.SetVertexBuffer(part.VertexBuffer);
+            device.Indices = part.IndexBuffer;
+            for (int p = 0; p < effect.CurrentTechnique.Passes.Count; p++)
+            {
+                effect.CurrentTechnique.Passes[p].Apply();
+                device.DrawIndexedPrimitives(PrimitiveType.TriangleList, part.VertexOffset, part.StartIndex, part.PrimitiveCount);
+            }
         }
 
         /// <summary>
@@ -318,16 +360,7 @@ namespace ValdaLor
                         effect.Parameters["Texture"]?.SetValue(texture != null ? texture : basic != null ? basic.Texture : null);
                     }
 
-                    if (part.PrimitiveCount > 0)
-                    {
-                        device.SetVertexBuffer(part.VertexBuffer);
-                        device.Indices = part.IndexBuffer;
-                        for (int p = 0; p < effect.CurrentTechnique.Passes.Count; p++)
-                        {
-                            effect.CurrentTechnique.Passes[p].Apply();
-                            device.DrawIndexedPrimitives(PrimitiveType.TriangleList, part.VertexOffset, part.StartIndex, part.PrimitiveCount);
-                        }
-                    }
+                    DrawMeshPart(part, effect);
                 }
             }
         }

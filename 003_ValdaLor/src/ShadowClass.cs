@@ -46,7 +46,7 @@ namespace ValdaLor
                     continue;
 
                 // The shadow lies a little above the ground so it is not hidden by it.
-                float groundHeight = ValdaLor.Utilities.TerrainInfo.GetHeightAt(sceneObject.Position.X, sceneObject.Position.Z) + 0.05f;
+                float groundHeight = terrain.GetHeightAt(sceneObject.Position.X, sceneObject.Position.Z) + 0.05f;
                 Matrix shadow = Matrix.CreateShadow(lightDirection, new Plane(Vector3.Up, -groundHeight));
                 Matrix world = sceneObject.World;
                 Model model = sceneObject.Model;
@@ -58,15 +58,7 @@ namespace ValdaLor
                     ModelMesh mesh = model.Meshes[i];
                     shadowEffect.World = transforms[mesh.ParentBone.Index] * world * shadow;
                     for (int j = 0; j < mesh.MeshParts.Count; j++)
-                    {
-                        ModelMeshPart part = mesh.MeshParts[j];
-                        if (part.PrimitiveCount == 0)
-                            continue;
-                        device.SetVertexBuffer(part.VertexBuffer);
-                        device.Indices = part.IndexBuffer;
-                        shadowEffect.CurrentTechnique.Passes[0].Apply();
-                        device.DrawIndexedPrimitives(PrimitiveType.TriangleList, part.VertexOffset, part.StartIndex, part.PrimitiveCount);
-                    }
+                        GameObject.DrawMeshPart(mesh.MeshParts[j], shadowEffect);
                 }
             }
         }
