@@ -11,6 +11,7 @@ namespace MarioPartyGame
         MoveLeft,
         MoveDown,
         MoveFront,
-        MoveBackward
+        MoveBackward,
+        MoveForward = MoveFront
     }
 }

@@ -93,7 +93,7 @@ namespace MarioPartyGame
 			DrawingBlocks.AddJunctionPoints (JunctionType.Up, BlockDirection.MoveRight, DrawingBlocks.lstRows [3][2]);
 			DrawingBlocks.AddJunctionPoints (JunctionType.Down, BlockDirection.MoveUp, DrawingBlocks.lstRows [3][12]);
 			DrawingBlocks.AddJunctionPoints (JunctionType.Up, BlockDirection.MoveRight, DrawingBlocks.lstRows [4][3]);
-			DrawingBlocks.AddJunctionPoints (JunctionType.Right, BlockDirection.MoveRight, DrawingBlocks.lstRows [5][4]);
+			DrawingBlocks.AddJunctionPoints (JunctionType.LeftDown, BlockDirection.MoveRight, DrawingBlocks.lstRows [5][4]);
 
 			//Random boon and trophy Posotions
 			randomboonTrophyPositions.Add(DrawingBlocks.lstRows [0] [6]);

@@ -16,7 +16,7 @@ namespace MarioPartyGame
     /// <summary>
     /// This is the main type for your game
     /// </summary>
-    public class Game1 : Game
+    public partial class Game1 : Game
     {
         GraphicsDeviceManager graphics;
 

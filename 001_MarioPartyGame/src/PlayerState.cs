@@ -24,6 +24,8 @@ namespace MarioPartyGame
         IsAtNonSurprisingElement,
         IsAtBoon,
         IsAtWheelState,
-        CameraUpdateState
+        CameraUpdateState,
+        // Standing still on a square between moves.
+        IsAtSquare = Idle
     }
 }

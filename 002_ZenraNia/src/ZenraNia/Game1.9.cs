@@ -39,14 +39,6 @@ namespace ZenraNia
         Display,
         Exit
     }
-    enum AnimationType
-    {
-        StarAnimation,
-        QuestionAnimation,
-        GemAnimation,
-        TrophyAnimation
-    }
-
     enum GiftboxBlink
     { 
         None,

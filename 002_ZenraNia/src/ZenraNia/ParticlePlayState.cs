@@ -43,7 +43,20 @@ namespace ZenraNia
     ForwardRight,
     BackwardRight,
     LeftBackward,
-    LeftForward
+    LeftForward,
+    // Names the level layouts use, each standing for the pair of directions met there.
+    FourthJ = LeftRight,
+    SecondJ = UpRight,
+    NinethJ = DownRight,
+    JT2 = LeftRight,
+    JT3 = UpRight,
+    JT4 = DownRight,
+    JT5 = LeftDown,
+    JT6 = leftUp,
+    JT7 = ForwardRight,
+    JT8 = BackwardRight,
+    JT9 = LeftBackward,
+    JT10 = LeftForward
      
     }
 
@@ -72,6 +85,8 @@ namespace ZenraNia
         IsAtBoon,
         IsAtWheelState,
         CameraUpdateState,
+        // Standing still on a square between moves.
+        Static = Idle,
     }
     #endregion
 }
