@@ -459,7 +459,7 @@ namespace MarioPartyGame
         /// <summary>
         /// It is used to add a Helistation next to the given block.
         /// </summary>
-        public static void AddHeliStation(int row, int colum, BlockDirection direction)
+        public static void AddHeliStation(int row, int colum, BlockDirection direction = BlockDirection.MoveRight)
         {
             // Adds a helistation as an extra block at the end of the given row, after its regular
             // squares.

@@ -105,7 +105,7 @@ namespace MarioPartyGame
             levelMgrEndScreen.AddText("Congratulations, you saved Merry, Inc.");
             levelMgrEndScreen.BodyColor = Color.Black;
             levelMgrEndScreen.HeadingColor = Color.Black;
-            levelMgrStartScreen.SelectionEnabled = true;
+            levelMgrEndScreen.SelectionEnabled = true;
 
             // Initialize Level Screens
             levelStartScreen = new DrawingScreen[noOfLevels];
@@ -687,47 +687,47 @@ namespace MarioPartyGame
             //If required xml doc is not found it will redirect it to default XML file.
             if (!File.Exists(XmlpathLevel1))
             {
-                XmlpathLevel1 = StorageContainer.TitleLocation + "\\Content\\XML\\GKQuestions.xml";
+                XmlpathLevel1 = Path.Combine(StorageContainer.TitleLocation, "Content", "XML", "GKQuestions.xml");
 
             }
             if (!File.Exists(XmlpathLevel2))
             {
-                XmlpathLevel2 = StorageContainer.TitleLocation + "\\Content\\XML\\GKQuestions.xml";
+                XmlpathLevel2 = Path.Combine(StorageContainer.TitleLocation, "Content", "XML", "GKQuestions.xml");
             }
             if (!File.Exists(XmlpathLevel3))
             {
-                XmlpathLevel3 = StorageContainer.TitleLocation + "\\Content\\XML\\GKQuestions.xml";
+                XmlpathLevel3 = Path.Combine(StorageContainer.TitleLocation, "Content", "XML", "GKQuestions.xml");
             }
             if (!File.Exists(XmlpathLevel4))
             {
-                XmlpathLevel4 = StorageContainer.TitleLocation + "\\Content\\XML\\GKQuestions.xml";
+                XmlpathLevel4 = Path.Combine(StorageContainer.TitleLocation, "Content", "XML", "GKQuestions.xml");
             }
             if (!File.Exists(XmlpathLevel5))
             {
-                XmlpathLevel5 = StorageContainer.TitleLocation + "\\Content\\XML\\GKQuestions.xml";
+                XmlpathLevel5 = Path.Combine(StorageContainer.TitleLocation, "Content", "XML", "GKQuestions.xml");
             }
             if (!File.Exists(XmlpathLevel6))
             {
-                XmlpathLevel6 = StorageContainer.TitleLocation + "\\Content\\XML\\GKQuestions.xml";
+                XmlpathLevel6 = Path.Combine(StorageContainer.TitleLocation, "Content", "XML", "GKQuestions.xml");
             }
             if (!File.Exists(XmlpathLevel7))
             {
-                XmlpathLevel7 = StorageContainer.TitleLocation + "\\Content\\XML\\GKQuestions.xml";
+                XmlpathLevel7 = Path.Combine(StorageContainer.TitleLocation, "Content", "XML", "GKQuestions.xml");
             }
             if (!File.Exists(XmlpathLevel8))
             {
-                XmlpathLevel8 = StorageContainer.TitleLocation + "\\Content\\XML\\GKQuestions.xml";
+                XmlpathLevel8 = Path.Combine(StorageContainer.TitleLocation, "Content", "XML", "GKQuestions.xml");
             }
             // Level 9 always gets this fixed path first, so any value set earlier is replaced. It
             // still falls back to the default file if the path is missing.
             XmlpathLevel9 = "C:\\XML\\Moon.xml";
             if (!File.Exists(XmlpathLevel9))
             {
-                XmlpathLevel9 = StorageContainer.TitleLocation + "\\Content\\XML\\GKQuestions.xml";
+                XmlpathLevel9 = Path.Combine(StorageContainer.TitleLocation, "Content", "XML", "GKQuestions.xml");
             }
             if (!File.Exists(XmlpathLevel10))
             {
-                XmlpathLevel10 = StorageContainer.TitleLocation + "\\Content\\XML\\GKQuestions.xml";
+                XmlpathLevel10 = Path.Combine(StorageContainer.TitleLocation, "Content", "XML", "GKQuestions.xml");
             }
             else
             {

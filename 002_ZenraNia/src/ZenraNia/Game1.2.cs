@@ -96,6 +96,8 @@ namespace ZenraNia
             levelMgrEndScreen.HeadingColor = Color.Black;
             levelMgrEndScreen.SelectionEnabled = true;
 
+            errorOnQuestionScreen = new DrawingScreen(ref backGround, ref menuFont, errorScreen);
+
             levelStartScreen = new DrawingScreen[noOfLevels];
             levelEndScreen = new DrawingScreen[noOfLevels];
             levelIncompleteScreen = new DrawingScreen[noOfLevels];
@@ -697,50 +699,50 @@ namespace ZenraNia
 
             if (!File.Exists(XmlpathLevel1))
             {
-                XmlpathLevel1 = StorageContainer.TitleLocation + "\\Content\\XML\\GKQuestions.xml";
+                XmlpathLevel1 = Path.Combine(StorageContainer.TitleLocation, "Content", "XML", "GKQuestions.xml");
 
             }
 
             if (!File.Exists(XmlpathLevel2))
             {
-                XmlpathLevel2 = StorageContainer.TitleLocation + "\\Content\\XML\\GKQuestions.xml";
+                XmlpathLevel2 = Path.Combine(StorageContainer.TitleLocation, "Content", "XML", "GKQuestions.xml");
             }
 
             if (!File.Exists(XmlpathLevel3))
             {
-                XmlpathLevel3 = StorageContainer.TitleLocation + "\\Content\\XML\\GKQuestions.xml";
+                XmlpathLevel3 = Path.Combine(StorageContainer.TitleLocation, "Content", "XML", "GKQuestions.xml");
             }
 
             if (!File.Exists(XmlpathLevel4))
             {
-                XmlpathLevel4 = StorageContainer.TitleLocation + "\\Content\\XML\\GKQuestions.xml";
+                XmlpathLevel4 = Path.Combine(StorageContainer.TitleLocation, "Content", "XML", "GKQuestions.xml");
             }
 
             if (!File.Exists(XmlpathLevel5))
             {
-                XmlpathLevel5 = StorageContainer.TitleLocation + "\\Content\\XML\\GKQuestions.xml";
+                XmlpathLevel5 = Path.Combine(StorageContainer.TitleLocation, "Content", "XML", "GKQuestions.xml");
             }
 
             if (!File.Exists(XmlpathLevel6))
             {
-                XmlpathLevel6 = StorageContainer.TitleLocation + "\\Content\\XML\\GKQuestions.xml";
+                XmlpathLevel6 = Path.Combine(StorageContainer.TitleLocation, "Content", "XML", "GKQuestions.xml");
             }
 
             if (!File.Exists(XmlpathLevel7))
             {
-                XmlpathLevel7 = StorageContainer.TitleLocation + "\\Content\\XML\\GKQuestions.xml";
+                XmlpathLevel7 = Path.Combine(StorageContainer.TitleLocation, "Content", "XML", "GKQuestions.xml");
             }
 
             if (!File.Exists(XmlpathLevel8))
             {
-                XmlpathLevel8 = StorageContainer.TitleLocation + "\\Content\\XML\\GKQuestions.xml";
+                XmlpathLevel8 = Path.Combine(StorageContainer.TitleLocation, "Content", "XML", "GKQuestions.xml");
             }
             // Level 9's path is forced to a fixed absolute path just before the check, so any
             // earlier value of XmlpathLevel9 is ignored.
             XmlpathLevel9 = "C:\\XML\\Moon.xml";
             if (!File.Exists(XmlpathLevel9))
             {
-                XmlpathLevel9 = StorageContainer.TitleLocation + "\\Content\\XML\\GKQuestions.xml";
+                XmlpathLevel9 = Path.Combine(StorageContainer.TitleLocation, "Content", "XML", "GKQuestions.xml");
             }
 
             // Only level 10's file is checked for validity, and only when it exists. The fallback
@@ -748,7 +750,7 @@ namespace ZenraNia
             bool validXml = true;
             if (!File.Exists(XmlpathLevel10))
             {
-                XmlpathLevel10 = StorageContainer.TitleLocation + "\\Content\\XML\\GKQuestions.xml";
+                XmlpathLevel10 = Path.Combine(StorageContainer.TitleLocation, "Content", "XML", "GKQuestions.xml");
             }
             else
             {

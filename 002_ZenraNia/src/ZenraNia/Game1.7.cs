@@ -273,7 +273,7 @@ namespace ZenraNia
                 if (currentLevel == levels[0] || currentLevel == levels[1] || currentLevel == levels[2])
                 {
                     // Even rows use typeOfSurprise and odd rows use typeOfSurprise1. The level
-                    // groups all apply this same rule, and levels outside levels[0] to levels[9]
+                    // groups all apply this same rule, and levels outside levels[0] to levels[6]
                     // show no star effect.
                     if (player.currentRow % 2 == 0) 
                         PlayEffects.ShowParticleEffect(surpriseParticlesObj, tplayEffectPosition +
@@ -291,16 +291,7 @@ namespace ZenraNia
                             PlayEffects.ShowParticleEffect(surpriseParticlesObj, tplayEffectPosition +
                                            offSetParticles, listOfSurpriseTexture[typeOfSurprise1], 1);
                     }
-                else if (currentLevel == levels[6] || currentLevel == levels[7] || currentLevel == levels[8])
-                        {
-                            if (player.currentRow % 2 == 0)
-                                PlayEffects.ShowParticleEffect(surpriseParticlesObj, tplayEffectPosition +
-                                               offSetParticles, listOfSurpriseTexture[typeOfSurprise], 1);
-                            else
-                                PlayEffects.ShowParticleEffect(surpriseParticlesObj, tplayEffectPosition +
-                                               offSetParticles, listOfSurpriseTexture[typeOfSurprise1], 1);
-                        }
-                else if (currentLevel == levels[9])
+                else if (currentLevel == levels[6])
                         {
                             if (player.currentRow % 2 == 0)
                                 PlayEffects.ShowParticleEffect(surpriseParticlesObj, tplayEffectPosition +

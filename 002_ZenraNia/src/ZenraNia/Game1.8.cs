@@ -28,9 +28,9 @@ namespace ZenraNia
             resultInstnce.ResultSound = gAudio;
 
             #region first6Levels
-            // Levels are grouped in threes by index (0-2, 3-5, 6-8) and index 9 stands alone. A
-            // level that matches none of these gets no question file and no board setup, but the
-            // wheel, question and help setup below still run.
+            // Levels are grouped in threes by index (0-2, 3-5) and index 6 stands alone. A level
+            // that matches none of these gets no question file and no board setup, but the wheel,
+            // question and help setup below still run.
             if (this.currentLevel == this.levels[0] || this.currentLevel == this.levels[1] ||
                 this.currentLevel == this.levels[2])
             {
@@ -86,20 +86,11 @@ namespace ZenraNia
             #endregion
 
             #region third6levels
-            else if (this.currentLevel == this.levels[6] || this.currentLevel == this.levels[7] ||
-                this.currentLevel == this.levels[8])
+            else if (this.currentLevel == this.levels[6])
             {
                 if (this.currentLevel == this.levels[6])
                 {
                     this.questionInstnce.XMLpath = XmlpathLevel7;
-                }
-                else if (this.currentLevel == this.levels[7])
-                {
-                    this.questionInstnce.XMLpath = XmlpathLevel8;
-                }
-                else if (this.currentLevel == this.levels[8])
-                {
-                    this.questionInstnce.XMLpath = XmlpathLevel9;
                 }
                 InitializeBasedOnLevel(level);
 
@@ -111,22 +102,6 @@ namespace ZenraNia
                 this.resultInstnce.GiftedTexure = this.resultGiftedTex2;
             }
             #endregion
-
-            //final level
-            else if (this.currentLevel == this.levels[9])
-            {
-                // Always true inside this branch. It only mirrors the pattern of the other groups.
-                if (this.currentLevel == this.levels[9])
-                {
-                    this.questionInstnce.XMLpath = XmlpathLevel10;
-                }
-                InitializeBasedOnLevel(level);
-                this.Background.ChangeTextureTo(tempLevelTex);
-                Background.Position = new Vector3(5, -3, -35);
-                Background.Scale = new Vector3(1);
-                trophyOffset = new Vector3(0, .3f, -.5f);
-                this.questionInstnce.QuestionTexture = tempLevelTex;
-            }
 
             // Runs for every level, including one that matched no group above.
             this.wheelInstance.WheelSetup(level[1]);
@@ -518,16 +493,7 @@ namespace ZenraNia
                 camera.Position = tCameraUpdationPosition;
                 camera.LookAt = player.Person.Position;
             }
-            else if (this.currentLevel == this.levels[6] || this.currentLevel == this.levels[7] ||
-                this.currentLevel == this.levels[8])
-            {
-                tCameraUpdationPosition.X = player.Person.Position.X;
-                tCameraUpdationPosition.Y = player.Person.Position.Y + this.camYinc;
-                tCameraUpdationPosition.Z = player.Person.Position.Z + this.camZinc;
-                camera.Position = tCameraUpdationPosition;
-                camera.LookAt = player.Person.Position;
-            }
-            else if (this.currentLevel == this.levels[9])
+            else if (this.currentLevel == this.levels[6])
             {
                 tCameraUpdationPosition.X = player.Person.Position.X;
                 tCameraUpdationPosition.Y = player.Person.Position.Y + this.camYinc;
