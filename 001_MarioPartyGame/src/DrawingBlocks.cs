@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using ValdaLor;
-using ValdaLor.LevelEditor;
 using Microsoft.Xna.Framework;
 using System.Xml.Serialization;
 

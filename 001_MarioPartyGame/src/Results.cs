@@ -234,12 +234,12 @@ namespace MarioPartyGame
             }
             // The rounded overall hero share is published as "score" for other screens to read.
             GlobalVariablePool.SetValue("score", (int)Math.Round(p1AwardsPer));
-            p1CoinMsg = "Coins: " + hero.CoinCount.ToString() + " * 50 = " + p1Coins.ToString();
-            p1TrophyMsg = "Trohies: " + hero.NoOfChristmasTreeCount.ToString() + " * 1200 = " + p1Trohies.ToString();
+            p1CoinMsg = "Coins: " + hero.CoinCount.ToString() + " * 100 = " + p1Coins.ToString();
+            p1TrophyMsg = "Trohies: " + hero.NoOfChristmasTreeCount.ToString() + " * 2500 = " + p1Trohies.ToString();
             p1TotalMsg = "Your level share(%): " + p1Awards.ToString();
             p1Totalper = "Overall share(%): " + p1AwardsPer.ToString();
-            p2CoinMsg = "Coins: " + computer.CoinCount.ToString() + " * 50 = " + p2Coins.ToString();
-            p2TrophyMsg = "Trophies: " + computer.NoOfChristmasTreeCount.ToString() + " * 1200 = " + p2Trohies.ToString();
+            p2CoinMsg = "Coins: " + computer.CoinCount.ToString() + " * 100 = " + p2Coins.ToString();
+            p2TrophyMsg = "Trophies: " + computer.NoOfChristmasTreeCount.ToString() + " * 2500 = " + p2Trohies.ToString();
             p2TotalMsg = "McFishy level share(%): " + p2Awards.ToString();
             p2Totalper = "Overall share(%): " + p2AwardsPer.ToString();
             // A tie counts as a hero win.

@@ -622,14 +622,14 @@ namespace ZenraNia
             GlobalVariablePool.SetValue("score", p1AwardsPer);
 
             //Assign the coin and trophies message for the P1.
-            p1CoinMsg = "Coins: " + hero.CoinCount.ToString() + " * 50 = " + p1Coins.ToString();
-            p1TrophyMsg = "Trohies: " + hero.NoOfChristmasTreeCount.ToString() + " * 1200 = " + p1Trohies.ToString();
+            p1CoinMsg = "Coins: " + hero.CoinCount.ToString() + " * 100 = " + p1Coins.ToString();
+            p1TrophyMsg = "Trohies: " + hero.NoOfChristmasTreeCount.ToString() + " * 2500 = " + p1Trohies.ToString();
             p1TotalMsg = "Your level share(%): " + p1Awards.ToString(CultureInfo.InvariantCulture);
             p1Totalper = "Overall share(%): " + p1AwardsPer.ToString(CultureInfo.InvariantCulture);
             
             //Assign the coin and Trophies message for the P2.
-            p2CoinMsg = "Coins: " + computer.CoinCount.ToString() + " * 50 = " + p2Coins.ToString();
-            p2TrophyMsg = "Trophies: " + computer.NoOfChristmasTreeCount.ToString() + " * 1200 = " + p2Trohies.ToString();
+            p2CoinMsg = "Coins: " + computer.CoinCount.ToString() + " * 100 = " + p2Coins.ToString();
+            p2TrophyMsg = "Trophies: " + computer.NoOfChristmasTreeCount.ToString() + " * 2500 = " + p2Trohies.ToString();
             p2TotalMsg = "McFishy level share(%): " + p2Awards.ToString(CultureInfo.InvariantCulture);
             p2Totalper = "Overall share(%): " + p2AwardsPer.ToString(CultureInfo.InvariantCulture);
 
