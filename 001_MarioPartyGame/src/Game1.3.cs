@@ -310,6 +310,8 @@ namespace MarioPartyGame
             }
             DrawingBlocks.AddStars(surprsingGifts);
 
+            if (listOfSurpriseTexture.Count <= 0)
+                listOfSurpriseTexture = permanentListOfSurpriseElements.ToList();
             typeOfSurprise = RandomVarClass.GetRandomInt(0, listOfSurpriseTexture.Count);
             typeOfSurprise1 = RandomVarClass.GetRandomInt(0, listOfSurpriseTexture.Count);
             // Two different textures are required, so listOfSurpriseTexture needs at least two
@@ -370,6 +372,8 @@ namespace MarioPartyGame
             // Only one final tree exists per level, so its position is always at index 0.
             finalTrophyPos.Add(finalTrophyBlocks[0].position);
 
+            if (listOfBackgroundTexutures.Count <= 0)
+                listOfBackgroundTexutures = PermanentOfBackgroundTexutures.ToList();
             typeOflevelTex = RandomVarClass.GetRandomInt(0, listOfBackgroundTexutures.Count);
             tempLevelTex = listOfBackgroundTexutures[typeOflevelTex];
         }
