@@ -1,11 +1,8 @@
 using System;
-using ValdaLor.ContentLoaders;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
-using View3D;
 using ValdaLor;
-using ValdaLor.GameObjectPrimitives;
 using XnaVector3 = Microsoft.Xna.Framework.Vector3;
 using XnaQuaternion = Microsoft.Xna.Framework.Quaternion;
 using System.Linq;

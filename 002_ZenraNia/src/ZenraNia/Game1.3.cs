@@ -5,7 +5,6 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using ValdaLor;
-using ZenraNia.Commands;
 using System.Xml;
 using System.Globalization;
 using System.Xml.Serialization;

@@ -6,7 +6,6 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using System.Linq;
 using ValdaLor;
-using ValdaLor.Xna;
 using System.Globalization;
 
 namespace ZenraNia
