@@ -272,9 +272,8 @@ namespace MarioPartyGame {
                 if (computer.currentBlock.junctionType == JunctionType.LeftRight) {
                     // When ChristmasTreeCount is zero or less, the choice depends on which branch
                     // has a helistation. The second check runs last, so if both sides have one,
-                    // its direction wins. If neither has one, computer.State keeps its earlier
-                    // value.
-                    if (ChristmasTreeCount <= 0) {
+                    // its direction wins. If neither has one, the pick is random as below.
+                    if (ChristmasTreeCount <= 0 && (computer.currentBlock.LeftHelistationExisting || computer.currentBlock.RightHelistationExisting)) {
                         if (computer.currentBlock.LeftHelistationExisting) {
                             computer.State = PlayerState.MoveRight;
                         }
@@ -283,15 +282,14 @@ namespace MarioPartyGame {
                         }
                     } else {
                         // rValue is used as 0 or another value from GetRandomInt(0, 2), giving a
-                        // two-way random pick of direction while ChristmasTreeCount is still
-                        // positive.
+                        // two-way random pick of direction.
                         computer.State = (rValue == 0 ? PlayerState.Moveleft : PlayerState.MoveRight);
                     }
                     // The rotation is applied to player, but the state is set on computer. This
                     // matches only because this branch is entered with the computer as the player.
                     player.EulerRotationsForPlayer();
                 } else if (computer.currentBlock.junctionType == JunctionType.UpRight) {
-                    if (ChristmasTreeCount <= 0) {
+                    if (ChristmasTreeCount <= 0 && (computer.currentBlock.UpHelistationExisting || computer.currentBlock.RightHelistationExisting)) {
                         if (computer.currentBlock.UpHelistationExisting) {
                             computer.State = PlayerState.MoveRight;
                         }
@@ -303,7 +301,7 @@ namespace MarioPartyGame {
                     }
                     player.EulerRotationsForPlayer();
                 } else if (computer.currentBlock.junctionType == JunctionType.LeftDown) {
-                    if (ChristmasTreeCount <= 0) {
+                    if (ChristmasTreeCount <= 0 && (computer.currentBlock.LeftHelistationExisting || computer.currentBlock.DownHelistationExisting)) {
                         if (computer.currentBlock.LeftHelistationExisting) {
                             computer.State = PlayerState.MoveDown;
                         }
@@ -315,7 +313,7 @@ namespace MarioPartyGame {
                     }
                     player.EulerRotationsForPlayer();
                 } else if (computer.currentBlock.junctionType == JunctionType.DownRight) {
-                    if (ChristmasTreeCount <= 0) {
+                    if (ChristmasTreeCount <= 0 && (computer.currentBlock.DownHelistationExisting || computer.currentBlock.RightHelistationExisting)) {
                         if (computer.currentBlock.DownHelistationExisting) {
                             computer.State = PlayerState.MoveRight;
                         }
@@ -327,7 +325,7 @@ namespace MarioPartyGame {
                     }
                     player.EulerRotationsForPlayer();
                 } else if (computer.currentBlock.junctionType == JunctionType.ForwardRight) {
-                    if (ChristmasTreeCount <= 0) {
+                    if (ChristmasTreeCount <= 0 && (computer.currentBlock.FrontHelistationExisting || computer.currentBlock.RightHelistationExisting)) {
                         if (computer.currentBlock.FrontHelistationExisting) {
                             computer.State = PlayerState.MoveRight;
                         }
@@ -339,7 +337,7 @@ namespace MarioPartyGame {
                     }
                     player.EulerRotationsForPlayer();
                 } else if (computer.currentBlock.junctionType == JunctionType.LeftBackward) {
-                    if (ChristmasTreeCount <= 0) {
+                    if (ChristmasTreeCount <= 0 && (computer.currentBlock.LeftHelistationExisting || computer.currentBlock.BackwardHelistationExisting)) {
                         if (computer.currentBlock.LeftHelistationExisting) {
                             computer.State = PlayerState.MoveBackwards;
                         }
@@ -351,7 +349,7 @@ namespace MarioPartyGame {
                     }
                     player.EulerRotationsForPlayer();
                 } else if (computer.currentBlock.junctionType == JunctionType.BackwardRight) {
-                    if (ChristmasTreeCount <= 0) {
+                    if (ChristmasTreeCount <= 0 && (computer.currentBlock.RightHelistationExisting || computer.currentBlock.BackwardHelistationExisting)) {
                         if (computer.currentBlock.RightHelistationExisting) {
                             computer.State = PlayerState.MoveBackwards;
                         }
@@ -363,7 +361,7 @@ namespace MarioPartyGame {
                     }
                     player.EulerRotationsForPlayer();
                 } else if (computer.currentBlock.junctionType == JunctionType.LeftForward) {
-                    if (ChristmasTreeCount <= 0) {
+                    if (ChristmasTreeCount <= 0 && (computer.currentBlock.LeftHelistationExisting || computer.currentBlock.FrontHelistationExisting)) {
                         if (computer.currentBlock.LeftHelistationExisting) {
                             computer.State = PlayerState.MoveFront;
                         }
@@ -375,7 +373,7 @@ namespace MarioPartyGame {
                     }
                     player.EulerRotationsForPlayer();
                 } else if (computer.currentBlock.junctionType == JunctionType.leftUp) {
-                    if (ChristmasTreeCount <= 0) {
+                    if (ChristmasTreeCount <= 0 && (computer.currentBlock.LeftHelistationExisting || computer.currentBlock.UpHelistationExisting)) {
                         if (computer.currentBlock.LeftHelistationExisting) {
                             computer.State = PlayerState.MoveUp;
                         }

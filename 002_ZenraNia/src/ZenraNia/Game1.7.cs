@@ -556,9 +556,8 @@ namespace ZenraNia
                     // When ChristmasTreeCount is zero or less, the computer chooses by helistation
                     // flags instead of at random. It takes the direction opposite the side that
                     // reports a helistation, and if both sides report one, the second check
-                    // overwrites the first. If neither flag is set, State stays IsAtJunction and
-                    // the choice is made again on the next call.
-                    if (ChristmasTreeCount <= 0)
+                    // overwrites the first. If neither flag is set, the pick is random.
+                    if (ChristmasTreeCount <= 0 && (computer.currentBlock.LeftHelistationExisting || computer.currentBlock.RightHelistationExisting))
                     {
                         if (computer.currentBlock.LeftHelistationExisting)
                             computer.State = PlayerState.MoveRight;
@@ -573,7 +572,7 @@ namespace ZenraNia
                 }
                 else if (computer.currentBlock.junctionType == JunctionType.UpRight)
                 {
-                    if (ChristmasTreeCount <= 0)
+                    if (ChristmasTreeCount <= 0 && (computer.currentBlock.UpHelistationExisting || computer.currentBlock.RightHelistationExisting))
                     {
                         if (computer.currentBlock.UpHelistationExisting)
                             computer.State = PlayerState.MoveRight;
@@ -586,7 +585,7 @@ namespace ZenraNia
                 }
                 else if (computer.currentBlock.junctionType == JunctionType.LeftDown)
                 {
-                    if (ChristmasTreeCount <= 0)
+                    if (ChristmasTreeCount <= 0 && (computer.currentBlock.LeftHelistationExisting || computer.currentBlock.DownHelistationExisting))
                     {
                         if (computer.currentBlock.LeftHelistationExisting)
                             computer.State = PlayerState.MoveDown;
@@ -599,7 +598,7 @@ namespace ZenraNia
                 }
                 else if (computer.currentBlock.junctionType == JunctionType.DownRight)
                 {
-                    if (ChristmasTreeCount <= 0)
+                    if (ChristmasTreeCount <= 0 && (computer.currentBlock.DownHelistationExisting || computer.currentBlock.RightHelistationExisting))
                     {
                         if (computer.currentBlock.DownHelistationExisting)
                             computer.State = PlayerState.MoveRight;
@@ -612,7 +611,7 @@ namespace ZenraNia
                 }
                 else if (computer.currentBlock.junctionType == JunctionType.ForwardRight)
                 {
-                    if (ChristmasTreeCount <= 0)
+                    if (ChristmasTreeCount <= 0 && (computer.currentBlock.FrontHelistationExisting || computer.currentBlock.RightHelistationExisting))
                     {
                         if (computer.currentBlock.FrontHelistationExisting)
                             computer.State = PlayerState.MoveRight;
@@ -625,7 +624,7 @@ namespace ZenraNia
                 }
                 else if (computer.currentBlock.junctionType == JunctionType.LeftBackward)
                 {
-                    if (ChristmasTreeCount <= 0)
+                    if (ChristmasTreeCount <= 0 && (computer.currentBlock.LeftHelistationExisting || computer.currentBlock.BackwardHelistationExisting))
                     {
                         if (computer.currentBlock.LeftHelistationExisting)
                             computer.State = PlayerState.MoveBackwards;
@@ -638,7 +637,7 @@ namespace ZenraNia
                 }
                 else if (computer.currentBlock.junctionType == JunctionType.BackwardRight)
                 {
-                    if (ChristmasTreeCount <= 0)
+                    if (ChristmasTreeCount <= 0 && (computer.currentBlock.RightHelistationExisting || computer.currentBlock.BackwardHelistationExisting))
                     {
                         if (computer.currentBlock.RightHelistationExisting)
                             computer.State = PlayerState.MoveBackwards;
@@ -651,7 +650,7 @@ namespace ZenraNia
                 }
                 else if (computer.currentBlock.junctionType == JunctionType.LeftForward)
                 {
-                    if (ChristmasTreeCount <= 0)
+                    if (ChristmasTreeCount <= 0 && (computer.currentBlock.LeftHelistationExisting || computer.currentBlock.FrontHelistationExisting))
                     {
                         if (computer.currentBlock.LeftHelistationExisting)
                             computer.State = PlayerState.MoveFront;
@@ -664,7 +663,7 @@ namespace ZenraNia
                 }
                 else if (computer.currentBlock.junctionType == JunctionType.leftUp)
                 {
-                    if (ChristmasTreeCount <= 0)
+                    if (ChristmasTreeCount <= 0 && (computer.currentBlock.LeftHelistationExisting || computer.currentBlock.UpHelistationExisting))
                     {
                         if (computer.currentBlock.LeftHelistationExisting)
                             computer.State = PlayerState.MoveUp;
