@@ -24,6 +24,10 @@ namespace ValdaLor
         /// True while the menu is shown over a level that is being played.
         /// </summary>
         private bool inGameMenu;
+        /// <summary>
+        /// True once the player has agreed to leave, while the prompt asks whether to save.
+        /// </summary>
+        private bool askSave;
         public LevelManagerState levelManagerState;
 
         private static int startLevelIndex = 1;
@@ -34,10 +38,14 @@ namespace ValdaLor
         /// </summary>
         public static GameSelection gameSelection;
         /// <summary>
-        /// True while the prompt asks whether to leave the level for the menu; the game then calls
-        /// Draw.
+        /// True while the prompt asks whether to leave the level for the menu, and then whether to
+        /// save; the game then calls Draw.
         /// </summary>
         public static bool confirmExit;
+        /// <summary>
+        /// Taken once the save question is answered, with the answer in saveProfileData, until
+        /// the menu is back; a save is shown by Draw meanwhile.
+        /// </summary>
         public static SaveDecision saveDecision;
         public static SaveProfileData saveProfileData;
 
@@ -167,6 +175,12 @@ namespace ValdaLor
                         confirmExit = true;
                         menuSystem.blocksUpdate = true;
                     }
+                    if (inGameMenu)
+                    {
+                        // The game draws the menu over the level while the menu is in this state;
+                        // the items' own states have been acted on above.
+                        menuSystem.MenuState = MenuState.IngameMenuShow;
+                    }
                     break;
                 case LevelManagerState.StartScreen:
                     if (enter)
@@ -178,7 +192,6 @@ namespace ValdaLor
                 case LevelManagerState.LevelMenuScreen:
                     if (enter)
                     {
-                        level[0].Visible = false;
                         StartGameplay(level);
                     }
                     break;
@@ -186,15 +199,13 @@ namespace ValdaLor
                     if (level.LevelThresholdReached)
                     {
                         level.LevelThresholdReached = false;
-                        level[1].Visible = false;
-                        level[2].Visible = true;
+                        level.SetScreenActive(2);
                         levelManagerState = LevelManagerState.EndScreen;
                     }
                     else if (level.LevelIncomplete)
                     {
                         level.LevelIncomplete = false;
-                        level[1].Visible = false;
-                        level[3].Visible = true;
+                        level.SetScreenActive(3);
                         levelManagerState = LevelManagerState.EndScreen;
                     }
                     else if (Engine.TriggerState == TriggerStates.EscReleased || Engine.TriggerState == TriggerStates.StartReleased)
@@ -203,12 +214,13 @@ namespace ValdaLor
                     }
                     break;
                 case LevelManagerState.EndScreen:
-                    if (level[3].Visible)
+                    if (level.GetCurrentScreen() == level[3])
                     {
-                        // The incomplete page retries the same level on Space.
+                        // The incomplete page retries the same level on Space, with the lives it
+                        // started with.
                         if (Engine.TriggerState == TriggerStates.SpaceReleased)
                         {
-                            level[3].Visible = false;
+                            level.Lives = level.LevelStartLives;
                             StartGameplay(level);
                         }
                     }
@@ -231,6 +243,8 @@ namespace ValdaLor
                     if (!endScreen.Visible)
                     {
                         // The session is over and the game has had one frame to see it.
+                        saveDecision = SaveDecision.Pending;
+                        saveProfileData = SaveProfileData.None;
                         levelManagerState = LevelManagerState.MenuScreen;
                     }
                     else if (enter)
@@ -270,38 +284,54 @@ namespace ValdaLor
             else if (inGameMenu && menuState == MenuState.Off)
             {
                 CloseMenu();
-                levels[currentLevelIndex][1].Visible = true;
+                levels[currentLevelIndex].SetScreenActive(1);
                 levelManagerState = LevelManagerState.GameScreen;
             }
         }
 
-
         /// <summary>
-        /// Enter leaves the level for the menu, Esc returns to the pause menu.
+        /// Enter agrees to leave the level and Esc returns to the pause menu; then Enter saves the
+        /// progress, so Load Game starts again at this level, and Esc leaves without saving.
         /// </summary>
         private void UpdateExitPrompt()
         {
-            if (Engine.TriggerState == TriggerStates.EnterReleased)
+            bool yes = Engine.TriggerState == TriggerStates.EnterReleased;
+            bool no = Engine.TriggerState == TriggerStates.EscReleased;
+            if (!askSave)
             {
-                confirmExit = false;
-                menuSystem.blocksUpdate = false;
-                menuSystem.MenuState = MenuState.None;
+                if (yes)
+                {
+                    askSave = true;
+                }
+                else if (no)
+                {
+                    CloseExitPrompt();
+                    Engine.StateOfGame = StateOfGame.Pause;
+                }
+            }
+            else if (yes || no)
+            {
+                askSave = false;
+                CloseExitPrompt();
+                saveDecision = SaveDecision.Taken;
+                saveProfileData = yes ? SaveProfileData.Save : SaveProfileData.DontSave;
+                if (yes)
+                    startLevelIndex = currentLevelIndex + 1;
                 isBacktoMenuCalled = true;
                 levels[currentLevelIndex].Initialized = false;
                 OpenMenu();
             }
-            else if (Engine.TriggerState == TriggerStates.EscReleased)
-            {
-                confirmExit = false;
-                menuSystem.blocksUpdate = false;
-                menuSystem.MenuState = MenuState.None;
-                Engine.StateOfGame = StateOfGame.Pause;
-            }
+        }
+
+        private void CloseExitPrompt()
+        {
+            confirmExit = false;
+            menuSystem.blocksUpdate = false;
         }
 
         private void ShowLevelStart()
         {
-            levels[currentLevelIndex][0].Visible = true;
+            levels[currentLevelIndex].SetScreenActive(0);
             levelManagerState = LevelManagerState.LevelMenuScreen;
         }
 
@@ -310,14 +340,15 @@ namespace ValdaLor
         /// </summary>
         private void StartGameplay(Level level)
         {
-            level[1].Visible = true;
+            level.SetScreenActive(1);
             level.Initialized = true;
             Engine.StateOfGame = StateOfGame.GameScreen;
             levelManagerState = LevelManagerState.GameScreen;
         }
 
         /// <summary>
-        /// Hides the level being played and shows the pause page over it.
+        /// Hides the level being played and opens the pause page, which the game draws through
+        /// Draw.
         /// </summary>
         private void OpenPauseMenu(Level level)
         {
@@ -326,7 +357,7 @@ namespace ValdaLor
             Engine.StateOfGame = StateOfGame.Pause;
             menuSystem.ActiveScreen = menuSystem.PauseScreen;
             menuSystem.ActiveScreen.WakeUp();
-            menuSystem.menuOn = true;
+            menuSystem.MenuState = MenuState.IngameMenuShow;
             levelManagerState = LevelManagerState.MenuScreen;
         }
 
@@ -337,6 +368,7 @@ namespace ValdaLor
         private void OpenMenu()
         {
             inGameMenu = false;
+            menuSystem.MenuState = MenuState.None;
             menuSystem.ActiveScreen = menuSystem.StartScreen;
             menuSystem.ActiveScreen.WakeUp();
             menuSystem.menuOn = true;
@@ -350,18 +382,27 @@ namespace ValdaLor
         }
 
         /// <summary>
-        /// Draws the prompt the manager has raised into the SpriteBatch the game has begun.
+        /// Draws the menu shown over a level, the prompt the manager has raised, or the note of a
+        /// save, into the SpriteBatch the game has begun, so they lie over everything else.
         /// </summary>
         public new void Draw()
         {
-            if (!confirmExit)
+            if (inGameMenu)
+                menuSystem.ActiveScreen.Draw();
+            string question;
+            if (confirmExit)
+                question = askSave ? "Save your progress?" : "Leave the level for the menu?";
+            else if (saveDecision == SaveDecision.Taken && saveProfileData == SaveProfileData.Save)
+                question = "Progress saved.";
+            else
                 return;
             SpriteFont font = Engine.Services.GetService<FontManager>().GetFont();
             Viewport viewport = Engine.GraphicsDevice.Viewport;
             Rectangle box = new Rectangle(viewport.Width / 4, viewport.Height / 3, viewport.Width / 2, viewport.Height / 3);
             Engine.SpriteBatch.Draw(background, box, Color.White);
-            Engine.SpriteBatch.DrawString(font, "Leave the level for the menu?", new Vector2(box.X + 40, box.Y + 40), Color.Black);
-            Engine.SpriteBatch.DrawString(font, "Enter: Yes     Esc: No", new Vector2(box.X + 40, box.Bottom - 80), Color.Black);
+            Engine.SpriteBatch.DrawString(font, question, new Vector2(box.X + 40, box.Y + 40), Color.Black);
+            if (confirmExit)
+                Engine.SpriteBatch.DrawString(font, "Enter: Yes     Esc: No", new Vector2(box.X + 40, box.Bottom - 80), Color.Black);
         }
     }
 }
