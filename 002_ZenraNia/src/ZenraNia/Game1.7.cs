@@ -272,7 +272,7 @@ namespace ZenraNia
                 if (currentLevel == levels[0] || currentLevel == levels[1] || currentLevel == levels[2])
                 {
                     // Even rows use typeOfSurprise and odd rows use typeOfSurprise1. The level
-                    // groups all apply this same rule, and levels outside levels[0] to levels[9]
+                    // groups all apply this same rule, and levels outside levels[0] to levels[6]
                     // show no star effect.
                     if (player.currentRow % 2 == 0) 
                         PlayEffects.ShowParticleEffect(surpriseParticlesObj, tplayEffectPosition +
@@ -290,16 +290,7 @@ namespace ZenraNia
                             PlayEffects.ShowParticleEffect(surpriseParticlesObj, tplayEffectPosition +
                                            offSetParticles, listOfSurpriseTexture[typeOfSurprise1], 1);
                     }
-                else if (currentLevel == levels[6] || currentLevel == levels[7] || currentLevel == levels[8])
-                        {
-                            if (player.currentRow % 2 == 0)
-                                PlayEffects.ShowParticleEffect(surpriseParticlesObj, tplayEffectPosition +
-                                               offSetParticles, listOfSurpriseTexture[typeOfSurprise], 1);
-                            else
-                                PlayEffects.ShowParticleEffect(surpriseParticlesObj, tplayEffectPosition +
-                                               offSetParticles, listOfSurpriseTexture[typeOfSurprise1], 1);
-                        }
-                else if (currentLevel == levels[9])
+                else if (currentLevel == levels[6])
                         {
                             if (player.currentRow % 2 == 0)
                                 PlayEffects.ShowParticleEffect(surpriseParticlesObj, tplayEffectPosition +
@@ -565,9 +556,8 @@ namespace ZenraNia
                     // When ChristmasTreeCount is zero or less, the computer chooses by helistation
                     // flags instead of at random. It takes the direction opposite the side that
                     // reports a helistation, and if both sides report one, the second check
-                    // overwrites the first. If neither flag is set, State stays IsAtJunction and
-                    // the choice is made again on the next call.
-                    if (ChristmasTreeCount <= 0)
+                    // overwrites the first. If neither flag is set, the pick is random.
+                    if (ChristmasTreeCount <= 0 && (computer.currentBlock.LeftHelistationExisting || computer.currentBlock.RightHelistationExisting))
                     {
                         if (computer.currentBlock.LeftHelistationExisting)
                             computer.State = PlayerState.MoveRight;
@@ -582,7 +572,7 @@ namespace ZenraNia
                 }
                 else if (computer.currentBlock.junctionType == JunctionType.UpRight)
                 {
-                    if (ChristmasTreeCount <= 0)
+                    if (ChristmasTreeCount <= 0 && (computer.currentBlock.UpHelistationExisting || computer.currentBlock.RightHelistationExisting))
                     {
                         if (computer.currentBlock.UpHelistationExisting)
                             computer.State = PlayerState.MoveRight;
@@ -595,7 +585,7 @@ namespace ZenraNia
                 }
                 else if (computer.currentBlock.junctionType == JunctionType.LeftDown)
                 {
-                    if (ChristmasTreeCount <= 0)
+                    if (ChristmasTreeCount <= 0 && (computer.currentBlock.LeftHelistationExisting || computer.currentBlock.DownHelistationExisting))
                     {
                         if (computer.currentBlock.LeftHelistationExisting)
                             computer.State = PlayerState.MoveDown;
@@ -608,7 +598,7 @@ namespace ZenraNia
                 }
                 else if (computer.currentBlock.junctionType == JunctionType.DownRight)
                 {
-                    if (ChristmasTreeCount <= 0)
+                    if (ChristmasTreeCount <= 0 && (computer.currentBlock.DownHelistationExisting || computer.currentBlock.RightHelistationExisting))
                     {
                         if (computer.currentBlock.DownHelistationExisting)
                             computer.State = PlayerState.MoveRight;
@@ -621,7 +611,7 @@ namespace ZenraNia
                 }
                 else if (computer.currentBlock.junctionType == JunctionType.ForwardRight)
                 {
-                    if (ChristmasTreeCount <= 0)
+                    if (ChristmasTreeCount <= 0 && (computer.currentBlock.FrontHelistationExisting || computer.currentBlock.RightHelistationExisting))
                     {
                         if (computer.currentBlock.FrontHelistationExisting)
                             computer.State = PlayerState.MoveRight;
@@ -634,7 +624,7 @@ namespace ZenraNia
                 }
                 else if (computer.currentBlock.junctionType == JunctionType.LeftBackward)
                 {
-                    if (ChristmasTreeCount <= 0)
+                    if (ChristmasTreeCount <= 0 && (computer.currentBlock.LeftHelistationExisting || computer.currentBlock.BackwardHelistationExisting))
                     {
                         if (computer.currentBlock.LeftHelistationExisting)
                             computer.State = PlayerState.MoveBackwards;
@@ -647,7 +637,7 @@ namespace ZenraNia
                 }
                 else if (computer.currentBlock.junctionType == JunctionType.BackwardRight)
                 {
-                    if (ChristmasTreeCount <= 0)
+                    if (ChristmasTreeCount <= 0 && (computer.currentBlock.RightHelistationExisting || computer.currentBlock.BackwardHelistationExisting))
                     {
                         if (computer.currentBlock.RightHelistationExisting)
                             computer.State = PlayerState.MoveBackwards;
@@ -660,7 +650,7 @@ namespace ZenraNia
                 }
                 else if (computer.currentBlock.junctionType == JunctionType.LeftForward)
                 {
-                    if (ChristmasTreeCount <= 0)
+                    if (ChristmasTreeCount <= 0 && (computer.currentBlock.LeftHelistationExisting || computer.currentBlock.FrontHelistationExisting))
                     {
                         if (computer.currentBlock.LeftHelistationExisting)
                             computer.State = PlayerState.MoveFront;
@@ -673,7 +663,7 @@ namespace ZenraNia
                 }
                 else if (computer.currentBlock.junctionType == JunctionType.leftUp)
                 {
-                    if (ChristmasTreeCount <= 0)
+                    if (ChristmasTreeCount <= 0 && (computer.currentBlock.LeftHelistationExisting || computer.currentBlock.UpHelistationExisting))
                     {
                         if (computer.currentBlock.LeftHelistationExisting)
                             computer.State = PlayerState.MoveUp;
