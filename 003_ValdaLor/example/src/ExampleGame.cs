@@ -49,6 +49,9 @@ namespace ValdaLorExample
             graphics = new GraphicsDeviceManager(this);
             graphics.PreferredBackBufferWidth = 1280;
             graphics.PreferredBackBufferHeight = 720;
+            // As in the games: the gamer services come first, which also readies the animation
+            // library's reader for the hero's skinned model.
+            Components.Add(new Microsoft.Xna.Framework.GamerServices.GamerServicesComponent(this));
         }
 
         /// <summary>
