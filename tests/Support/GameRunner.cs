@@ -14,7 +14,7 @@ namespace Tests
 {
     /// <summary>
     /// Runs a Game frame by frame with Game.RunOneFrame (one Update and one Draw per frame; run
-    /// the tests under Xvfb). The first frame initializes the game and calls its LoadContent.
+    /// the tests under Xvfb), then the graphics work other threads have queued for the frame. The first frame initializes the game and calls its LoadContent.
     /// The engine's screens and flags are reset before the game is built, so screens of earlier
     /// tests' games are neither updated nor drawn, and the content reader the animation library
     /// registers on loading, which MonoGame forgets with each disposed game, is registered again.
@@ -22,6 +22,11 @@ namespace Tests
     public sealed class GameRunner : IDisposable
     {
         public readonly Game Game;
+
+        // The graphics work other threads hand to the game's thread, which MonoGame's own run
+        // loop does after each frame and RunOneFrame does not.
+        private static readonly MethodInfo runQueuedWork =
+            typeof(Game).Assembly.GetType("Microsoft.Xna.Framework.Threading").GetMethod("Run", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public);
 
         public GameRunner(Func<Game> createGame)
         {
@@ -40,6 +45,7 @@ namespace Tests
             for (int i = 0; i < count; i++)
             {
                 Game.RunOneFrame();
+                runQueuedWork.Invoke(null, null);
             }
         }
 
