@@ -287,10 +287,8 @@ namespace ValdaLor
         /// texture; false: the effect keeps the Texture the caller gave it</param>
         public void ChangeEffectTo(Effect effect, bool keepTexture)
         {
-            if (customEffect != null)
-            {
-                customEffect.Dispose();
-            }
+            // The clone it replaces is not disposed: a level loading on another thread changes the
+            // effects of objects that Draw may be drawing with at that moment.
             customEffect = CloneEffect(effect);
             this.keepTexture = keepTexture;
         }
