@@ -314,6 +314,30 @@ namespace Tests
         }
 
         [Fact]
+        public void BoardBlockDrawnWithTheSingleLightEffectShows()
+        {
+            using (GameRunner runner = new GameRunner(NewGame1))
+            using (new LoadingWait(runner))
+            {
+                Game1 game = NewGame(runner);
+                Rectangle screen = Engine.GraphicsDevice.Viewport.Bounds;
+                LevelManager levelManager = (LevelManager)Get(game, "levelManager");
+                GameObject block = DrawingBlocks.GameObjBlocks.Find(b => b.Visible && screen.Contains(ValdaLorUtilities.Convert3DTo2D(b.Position)));
+                Assert.NotNull(((Effect)typeof(GameObject).GetField("customEffect", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(block)).Parameters["xLightPos"]);
+                foreach (Component component in levelManager[0][1].components)
+                    component.Visible = component == block;
+                runner.Frames(2);
+                Vector2 point = ValdaLorUtilities.Convert3DTo2D(block.Position);
+                Color[] shown = new Color[1], hidden = new Color[1];
+                Engine.GraphicsDevice.GetBackBufferData(new Rectangle((int)point.X, (int)point.Y, 1, 1), shown, 0, 1);
+                block.Visible = false;
+                runner.Frames(2);
+                Engine.GraphicsDevice.GetBackBufferData(new Rectangle((int)point.X, (int)point.Y, 1, 1), hidden, 0, 1);
+                Assert.NotEqual(hidden[0], shown[0]);
+            }
+        }
+
+        [Fact]
         public void HeroSpinsOnSpaceMovesAndWaitsAtAJunctionForAnArrow()
         {
             using (GameRunner runner = new GameRunner(NewGame1))
@@ -396,8 +420,7 @@ namespace Tests
                 object wheel = Get(game, "wheelInstance");
                 hero.CoinCount = 10;
                 StandOn(game, hero, b => b.score == 7, PlayerState.IsAtWheelState);
-                Assert.True(RunUntil(runner, () => State(game) == "WheelState"));
-                runner.Frames(30);
+                Assert.True(RunUntil(runner, () => Get(wheel, "state").ToString() == "Display"));
                 TestKeyboard.Press(Keys.Space);
                 runner.Frames(20);
                 TestKeyboard.Release(Keys.Space);
