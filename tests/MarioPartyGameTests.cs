@@ -322,13 +322,15 @@ namespace Tests
                 Game1 game = NewGame(runner);
                 Rectangle screen = Engine.GraphicsDevice.Viewport.Bounds;
                 LevelManager levelManager = (LevelManager)Get(game, "levelManager");
-                GameObject block = DrawingBlocks.GameObjBlocks.Find(b => b.Visible && screen.Contains(ValdaLorUtilities.Convert3DTo2D(b.Position)));
-                Assert.NotNull(((Effect)typeof(GameObject).GetField("customEffect", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(block)).Parameters["xLightPos"]);
                 foreach (Component component in levelManager[0][1].components)
-                    component.Visible = component == block;
-                runner.Frames(2);
+                    component.Visible = false;
+                runner.Frames(30);
+                GameObject block = DrawingBlocks.GameObjBlocks.Find(b => screen.Contains(ValdaLorUtilities.Convert3DTo2D(b.Position)));
+                Assert.NotNull(((Effect)typeof(GameObject).GetField("customEffect", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(block)).Parameters["xLightPos"]);
                 Vector2 point = ValdaLorUtilities.Convert3DTo2D(block.Position);
                 Color[] shown = new Color[1], hidden = new Color[1];
+                block.Visible = true;
+                runner.Frames(2);
                 Engine.GraphicsDevice.GetBackBufferData(new Rectangle((int)point.X, (int)point.Y, 1, 1), shown, 0, 1);
                 block.Visible = false;
                 runner.Frames(2);
