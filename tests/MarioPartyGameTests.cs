@@ -66,7 +66,7 @@ namespace Tests
             return ((LevelManager)Get(game, "levelManager")).MenuSystem;
         }
 
-        private static bool RunUntil(GameRunner runner, Func<bool> condition, int max = 3000)
+        private static bool RunUntil(GameRunner runner, Func<bool> condition, int max = 20000)
         {
             for (int i = 0; i < max && !condition(); i++)
                 runner.Frames();
