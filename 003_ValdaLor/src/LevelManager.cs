@@ -344,6 +344,9 @@ namespace ValdaLor
             level.Initialized = true;
             Engine.StateOfGame = StateOfGame.GameScreen;
             levelManagerState = LevelManagerState.GameScreen;
+            // The Enter that left the page is used up here, so the level's first frames (which
+            // the game may run before Engine.Update reads input again) do not act on it too.
+            Engine.TriggerState = TriggerStates.None;
         }
 
         /// <summary>

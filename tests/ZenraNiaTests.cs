@@ -1,0 +1,490 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.GamerServices;
+using Microsoft.Xna.Framework.Input;
+using Microsoft.Xna.Framework.Media;
+using ValdaLor;
+using Xunit;
+using ZenraNia;
+
+namespace Tests
+{
+    /// <summary>
+    /// ZenraNia's jobs, each through Game1 as Program starts it, run frame by frame with keys
+    /// (U presses the pad's A, I/K/J/L its DPad), then the rules they rest on. The game keeps
+    /// its play state in private fields, read here by name.
+    /// </summary>
+    public class ZenraNiaTests
+    {
+        #region Driving the game
+
+        private static FieldInfo FieldOf(object target, string name)
+        {
+            return target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public);
+        }
+
+        private static T Get<T>(object target, string name)
+        {
+            return (T)FieldOf(target, name).GetValue(target);
+        }
+
+        private static void Set(object target, string name, object value)
+        {
+            FieldOf(target, name).SetValue(target, value);
+        }
+
+        private static Dictionary<FieldInfo, object> firstStatics;
+
+        /// <summary>
+        /// Program starts one Game1 in a process; each test's game starts with the game's static
+        /// fields (lists by their contents) as the first game of the process found them.
+        /// </summary>
+        private static Game1 NewGame()
+        {
+            if (firstStatics == null)
+            {
+                firstStatics = new Dictionary<FieldInfo, object>();
+                foreach (Type type in typeof(Game1).Assembly.GetTypes())
+                {
+                    foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    {
+                        if (!field.IsLiteral && !type.ContainsGenericParameters)
+                        {
+                            object value = field.GetValue(null);
+                            firstStatics[field] = value is IList ? new ArrayList((IList)value) : value;
+                        }
+                    }
+                }
+            }
+            foreach (KeyValuePair<FieldInfo, object> first in firstStatics)
+            {
+                IList list = first.Key.GetValue(null) as IList;
+                if (list != null && first.Value is ArrayList)
+                {
+                    list.Clear();
+                    foreach (object item in (ArrayList)first.Value)
+                    {
+                        list.Add(item);
+                    }
+                }
+                else if (!first.Key.IsInitOnly)
+                {
+                    first.Key.SetValue(null, first.Value);
+                }
+            }
+            return new Game1();
+        }
+
+        private static LevelManager Levels(Game1 game)
+        {
+            return Get<LevelManager>(game, "levelManager");
+        }
+
+        private static MenuSystem Menu(Game1 game)
+        {
+            return Levels(game).MenuSystem;
+        }
+
+        private static string PlayState(Game1 game)
+        {
+            return Get<object>(game, "gamePlayState").ToString();
+        }
+
+        private static void Until(GameRunner runner, Func<bool> condition, int limit = 3000)
+        {
+            for (int i = 0; i < limit && !condition(); i++)
+            {
+                runner.Frames();
+            }
+            Assert.True(condition());
+        }
+
+        private static void Settle(GameRunner runner, Game1 game)
+        {
+            Until(runner, () => Menu(game).ActiveScreen.windowState == WindowState.Active);
+        }
+
+        private static void Choose(GameRunner runner, Game1 game, int downs)
+        {
+            for (int i = 0; i < downs; i++)
+            {
+                runner.Tap(Keys.Down);
+            }
+            runner.Tap(Keys.Enter);
+            Settle(runner, game);
+        }
+
+        private static Game1 StartAtTitle(GameRunner runner)
+        {
+            Game1 game = (Game1)runner.Game;
+            runner.Frames();
+            Until(runner, () => Menu(game).ActiveScreen == Menu(game).StartScreen, 5000);
+            Settle(runner, game);
+            return game;
+        }
+
+        /// <summary>
+        /// New Game from the title, Enter on the intro page and on level 1's page, until the level
+        /// has loaded and waits for the hero's roll.
+        /// </summary>
+        private static Game1 StartLevelOne(GameRunner runner)
+        {
+            Game1 game = StartAtTitle(runner);
+            Choose(runner, game, 0);
+            Choose(runner, game, 0);
+            runner.Tap(Keys.Enter);
+            PassLevelPages(runner, game);
+            return game;
+        }
+
+        private static void PassLevelPages(GameRunner runner, Game1 game)
+        {
+            Until(runner, () => Levels(game).LevelManagerState == LevelManagerState.StartScreen
+                || Levels(game).LevelManagerState == LevelManagerState.LevelMenuScreen);
+            if (Levels(game).LevelManagerState == LevelManagerState.StartScreen)
+            {
+                runner.Tap(Keys.Enter);
+            }
+            Until(runner, () => Levels(game).LevelManagerState == LevelManagerState.LevelMenuScreen);
+            runner.Tap(Keys.Enter);
+            Until(runner, () => PlayState(game) == "HeroState" && !Get<bool>(game, "threadFlag")
+                && Get<object>(game, "dialogWindow").ToString() == "WindowMessage");
+        }
+
+        private static Player Hero(Game1 game)
+        {
+            return Get<Player>(game, "hero");
+        }
+
+        private static Player Computer(Game1 game)
+        {
+            return Get<Player>(game, "computer");
+        }
+
+        /// <summary>
+        /// Puts the hero at rest on the first block of the board that has the given score, as if
+        /// its walk had ended there, and lets the game act on the stop.
+        /// </summary>
+        private static Block StopHeroAt(GameRunner runner, Game1 game, int score, PlayerState stop)
+        {
+            Player hero = Hero(game);
+            Block block = DrawingBlocks.lstRows.Find(row => row.Exists(b => b.score == score)).Find(b => b.score == score);
+            Set(hero, "currentBlock", block);
+            hero.State = stop;
+            runner.Frames();
+            return block;
+        }
+
+        #endregion
+
+        #region Jobs
+
+        [Fact]
+        public void StartPageShowsFiveSecondsThenTitleWhereEnterOpensMainMenuAndEscapeQuits()
+        {
+            using (GameRunner runner = new GameRunner(NewGame))
+            {
+                Game1 game = (Game1)runner.Game;
+                runner.Frames();
+                Assert.Same(Menu(game).MenuScreens[8], Menu(game).ActiveScreen);
+                StartAtTitle(runner);
+                Assert.True(Engine.GameTime.TotalGameTime.TotalSeconds >= 5);
+
+                Choose(runner, game, 0);
+                Assert.Same(Menu(game).MenuScreens[0], Menu(game).ActiveScreen);
+                runner.Tap(Keys.Escape);
+                Settle(runner, game);
+                Assert.Same(Menu(game).StartScreen, Menu(game).ActiveScreen);
+                runner.Tap(Keys.Escape);
+                runner.Frames();
+                object platform = typeof(Game).GetField("Platform", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(game);
+                Assert.Equal(1, Get<int>(platform, "_isExiting"));
+            }
+        }
+
+        [Fact]
+        public void MenusOpenPlayGameOptionsWithHowToPlayControlsSettingsAndCreditsAndEscapeGoesBack()
+        {
+            using (GameRunner runner = new GameRunner(NewGame))
+            {
+                Game1 game = StartAtTitle(runner);
+                List<MenuScreen> screens = Menu(game).MenuScreens;
+                Choose(runner, game, 0);
+                Choose(runner, game, 0);
+                Assert.Same(screens[1], Menu(game).ActiveScreen);
+                Assert.Equal("New Game", screens[1].itemList[0].itemText);
+                runner.Tap(Keys.Escape);
+                Settle(runner, game);
+
+                Choose(runner, game, 1);
+                Assert.Same(screens[2], Menu(game).ActiveScreen);
+                Choose(runner, game, 0);
+                Assert.Same(screens[4], Menu(game).ActiveScreen);
+                runner.Tap(Keys.Enter);
+                Settle(runner, game);
+                Assert.Same(screens[9], Menu(game).ActiveScreen);
+                runner.Tap(Keys.Enter);
+                Settle(runner, game);
+                Assert.Same(screens[11], Menu(game).ActiveScreen);
+                while (Menu(game).ActiveScreen != screens[2])
+                {
+                    runner.Tap(Keys.Escape);
+                    Settle(runner, game);
+                }
+                Choose(runner, game, 1);
+                Assert.Same(screens[5], Menu(game).ActiveScreen);
+                runner.Tap(Keys.Escape);
+                Settle(runner, game);
+                Choose(runner, game, 2);
+                Assert.Same(screens[7], Menu(game).ActiveScreen);
+                runner.Tap(Keys.Escape);
+                Settle(runner, game);
+                runner.Tap(Keys.Escape);
+                Settle(runner, game);
+
+                Choose(runner, game, 2);
+                Assert.Same(screens[3], Menu(game).ActiveScreen);
+                runner.Tap(Keys.Escape);
+                Settle(runner, game);
+                Assert.Same(screens[0], Menu(game).ActiveScreen);
+            }
+        }
+
+        [Fact]
+        public void SettingsChangeWithLeftRightAndSpeedUpCpuTurnReachesTheComputer()
+        {
+            using (GameRunner runner = new GameRunner(NewGame))
+            {
+                Game1 game = StartAtTitle(runner);
+                MenuScreen settings = Menu(game).MenuScreens[7];
+                Choose(runner, game, 0);
+                Choose(runner, game, 1);
+                Choose(runner, game, 2);
+                Assert.Same(settings, Menu(game).ActiveScreen);
+
+                runner.Tap(Keys.Right);
+                Assert.Equal("< Off >", settings.itemList[0].ComboItem.SelectedComboItem.itemText);
+                runner.Tap(Keys.Left);
+                Assert.Equal("< On >", settings.itemList[0].ComboItem.SelectedComboItem.itemText);
+                for (int i = 0; i < 4; i++)
+                {
+                    runner.Tap(Keys.Down);
+                }
+                runner.Tap(Keys.Right);
+                Assert.Equal("< On >", settings.itemList[4].ComboItem.SelectedComboItem.itemText);
+                runner.Tap(Keys.Escape);
+                Settle(runner, game);
+                Assert.True(Get<bool>(game, "isCompSpeedThrEngine"));
+
+                runner.Tap(Keys.Escape);
+                Settle(runner, game);
+                Choose(runner, game, 0);
+                runner.Tap(Keys.Enter);
+                PassLevelPages(runner, game);
+                Assert.True(Computer(game).IsComputerSpeedSelected);
+            }
+        }
+
+        [Fact]
+        public void NewGameShowsLevelOnePagesThenTheBoardWithBothFiguresHudSnowAndMusic()
+        {
+            using (GameRunner runner = new GameRunner(NewGame))
+            {
+                Game1 game = StartLevelOne(runner);
+                Level level = Get<Level>(game, "currentLevel");
+                Assert.Equal("Level-0", level.Name);
+                Assert.True(level[1].Visible);
+                Assert.True(Hero(game).PlayerAvatar.Visible);
+                Assert.True(Computer(game).PlayerAvatar.Visible);
+                Assert.True(Get<GraphicsHUD>(game, "heroHUD").Visible);
+                Assert.True(Get<GraphicsHUD>(game, "monsterHUD").Visible);
+                Assert.Equal(MediaState.Playing, MediaPlayer.State);
+            }
+        }
+
+        [Fact]
+        public void SpaceRollsAndTheHeroWalksTheRolledBlocks()
+        {
+            using (GameRunner runner = new GameRunner(NewGame))
+            {
+                Game1 game = StartLevelOne(runner);
+                Player hero = Hero(game);
+                int column = Get<int>(hero, "currentColumn");
+                runner.Tap(Keys.Space);
+                runner.Frames();
+                int steps = hero.steps;
+                Assert.InRange(steps, 1, 6);
+                Until(runner, () => hero.steps == steps - 1);
+                Assert.Equal(column - 1, Get<int>(hero, "currentColumn"));
+            }
+        }
+
+        [Fact]
+        public void TheComputerTakesItsTurnByItself()
+        {
+            using (GameRunner runner = new GameRunner(NewGame))
+            {
+                Game1 game = StartLevelOne(runner);
+                Player computer = Computer(game);
+                int column = Get<int>(computer, "currentColumn");
+                runner.Tap(Keys.Space);
+                // The hero's turn ends wherever the roll took it: a junction takes a direction,
+                // a question answers, the wheel spins.
+                for (int i = 0; i < 10000 && PlayState(game) != "ComputerState"; i++)
+                {
+                    if (Hero(game).State == PlayerState.IsAtJunction)
+                    {
+                        runner.Tap(Keys.J);
+                        runner.Tap(Keys.L);
+                    }
+                    runner.Tap(PlayState(game) == "QuestionState" ? Keys.U : Keys.Space);
+                    runner.Tap(Keys.Up);
+                }
+                Until(runner, () => computer.steps > 0);
+                Until(runner, () => Get<int>(computer, "currentColumn") != column);
+            }
+        }
+
+        [Fact]
+        public void AtAQuestionUpDownMoveTheCursorAndTheRightAnswerPaysByTries()
+        {
+            using (GameRunner runner = new GameRunner(NewGame))
+            {
+                Game1 game = StartLevelOne(runner);
+                Player hero = Hero(game);
+                StopHeroAt(runner, game, 7, PlayerState.IsAtQuestion);
+                object question = Get<object>(game, "questionInstnce");
+                Until(runner, () => Get<object>(question, "state").ToString() == "Wait");
+                int coins = hero.CoinCount;
+                runner.Tap(Keys.Down);
+                Assert.Equal(3, Get<int>(question, "selectedIndex"));
+                runner.Tap(Keys.Up);
+                Assert.Equal(0, Get<int>(question, "selectedIndex"));
+                int tries = 0;
+                while (!Get<bool>(question, "rightAnswer"))
+                {
+                    runner.Tap(Keys.U);
+                    runner.Tap(Keys.Up);
+                    tries++;
+                }
+                Until(runner, () => PlayState(game) != "QuestionState");
+                Assert.Equal(coins + 6 - tries, hero.CoinCount);
+            }
+        }
+
+        [Fact]
+        public void TheWheelSpinsOnSpaceAndPaysItsPoints()
+        {
+            using (GameRunner runner = new GameRunner(NewGame))
+            {
+                Game1 game = StartLevelOne(runner);
+                Player hero = Hero(game);
+                StopHeroAt(runner, game, 7, PlayerState.IsAtWheelState);
+                Wheel wheel = Get<Wheel>(game, "wheelInstance");
+                Until(runner, () => Get<WheelState>(wheel, "state") == WheelState.Display);
+                int coins = hero.CoinCount;
+                runner.Tap(Keys.Space);
+                Until(runner, () => wheel.done, 5000);
+                int points = Get<int>(wheel, "wheelScore");
+                Assert.Contains(points, Wheel.lstScores);
+                Until(runner, () => PlayState(game) != "WheelState", 5000);
+                Assert.Equal(coins + points, hero.CoinCount);
+            }
+        }
+
+        [Fact]
+        public void AtTheLevelEndTheResultsLeadToTheNextLevelAndAfterTheSeventhToTheEndPage()
+        {
+            using (GameRunner runner = new GameRunner(NewGame))
+            {
+                Game1 game = StartLevelOne(runner);
+                EndLevel(runner, game);
+                Assert.Equal(LevelManagerState.EndScreen, Levels(game).LevelManagerState);
+                Set(Levels(game), "currentLevelIndex", 5);
+                runner.Tap(Keys.Enter);
+                PassLevelPages(runner, game);
+                Assert.Equal("Level-6", Get<Level>(game, "currentLevel").Name);
+
+                EndLevel(runner, game);
+                runner.Tap(Keys.Enter);
+                Assert.Equal(LevelManagerState.GameOver, Levels(game).LevelManagerState);
+                Assert.True(Levels(game).EndScreen.Visible);
+            }
+        }
+
+        /// <summary>
+        /// Ends the level as the tree does when a player claims it, waits for the results and
+        /// goes on with R.
+        /// </summary>
+        private static void EndLevel(GameRunner runner, Game1 game)
+        {
+            object results = Get<object>(game, "resultInstnce");
+            results.GetType().GetMethod("IntializeResult").Invoke(results, new object[] { Hero(game), Computer(game) });
+            Set(game, "levelDone", true);
+            Until(runner, () => Get<GameScreen>(game, "ResultScreen").Visible, 5000);
+            Until(runner, () => (bool)results.GetType().GetProperty("ProfilingDone", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(results), 5000);
+            runner.Tap(Keys.R);
+            Until(runner, () => Levels(game).LevelManagerState == LevelManagerState.EndScreen);
+        }
+
+        [Fact]
+        public void DuringPlayHShowsHelpSShowsTheBoardAndPauseGoesBackToMenuForACleanNewGame()
+        {
+            using (GameRunner runner = new GameRunner(NewGame))
+            {
+                Game1 game = StartLevelOne(runner);
+                HelpWindow help = Get<HelpWindow>(game, "localHelpWindow");
+                runner.Tap(Keys.H);
+                Assert.True(help.DisplayHelpWindow);
+                runner.Tap(Keys.H);
+                Assert.False(help.DisplayHelpWindow);
+
+                Camera camera = Get<Camera>(game, "camera");
+                Vector3 position = camera.Position;
+                runner.Tap(Keys.S);
+                runner.Frames(2);
+                Assert.Equal("CompleteView", PlayState(game));
+                Assert.Equal(Get<Vector3>(game, "CameraCenter"), camera.Position);
+                runner.Tap(Keys.S);
+                runner.Frames(2);
+                Assert.Equal(position, camera.Position);
+                Assert.Equal("HeroState", PlayState(game));
+
+                runner.Tap(Keys.Space);
+                Until(runner, () => Hero(game).steps == 0);
+                runner.Tap(Keys.Escape);
+                Settle(runner, game);
+                Assert.Same(Menu(game).PauseScreen, Menu(game).ActiveScreen);
+                Choose(runner, game, 2);
+                runner.Tap(Keys.Enter);
+                runner.Tap(Keys.Escape);
+                Settle(runner, game);
+                Assert.Same(Menu(game).StartScreen, Menu(game).ActiveScreen);
+
+                Choose(runner, game, 0);
+                Choose(runner, game, 0);
+                runner.Tap(Keys.Enter);
+                PassLevelPages(runner, game);
+                Assert.Equal("Level-0", Get<Level>(game, "currentLevel").Name);
+                Assert.Equal(0, Hero(game).CoinCount);
+                Assert.Equal(0, Computer(game).CoinCount);
+            }
+        }
+
+        [Fact]
+        public void InTrialTheMainMenuOffersUnlockFullGameAndPlayGameHasNoLoadGame()
+        {
+            using (GameRunner runner = new GameRunner(NewGame))
+            {
+                Game1 game = StartAtTitle(runner);
+                Assert.Contains(Menu(game).MenuScreens[0].itemList, item => item.itemText == "Unlock FullGame");
+                Assert.DoesNotContain(Menu(game).MenuScreens[1].itemList, item => item.itemText == "Load Game");
+            }
+        }
+
+        #endregion
+    }
+}
