@@ -329,11 +329,10 @@ namespace Tests
             {
                 Game1 game = StartLevelOne(runner);
                 Player computer = Computer(game);
-                int column = Get<int>(computer, "currentColumn");
                 runner.Tap(Keys.Space);
                 // The hero's turn ends wherever the roll took it: a junction takes a direction,
                 // a question answers, the wheel spins.
-                for (int i = 0; i < 10000 && PlayState(game) != "ComputerState"; i++)
+                for (int i = 0; i < 3000 && PlayState(game) != "ComputerState"; i++)
                 {
                     if (Hero(game).State == PlayerState.IsAtJunction)
                     {
@@ -343,8 +342,9 @@ namespace Tests
                     runner.Tap(PlayState(game) == "QuestionState" ? Keys.U : Keys.Space);
                     runner.Tap(Keys.Up);
                 }
+                Vector3 position = computer.Person.Position;
                 Until(runner, () => computer.steps > 0);
-                Until(runner, () => Get<int>(computer, "currentColumn") != column);
+                Until(runner, () => computer.Person.Position != position);
             }
         }
 
@@ -364,12 +364,14 @@ namespace Tests
                 runner.Tap(Keys.Up);
                 Assert.Equal(0, Get<int>(question, "selectedIndex"));
                 int tries = 0;
-                while (!Get<bool>(question, "rightAnswer"))
+                while (!Get<bool>(question, "rightAnswer") && tries < 4)
                 {
                     runner.Tap(Keys.U);
+                    runner.Frames();
                     runner.Tap(Keys.Up);
                     tries++;
                 }
+                Assert.True(Get<bool>(question, "rightAnswer"));
                 Until(runner, () => PlayState(game) != "QuestionState");
                 Assert.Equal(coins + 6 - tries, hero.CoinCount);
             }
@@ -482,6 +484,45 @@ namespace Tests
                 Game1 game = StartAtTitle(runner);
                 Assert.Contains(Menu(game).MenuScreens[0].itemList, item => item.itemText == "Unlock FullGame");
                 Assert.DoesNotContain(Menu(game).MenuScreens[1].itemList, item => item.itemText == "Load Game");
+            }
+        }
+
+        #endregion
+
+        #region Rules
+
+        [Fact]
+        public void QuestionsPayByTriesAndTheSpedUpComputerTakesCoinsWithoutStopping()
+        {
+            using (GameRunner runner = new GameRunner(NewGame))
+            {
+                Game1 game = StartLevelOne(runner);
+                Player computer = Computer(game);
+                Block question = DrawingBlocks.lstRows.Find(row => row.Exists(b => b.score == 7)).Find(b => b.score == 7);
+                Set(computer, "currentBlock", question);
+                int[] pays = { 5, 4, 3, 2, 0 };
+                string[] grades = { "Excellent", "VeryGood", "Good", "Average", null };
+                for (int i = 0; i < grades.Length; i++)
+                {
+                    int coins = computer.CoinCount;
+                    computer.questionAccuracy = grades[i];
+                    computer.QuestionScore();
+                    Assert.Equal(coins + pays[i], computer.CoinCount);
+                }
+
+                Block gift = DrawingBlocks.lstRows.Find(row => row.Exists(b => b.IsGiftExisting)).Find(b => b.IsGiftExisting);
+                MethodInfo stop = typeof(Player).GetMethod("CheckCurrentBlock", BindingFlags.Instance | BindingFlags.NonPublic);
+                Set(computer, "currentBlock", gift);
+                computer.State = PlayerState.Moveleft;
+                computer.IsComputerSpeedSelected = true;
+                int before = computer.CoinCount;
+                stop.Invoke(computer, null);
+                Assert.NotEqual(PlayerState.IsAtGift, computer.State);
+                Assert.True(computer.CoinCount > before);
+                computer.State = PlayerState.Moveleft;
+                computer.IsComputerSpeedSelected = false;
+                stop.Invoke(computer, null);
+                Assert.Equal(PlayerState.IsAtGift, computer.State);
             }
         }
 
