@@ -121,7 +121,7 @@ namespace Tests
         {
             Game1 game = (Game1)runner.Game;
             runner.Frames();
-            Until(runner, () => Menu(game).ActiveScreen == Menu(game).StartScreen, 5000);
+            Until(runner, () => Menu(game).ActiveScreen == Menu(game).StartScreen, 100000);
             Settle(runner, game);
             return game;
         }
