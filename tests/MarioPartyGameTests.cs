@@ -111,9 +111,6 @@ namespace Tests
             Choose(runner, game, 0);
             runner.Tap(Keys.Enter);
             runner.Tap(Keys.Enter);
-            // The Enter that leaves the level's start page stays the engine's trigger while the
-            // level loads, and the hero's turn takes it as the pad's A.
-            Engine.TriggerState = TriggerStates.None;
             Assert.True(RunUntil(runner, () => !(bool)Get(game, "threadFlag") && State(game) == "HeroState"));
             return game;
         }

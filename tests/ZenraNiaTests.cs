@@ -393,7 +393,8 @@ namespace Tests
                 int points = Get<int>(wheel, "wheelScore");
                 Assert.Contains(points, Wheel.lstScores);
                 Until(runner, () => PlayState(game) != "WheelState", 5000);
-                Assert.Equal(coins + points, hero.CoinCount);
+                // A loss never takes the coins below zero.
+                Assert.Equal(Math.Max(0, coins + points), hero.CoinCount);
             }
         }
 
