@@ -7,13 +7,13 @@ namespace Xclna.Xna.Animation
 {
     /// <summary>
     /// Plays one clip. The model animator moves on the controllers its bones play, once each
-    /// update; a clip that does not loop stops at its end and raises AnimationEnded once.
+    /// update. A clip takes no time (see AnimationInfo), so each update finds it at its end: one
+    /// that loops starts again, any other stops there and raises AnimationEnded once.
     /// </summary>
-    public class AnimationController : GameComponent, IAnimationController
+    public class AnimationController : GameComponent
     {
         #region Fields
 
-        private AnimationInfo animationInfo;
         private long elapsedTime;
         private bool isLooping;
         private bool ended;
@@ -25,7 +25,6 @@ namespace Xclna.Xna.Animation
         public AnimationController(Game game, AnimationInfo animationInfo)
             : base(game)
         {
-            this.animationInfo = animationInfo;
         }
 
         /// <summary>
@@ -49,32 +48,13 @@ namespace Xclna.Xna.Animation
 
         public override void Update(GameTime gameTime)
         {
-            elapsedTime += gameTime.ElapsedGameTime.Ticks;
-            if (elapsedTime >= animationInfo.Duration)
+            elapsedTime = 0;
+            if (!isLooping && !ended)
             {
-                if (isLooping)
-                {
-                    elapsedTime = animationInfo.Duration > 0 ? elapsedTime % animationInfo.Duration : 0;
-                }
-                else
-                {
-                    elapsedTime = animationInfo.Duration;
-                    if (!ended)
-                    {
-                        ended = true;
-                        if (AnimationEnded != null)
-                            AnimationEnded(this, EventArgs.Empty);
-                    }
-                }
+                ended = true;
+                if (AnimationEnded != null)
+                    AnimationEnded(this, EventArgs.Empty);
             }
-        }
-
-        /// <summary>
-        /// The clip holds no keyframes, so every bone keeps the transform the model was built with.
-        /// </summary>
-        public Matrix GetCurrentBoneTransform(BonePose pose)
-        {
-            return pose.DefaultTransform;
         }
     }
 }

@@ -11,12 +11,5 @@ namespace Xclna.Xna.Animation
     /// </summary>
     public class AnimationInfo
     {
-        /// <summary>
-        /// Length of the clip in ticks.
-        /// </summary>
-        public long Duration
-        {
-            get { return 0; }
-        }
     }
 }

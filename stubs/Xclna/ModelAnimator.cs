@@ -21,7 +21,7 @@ namespace Xclna.Xna.Animation
         private AnimationInfoCollection animations = new AnimationInfoCollection();
         private Matrix[] boneTransforms;
         private List<EffectParameter> worldParameters = new List<EffectParameter>();
-        private List<IAnimationController> controllers = new List<IAnimationController>();
+        private List<AnimationController> controllers = new List<AnimationController>();
 
         #endregion
 
@@ -33,7 +33,7 @@ namespace Xclna.Xna.Animation
             BonePose[] poses = new BonePose[model.Bones.Count];
             for (int i = 0; i < poses.Length; i++)
             {
-                poses[i] = new BonePose(model.Bones[i]);
+                poses[i] = new BonePose();
             }
             bonePoses = new BonePoseCollection(poses);
 
@@ -86,8 +86,8 @@ namespace Xclna.Xna.Animation
         }
 
         /// <summary>
-        /// Moves on each controller the bones play once, then poses the bones, each relative to its
-        /// parent (a parent comes before its children in the model's bone order).
+        /// Moves on each controller the bones play once. The clips hold no keyframes, so the bones
+        /// keep the transforms the model was built with.
         /// </summary>
         public override void Update(GameTime gameTime)
         {
@@ -101,14 +101,6 @@ namespace Xclna.Xna.Animation
             for (int i = 0; i < controllers.Count; i++)
             {
                 controllers[i].Update(gameTime);
-            }
-
-            for (int i = 0; i < bonePoses.Count; i++)
-            {
-                ModelBone parent = model.Bones[i].Parent;
-                boneTransforms[i] = parent == null
-                    ? bonePoses[i].GetCurrentTransform()
-                    : bonePoses[i].GetCurrentTransform() * boneTransforms[parent.Index];
             }
         }
 
