@@ -522,7 +522,6 @@ namespace Tests
                 MenuScreen main = Menu(game).MenuScreens[0];
                 Assert.Equal("Unlock FullGame", main.itemList[3].itemText);
                 Choose(runner, game, 3);
-                Assert.True(Microsoft.Xna.Framework.GamerServices.Guide.IsTrialMode);
                 Assert.Same(main, Menu(game).ActiveScreen);
             }
         }

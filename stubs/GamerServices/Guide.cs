@@ -6,10 +6,10 @@ namespace Microsoft.Xna.Framework.GamerServices
 {
     /// <summary>
     /// The purchase check. There is no marketplace to buy the full game from here, so the game
-    /// stays unpaid: IsTrialMode answers true. Only the tests (friend assembly) can set it.
+    /// stays unpaid: IsTrialMode answers true.
     /// </summary>
     public static class Guide
     {
-        public static bool IsTrialMode { get; internal set; } = true;
+        public static bool IsTrialMode { get; } = true;
     }
 }
