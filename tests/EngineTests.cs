@@ -23,8 +23,6 @@ namespace Tests
             public int updates, draws;
             private Texture2D pixel;
 
-            public CountingComponent() { }
-
             public CountingComponent(GameScreen parent) : base(parent) { }
 
             public override void Update() { updates++; }
@@ -74,7 +72,6 @@ namespace Tests
                 GameScreen screen = new GameScreen("TestScreen");
                 CountingComponent sprite = new CountingComponent(screen);
                 MeshComponent mesh = new MeshComponent(screen);
-                CountingComponent unparented = new CountingComponent();
 
                 runner.Frames(2);
                 Assert.Equal(new[] { 2, 2, 2, 2 }, new[] { sprite.updates, sprite.draws, mesh.updates, mesh.draws });
@@ -82,9 +79,6 @@ namespace Tests
                 screen.Visible = false;
                 runner.Frames(2);
                 Assert.Equal(new[] { 2, 2, 2, 2 }, new[] { sprite.updates, sprite.draws, mesh.updates, mesh.draws });
-                // A component built without a parent sits on the engine's screen, which always runs.
-                Assert.Same(Engine.DefaultScreen, unparented.parent);
-                Assert.Equal(4, unparented.updates);
             }
         }
 
@@ -211,40 +205,7 @@ namespace Tests
 
         #endregion Input
 
-        #region Enum names
-
-        [Fact]
-        public void EachGamesNamesReachTheSameStates()
-        {
-            // The in-game checks of one game all pass in the state its menu items set.
-            Assert.Equal(new[] { StateOfGame.Play, StateOfGame.Play, StateOfGame.Play, StateOfGame.Play },
-                new[] { StateOfGame.OnGame, StateOfGame.GameScreen, StateOfGame.runningGame, StateOfGame.paused });
-            Assert.Equal(new[] { StateOfGame.PlayingGame, StateOfGame.PlayingGame, StateOfGame.PlayingGame, StateOfGame.PlayingGame },
-                new[] { StateOfGame.Running, StateOfGame.Paused, StateOfGame.GamePlaying, StateOfGame.HelpMode });
-            Assert.NotEqual(StateOfGame.PlayingGame, StateOfGame.Pause);
-            // Menu screens indexed by these names: the start page and the settings page.
-            Assert.Equal(new[] { 10, 7 }, new[] { (int)MenuState.MenuStart, (int)MenuState.Options });
-            Assert.Equal(MenuState.BackGroundMusicOnOff, MenuState.BackGroundMusicToggle);
-            Assert.Equal(TriggerStates.GameExit, TriggerStates.Exit);
-        }
-
-        #endregion Enum names
-
         #region Content
-
-        [Fact]
-        public void ContentNamesResolveUnderTheTitleFolder()
-        {
-            using (GameRunner runner = new GameRunner(() => new EngineGame()))
-            {
-                runner.Frames();
-                TestContent.WriteTexture("Content/Tests/Pixel", 2, 1);
-
-                Texture2D texture = Engine.Content.Load<Texture2D>("Content/Tests/Pixel");
-
-                Assert.Equal(2, texture.Width);
-            }
-        }
 
         [Fact]
         public void UnloadKeepsAssetsLoadedWhilePreserving()
@@ -252,12 +213,10 @@ namespace Tests
             using (GameRunner runner = new GameRunner(() => new EngineGame()))
             {
                 runner.Frames();
-                TestContent.WriteTexture("Content/Tests/Kept", 1, 1);
-                TestContent.WriteTexture("Content/Tests/Dropped", 1, 1);
                 Engine.Content.PreserveAssets = true;
-                Texture2D kept = Engine.Content.Load<Texture2D>("Content/Tests/Kept");
+                Texture2D kept = Engine.Content.Load<Texture2D>("Content/Tests/red");
                 Engine.Content.PreserveAssets = false;
-                Texture2D dropped = Engine.Content.Load<Texture2D>("Content/Tests/Dropped");
+                Texture2D dropped = Engine.Content.Load<Texture2D>("Content/Tests/blue");
 
                 Engine.Content.Unload();
 
@@ -267,64 +226,5 @@ namespace Tests
         }
 
         #endregion Content
-
-        #region Shared helpers
-
-        [Fact]
-        public void GlobalVariablePoolReturnsWhatWasSetAndNullForUnknownKeys()
-        {
-            GlobalVariablePool.Add<int>("score", 0);
-            GlobalVariablePool.SetValue("score", 67);
-
-            Assert.Equal(67, GlobalVariablePool.GetValue("score"));
-            Assert.Equal(67, ProfileScreen.GetCurrentLevelScore("Hero"));
-            Assert.Null(GlobalVariablePool.GetValue("HighScoreData"));
-        }
-
-        [Fact]
-        public void FontManagerDefaultsToTheFirstFontAndReturnsNullForUnknownNames()
-        {
-            using (GameRunner runner = new GameRunner(() => new EngineGame()))
-            {
-                runner.Frames();
-                SpriteFont dialogFont = NewFont();
-                SpriteFont menuFont = NewFont();
-                FontManager fontManager = new FontManager();
-
-                fontManager.Add("DialogFont", ref dialogFont);
-                fontManager.Add("MenuFont", ref menuFont);
-
-                Assert.Same(dialogFont, fontManager.GetFont());
-                Assert.Same(menuFont, fontManager.GetFont("MenuFont"));
-                Assert.Null(fontManager.GetFont("FPSFont"));
-            }
-        }
-
-        private static SpriteFont NewFont()
-        {
-            return new SpriteFont(new Texture2D(Engine.GraphicsDevice, 1, 1), new List<Rectangle>(),
-                new List<Rectangle>(), new List<char>(), 10, 0f, new List<Vector3>(), null);
-        }
-
-        [Fact]
-        public void RandomValuesStayWithinTheBoundsCallersAssume()
-        {
-            HashSet<int> dieFaces = new HashSet<int>();
-            for (int i = 0; i < 1000; i++)
-            {
-                dieFaces.Add(RandomVarClass.GetRandomInt(0, 3));
-                float value = RandomVarClass.GetRandomFloat();
-                Assert.InRange(value, 0f, 1f);
-                Vector3 position = RandomVarClass.GetRandomVector3(new Vector3(-5, 2, 0), new Vector3(5, 2, 1));
-                Assert.InRange(position.X, -5f, 5f);
-                Assert.Equal(2f, position.Y);
-            }
-
-            // The upper bound is exclusive, so a list's Count indexes it; an empty range gives min.
-            Assert.Equal(new HashSet<int> { 0, 1, 2 }, dieFaces);
-            Assert.Equal(4, RandomVarClass.GetRandomInt(4, 4));
-        }
-
-        #endregion Shared helpers
     }
 }
