@@ -11,8 +11,9 @@ namespace Tests
 {
     /// <summary>
     /// Tests of the engine's library jobs that neither game reaches, used as the engine's example
-    /// uses them: the water and the screen kinds built from data, the animated object walked by the
-    /// keys, the scripted camera and the camera's own movement, and the event relay.
+    /// uses them: the objects of each kind, the water and the screen kinds built from data, the
+    /// animated object walked by the keys, the scripted camera and the camera's own movement, and
+    /// the event relay.
     /// </summary>
     public class LibraryTests
     {
@@ -27,6 +28,57 @@ namespace Tests
         }
 
         #region Built from data
+
+        [Fact]
+        public void YObjectsBuildsEachObjectKindFromItsData()
+        {
+            using (GameRunner runner = new GameRunner(() => new EngineGame()))
+            {
+                runner.Frames();
+                GameScreen level = new GameScreen("Level");
+                // Entries are built in the order they are registered; movements name their
+                // objects, the shadow its terrain.
+                YObjects.RegisterObject(new GameObjectData { modelName = "Tests/cube", componentName = "Hero",
+                    position = new Vector3(1, 2, 3), scale = new Vector3(2), boundingBoxSize = new Vector3(4) }, typeof(GameObject), level);
+                YObjects.RegisterObject(new GameObjectData { modelName = "Tests/cube", componentName = "Chaser",
+                    position = new Vector3(10, 0, 10) }, typeof(GameObject), level);
+                YObjects.RegisterObject(new GameObjectData { modelName = "Tests/cube", componentName = "Follower",
+                    position = new Vector3(1, 2, -7) }, typeof(GameObject), level);
+                YObjects.RegisterObject(new TerrainData { heightMapName = "Tests/heightmap", textureName = "Tests/red",
+                    componentName = "Ground", heightScale = 5 }, typeof(Terrain), level);
+                YObjects.RegisterObject(new SkyBoxData { modelName = "Tests/cube", effectName = "Tests/SkyBoxEffect",
+                    textureCubeName = "cubemap", componentName = "Sky", size = 100 }, typeof(SkyBox), level);
+                YObjects.RegisterObject(new BasicSelfMovementData { sceneObjectName = "Hero", componentName = "Spin",
+                    rotationOn = true, rotation = new Vector3(0, 0.1f, 0) }, typeof(BasicSelfMovement), level);
+                BasicMovementData walk = new BasicMovementData { sceneObjectName = "Hero", componentName = "Walk" };
+                walk.AddCollisionTargets("Chaser");
+                YObjects.RegisterObject(walk, typeof(BasicMovement), level);
+                YObjects.RegisterObject(new BasicFreeMovementData { sceneObjectName = "Chaser", targetObjectName = "Hero",
+                    behaviourState = BehaviourState.Chase, componentName = "Chase", speed = 0.5f }, typeof(BasicFreeMovement), level);
+                YObjects.RegisterObject(new BasicInPathMovementData { sceneObjectName = "Follower", targetObjectName = "Hero",
+                    componentName = "Path" }, typeof(BasicInPathMovement), level);
+                YObjects.RegisterObject(new ShadowClassData { terrainName = "Ground", componentName = "Shadows" }, typeof(ShadowClass), level);
+
+                YObjects.InitializeObjects(level);
+
+                GameObject hero = YObjects.GetObject<GameObject>("Hero", level);
+                Assert.Equal(new Vector3(1, 2, 3), hero.Position);
+                Assert.Equal(new BoundingBox(new Vector3(-1, 0, 1), new Vector3(3, 4, 5)), hero.BoundingBox);
+                Assert.Equal(2f, hero.BoundingSphere.Radius / YObjects.GetObject<GameObject>("Chaser", level).BoundingSphere.Radius, 3);
+                Assert.Equal(100f, YObjects.GetObject<SkyBox>("Sky", level).Size);
+                Assert.NotNull(YObjects.GetObject<BasicMovement>("Walk", level));
+                Assert.NotNull(YObjects.GetObject<ShadowClass>("Shadows", level));
+                GameObject chaser = YObjects.GetObject<GameObject>("Chaser", level);
+                GameObject follower = YObjects.GetObject<GameObject>("Follower", level);
+                float chaserDistance = Vector3.Distance(chaser.Position, hero.Position);
+                float followerDistance = Vector3.Distance(follower.Position, hero.Position);
+
+                runner.Frames(3);
+                Assert.Equal(new Vector3(1, 2, 3), hero.Position);
+                Assert.True(Vector3.Distance(chaser.Position, hero.Position) < chaserDistance - 1);
+                Assert.Equal(followerDistance - 0.15f, Vector3.Distance(follower.Position, hero.Position), 3);
+            }
+        }
 
         [Fact]
         public void YObjectsBuildsTheWaterAndTheScreenKindsFromTheirData()

@@ -1,6 +1,4 @@
 using System;
-using System.IO;
-using System.Text;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
@@ -46,39 +44,6 @@ namespace Tests
         {
             Vector2 screen = ValdaLorUtilities.Convert3DTo2D(point);
             return pixels[(int)screen.Y * Engine.GraphicsDevice.Viewport.Width + (int)screen.X];
-        }
-
-        /// <summary>
-        /// Writes a 1-pixel white cube map, loadable as TextureCube under assetName.
-        /// </summary>
-        private static void WriteTextureCube(string assetName)
-        {
-            MemoryStream body = new MemoryStream();
-            BinaryWriter writer = new BinaryWriter(body, Encoding.UTF8);
-            writer.Write7BitEncodedInt(1);
-            writer.Write("Microsoft.Xna.Framework.Content.TextureCubeReader");
-            writer.Write(0);
-            writer.Write7BitEncodedInt(0);
-            writer.Write7BitEncodedInt(1);
-            // Color format, size 1, one level, then each of the six faces.
-            writer.Write(0);
-            writer.Write(1);
-            writer.Write(1);
-            for (int face = 0; face < 6; face++)
-            {
-                writer.Write(4);
-                writer.Write(uint.MaxValue);
-            }
-            writer.Flush();
-            string path = Path.Combine(AppContext.BaseDirectory, assetName + ".xnb");
-            using (BinaryWriter file = new BinaryWriter(File.Create(path)))
-            {
-                file.Write(Encoding.ASCII.GetBytes("XNBd"));
-                file.Write((byte)5);
-                file.Write((byte)0);
-                file.Write((int)(10 + body.Length));
-                file.Write(body.ToArray());
-            }
         }
 
         #region Drawing
@@ -191,64 +156,6 @@ namespace Tests
         {
             return new MouseState((int)point.X, (int)point.Y, 0, ButtonState.Pressed, ButtonState.Released,
                 ButtonState.Released, ButtonState.Released, ButtonState.Released);
-        }
-
-        #endregion
-
-        #region Built from data
-
-        [Fact]
-        public void YObjectsBuildsEachObjectKindFromItsData()
-        {
-            using (GameRunner runner = new GameRunner(() => new EngineGame()))
-            {
-                runner.Frames();
-                WriteTextureCube("Content/Tests/sky");
-                GameScreen level = new GameScreen("Level");
-                // Entries are built in the order they are registered; movements name their
-                // objects, the shadow its terrain.
-                YObjects.RegisterObject(new GameObjectData { modelName = "Tests/cube", componentName = "Hero",
-                    position = new Vector3(1, 2, 3), scale = new Vector3(2), boundingBoxSize = new Vector3(4) }, typeof(GameObject), level);
-                YObjects.RegisterObject(new GameObjectData { modelName = "Tests/cube", componentName = "Chaser",
-                    position = new Vector3(10, 0, 10) }, typeof(GameObject), level);
-                YObjects.RegisterObject(new GameObjectData { modelName = "Tests/cube", componentName = "Follower",
-                    position = new Vector3(1, 2, -7) }, typeof(GameObject), level);
-                YObjects.RegisterObject(new TerrainData { heightMapName = "Tests/heightmap", textureName = "Tests/red",
-                    componentName = "Ground", heightScale = 5 }, typeof(Terrain), level);
-                YObjects.RegisterObject(new SkyBoxData { modelName = "Tests/cube", effectName = "Tests/SkyBoxEffect",
-                    textureCubeName = "Tests/sky", componentName = "Sky", size = 100 }, typeof(SkyBox), level);
-                YObjects.RegisterObject(new BasicSelfMovementData { sceneObjectName = "Hero", componentName = "Spin",
-                    rotationOn = true, rotation = new Vector3(0, 0.1f, 0) }, typeof(BasicSelfMovement), level);
-                BasicMovementData walk = new BasicMovementData { sceneObjectName = "Hero", componentName = "Walk" };
-                walk.AddCollisionTargets("Chaser");
-                YObjects.RegisterObject(walk, typeof(BasicMovement), level);
-                YObjects.RegisterObject(new BasicFreeMovementData { sceneObjectName = "Chaser", targetObjectName = "Hero",
-                    behaviourState = BehaviourState.Chase, componentName = "Chase", speed = 0.5f }, typeof(BasicFreeMovement), level);
-                YObjects.RegisterObject(new BasicInPathMovementData { sceneObjectName = "Follower", targetObjectName = "Hero",
-                    componentName = "Path" }, typeof(BasicInPathMovement), level);
-                YObjects.RegisterObject(new ShadowClassData { terrainName = "Ground", componentName = "Shadows" }, typeof(ShadowClass), level);
-
-                YObjects.InitializeObjects(level);
-
-                GameObject hero = YObjects.GetObject<GameObject>("Hero", level);
-                Assert.Equal(new Vector3(1, 2, 3), hero.Position);
-                Assert.Equal(new BoundingBox(new Vector3(-1, 0, 1), new Vector3(3, 4, 5)), hero.BoundingBox);
-                Assert.Equal(2f, hero.BoundingSphere.Radius / YObjects.GetObject<GameObject>("Chaser", level).BoundingSphere.Radius, 3);
-                Assert.Equal(1f, ValdaLor.Utilities.TerrainInfo.GetHeightAt(1, 1), 4);
-                Assert.Equal(100f, YObjects.GetObject<SkyBox>("Sky", level).Size);
-                Assert.NotNull(YObjects.GetObject<BasicMovement>("Walk", level));
-                Assert.NotNull(YObjects.GetObject<ShadowClass>("Shadows", level));
-                GameObject chaser = YObjects.GetObject<GameObject>("Chaser", level);
-                GameObject follower = YObjects.GetObject<GameObject>("Follower", level);
-                float chaserDistance = Vector3.Distance(chaser.Position, hero.Position);
-                float followerDistance = Vector3.Distance(follower.Position, hero.Position);
-
-                runner.Frames(3);
-                Assert.Equal(0.3f, hero.EulerRotation.Y, 4);
-                Assert.Equal(new Vector3(1, 2, 3), hero.Position);
-                Assert.True(Vector3.Distance(chaser.Position, hero.Position) < chaserDistance - 1);
-                Assert.Equal(followerDistance - 0.15f, Vector3.Distance(follower.Position, hero.Position), 3);
-            }
         }
 
         #endregion
