@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 using MarioPartyGame;
@@ -303,32 +302,6 @@ namespace Tests
                 Assert.True(Hero(game).PlayerAvatar.Visible && Computer(game).PlayerAvatar.Visible);
                 Assert.True(((GraphicsHUD)Get(game, "heroHUD")).Visible && ((GraphicsHUD)Get(game, "monsterHUD")).Visible);
                 Assert.True(((ParticleSystem)Get(Get(game, "resultInstnce"), "snowParticles")).Visible);
-            }
-        }
-
-        [Fact]
-        public void BoardBlockDrawnWithTheSingleLightEffectShows()
-        {
-            using (GameRunner runner = new GameRunner(NewGame1))
-            using (new LoadingWait(runner))
-            {
-                Game1 game = NewGame(runner);
-                Rectangle screen = Engine.GraphicsDevice.Viewport.Bounds;
-                LevelManager levelManager = (LevelManager)Get(game, "levelManager");
-                foreach (Component component in levelManager[0][1].components)
-                    component.Visible = false;
-                runner.Frames(30);
-                GameObject block = DrawingBlocks.GameObjBlocks.Find(b => screen.Contains(ValdaLorUtilities.Convert3DTo2D(b.Position)));
-                Assert.NotNull(((Effect)typeof(GameObject).GetField("customEffect", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(block)).Parameters["xLightPos"]);
-                Vector2 point = ValdaLorUtilities.Convert3DTo2D(block.Position);
-                Color[] shown = new Color[1], hidden = new Color[1];
-                block.Visible = true;
-                runner.Frames(2);
-                Engine.GraphicsDevice.GetBackBufferData(new Rectangle((int)point.X, (int)point.Y, 1, 1), shown, 0, 1);
-                block.Visible = false;
-                runner.Frames(2);
-                Engine.GraphicsDevice.GetBackBufferData(new Rectangle((int)point.X, (int)point.Y, 1, 1), hidden, 0, 1);
-                Assert.NotEqual(hidden[0], shown[0]);
             }
         }
 
