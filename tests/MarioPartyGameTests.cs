@@ -1,12 +1,12 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 using MarioPartyGame;
 using ValdaLor;
 using Xunit;
+using static Tests.GameSteps;
 
 namespace Tests
 {
@@ -19,99 +19,9 @@ namespace Tests
     {
         #region Helpers
 
-        private static object Get(object target, string name)
+        private static void SetState(Game game, string state)
         {
-            FieldInfo field = target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            if (field != null)
-                return field.GetValue(target);
-            return target.GetType().GetProperty(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(target);
-        }
-
-        private static void Set(object target, string name, object value)
-        {
-            target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
-        }
-
-        /// <summary>
-        /// A Game1 as Program makes it, after the static state an earlier test's game left behind
-        /// (the pooled board pieces, the spin effect's flag, the shared timer) is cleared, as a new
-        /// process would have it.
-        /// </summary>
-        private static Game1 NewGame1()
-        {
-            foreach (List<GameObject> pool in new[] { DrawingBlocks.GameObjBlocks, DrawingBlocks.Helistations, DrawingBlocks.TransitBoard, DrawingBlocks.Ladders, DrawingBlocks.Slides, DrawingBlocks.Bridges })
-                pool.Clear();
-            DrawingBlocks.lstRows.Clear();
-            DrawingBlocks.Reset();
-            Game1.ChristmasTreeCount = 0;
-            typeof(PlayEffects).GetField("isStartRotation", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
-            typeof(Game1).GetField("timeFlagStart", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
-            return new Game1();
-        }
-
-        private static string State(Game1 game)
-        {
-            return Get(game, "GamePlayState").ToString();
-        }
-
-        private static void SetState(Game1 game, string state)
-        {
-            PropertyInfo property = typeof(Game1).GetProperty("GamePlayState", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-            property.SetValue(game, Enum.Parse(property.PropertyType, state));
-        }
-
-        private static MenuSystem Menu(Game1 game)
-        {
-            return ((LevelManager)Get(game, "levelManager")).MenuSystem;
-        }
-
-        private static bool RunUntil(GameRunner runner, Func<bool> condition, int max = 20000)
-        {
-            for (int i = 0; i < max && !condition(); i++)
-                runner.Frames();
-            return condition();
-        }
-
-        /// <summary>
-        /// Runs until the active menu page has faded in and takes keys.
-        /// </summary>
-        private static void Settle(GameRunner runner, Game1 game)
-        {
-            RunUntil(runner, () => Menu(game).ActiveScreen.windowState == WindowState.Active);
-        }
-
-        private static void Choose(GameRunner runner, Game1 game, int downs)
-        {
-            for (int i = 0; i < downs; i++)
-                runner.Tap(Keys.Down);
-            runner.Tap(Keys.Enter);
-            Settle(runner, game);
-        }
-
-        private static Game1 Title(GameRunner runner)
-        {
-            Game1 game = (Game1)runner.Game;
-            runner.Frames();
-            RunUntil(runner, () => Menu(game).ActiveScreen == Menu(game).MenuScreens[10]);
-            Settle(runner, game);
-            return game;
-        }
-
-        /// <summary>
-        /// Title, Enter, Play Game, New Game, the intro and level 1's start page, then frames until
-        /// the level's loading thread is done and the hero's turn begins.
-        /// </summary>
-        private static Game1 NewGame(GameRunner runner)
-        {
-            Game1 game = Title(runner);
-            runner.Tap(Keys.Enter);
-            Settle(runner, game);
-            Choose(runner, game, 0);
-            Choose(runner, game, 0);
-            runner.Tap(Keys.Enter);
-            runner.Tap(Keys.Enter);
-            Assert.True(RunUntil(runner, () => !(bool)Get(game, "threadFlag") && State(game) == "HeroState"));
-            return game;
+            Set(game, "gamePlayState", Enum.Parse(FieldOf(game, "gamePlayState").FieldType, state));
         }
 
         /// <summary>
@@ -126,21 +36,11 @@ namespace Tests
             runner.Frames(3);
         }
 
-        private static Player Hero(Game1 game)
-        {
-            return (Player)Get(game, "hero");
-        }
-
-        private static Player Computer(Game1 game)
-        {
-            return (Player)Get(game, "computer");
-        }
-
         /// <summary>
         /// Stands the player still on the first block that matches, with the given state, in its
         /// own turn.
         /// </summary>
-        private static Block StandOn(Game1 game, Player player, Predicate<Block> match, PlayerState state)
+        private static Block StandOn(Game game, Player player, Predicate<Block> match, PlayerState state)
         {
             Block block = DrawingBlocks.lstRows.Find(row => row.Exists(match)).Find(match);
             int row = DrawingBlocks.lstRows.FindIndex(r => r.Contains(block));
@@ -148,7 +48,7 @@ namespace Tests
             Set(player, "currentColumn", DrawingBlocks.lstRows[row].IndexOf(block));
             Set(player, "currentBlock", block);
             player.State = state;
-            bool hero = player == Hero(game);
+            bool hero = player == Hero<Player>(game);
             Set(game, "currentPlayer", hero ? "Hero" : "Computer");
             SetState(game, hero ? "HeroState" : "ComputerState");
             return block;
@@ -169,7 +69,7 @@ namespace Tests
 
             public void Dispose()
             {
-                RunUntil(runner, () => !(bool)Get(runner.Game, "threadFlag"));
+                Until(runner, () => !Get<bool>(runner.Game, "threadFlag"));
             }
         }
 
@@ -180,63 +80,62 @@ namespace Tests
         [Fact]
         public void StartPageForFiveSecondsThenTitleEnterOpensMainMenuEscapeOnTitleQuits()
         {
-            using (GameRunner runner = new GameRunner(NewGame1))
+            using (GameRunner runner = new GameRunner(NewGame<Game1>))
             using (new LoadingWait(runner))
             {
-                Game1 game = (Game1)runner.Game;
+                Game game = runner.Game;
                 runner.Frames();
-                Assert.Equal("Start", State(game));
-                game = Title(runner);
+                Assert.Equal("Start", PlayState(game));
+                StartAtTitle(runner);
                 Assert.True(Engine.GameTime.TotalGameTime.TotalSeconds >= 5);
 
                 runner.Tap(Keys.Enter);
                 Assert.Same(Menu(game).MenuScreens[0], Menu(game).ActiveScreen);
-                Settle(runner, game);
+                Settle(runner);
                 runner.Tap(Keys.Escape);
-                Settle(runner, game);
+                Settle(runner);
                 Assert.Same(Menu(game).MenuScreens[10], Menu(game).ActiveScreen);
                 runner.Tap(Keys.Escape);
                 runner.Frames();
-                object platform = typeof(Game).GetField("Platform", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(game);
-                Assert.NotEqual(0, (int)Get(platform, "_isExiting"));
+                Assert.True(IsExiting(game));
             }
         }
 
         [Fact]
         public void MenusOpenTheirPagesAndEscapeGoesBack()
         {
-            using (GameRunner runner = new GameRunner(NewGame1))
+            using (GameRunner runner = new GameRunner(NewGame<Game1>))
             using (new LoadingWait(runner))
             {
-                Game1 game = Title(runner);
+                Game game = StartAtTitle(runner);
                 MenuScreen[] pages = Menu(game).MenuScreens.ToArray();
                 runner.Tap(Keys.Enter);
-                Settle(runner, game);
-                Choose(runner, game, 0);
+                Settle(runner);
+                Choose(runner, 0);
                 Assert.Same(pages[1], Menu(game).ActiveScreen);
                 runner.Tap(Keys.Escape);
-                Settle(runner, game);
-                Choose(runner, game, 1);
+                Settle(runner);
+                Choose(runner, 1);
                 Assert.Same(pages[2], Menu(game).ActiveScreen);
-                Choose(runner, game, 0);
+                Choose(runner, 0);
                 Assert.Same(pages[4], Menu(game).ActiveScreen);
                 runner.Tap(Keys.Escape);
-                Settle(runner, game);
+                Settle(runner);
                 Assert.Same(pages[2], Menu(game).ActiveScreen);
-                Choose(runner, game, 1);
+                Choose(runner, 1);
                 Assert.Same(pages[5], Menu(game).ActiveScreen);
                 runner.Tap(Keys.Escape);
-                Settle(runner, game);
+                Settle(runner);
                 Assert.Same(pages[2], Menu(game).ActiveScreen);
-                Choose(runner, game, 2);
+                Choose(runner, 2);
                 Assert.Same(pages[7], Menu(game).ActiveScreen);
                 runner.Tap(Keys.Escape);
-                Settle(runner, game);
+                Settle(runner);
                 Assert.Same(pages[2], Menu(game).ActiveScreen);
                 runner.Tap(Keys.Escape);
-                Settle(runner, game);
+                Settle(runner);
                 Assert.Same(pages[0], Menu(game).ActiveScreen);
-                Choose(runner, game, 2);
+                Choose(runner, 2);
                 Assert.Same(pages[3], Menu(game).ActiveScreen);
             }
         }
@@ -244,14 +143,14 @@ namespace Tests
         [Fact]
         public void SettingsLeftRightChangeMusicEffectsAndHints()
         {
-            using (GameRunner runner = new GameRunner(NewGame1))
+            using (GameRunner runner = new GameRunner(NewGame<Game1>))
             using (new LoadingWait(runner))
             {
-                Game1 game = Title(runner);
+                Game game = StartAtTitle(runner);
                 runner.Tap(Keys.Enter);
-                Settle(runner, game);
-                Choose(runner, game, 1);
-                Choose(runner, game, 2);
+                Settle(runner);
+                Choose(runner, 1);
+                Choose(runner, 2);
                 float musicVolume = MediaPlayer.Volume, effectsVolume = Engine.GameSound.Volume;
 
                 runner.Tap(Keys.Right);
@@ -278,19 +177,18 @@ namespace Tests
         [Fact]
         public void NewGameShowsLevelOneStartPageThenItsBoardWithPiecesHudAndSnow()
         {
-            using (GameRunner runner = new GameRunner(NewGame1))
+            using (GameRunner runner = new GameRunner(NewGame<Game1>))
             using (new LoadingWait(runner))
             {
-                Game1 game = Title(runner);
-                LevelManager levelManager = (LevelManager)Get(game, "levelManager");
+                Game game = StartAtTitle(runner);
+                LevelManager levelManager = Levels(game);
                 runner.Tap(Keys.Enter);
-                Settle(runner, game);
-                Choose(runner, game, 0);
-                Choose(runner, game, 0);
+                Settle(runner);
+                Choose(runner, 0);
+                Choose(runner, 0);
                 runner.Tap(Keys.Enter);
                 Assert.True(levelManager[0][0].Visible);
-                runner.Tap(Keys.Enter);
-                Assert.True(RunUntil(runner, () => !(bool)Get(game, "threadFlag") && State(game) == "HeroState"));
+                PassLevelPages(runner);
                 runner.Frames(5);
 
                 Assert.True(levelManager[0][1].Visible);
@@ -298,34 +196,34 @@ namespace Tests
                 Assert.NotEmpty(DrawingBlocks.Ladders);
                 Assert.NotEmpty(DrawingBlocks.Helistations);
                 foreach (string blocks in new[] { "smallTrophyBlocks", "finalTrophyBlocks", "basketBlocks", "boonBlocks", "nonSurprisingElementBlocks" })
-                    Assert.NotEmpty((List<Block>)Get(game, blocks));
-                Assert.True(Hero(game).PlayerAvatar.Visible && Computer(game).PlayerAvatar.Visible);
-                Assert.True(((GraphicsHUD)Get(game, "heroHUD")).Visible && ((GraphicsHUD)Get(game, "monsterHUD")).Visible);
-                Assert.True(((ParticleSystem)Get(Get(game, "resultInstnce"), "snowParticles")).Visible);
+                    Assert.NotEmpty(Get<List<Block>>(game, blocks));
+                Assert.True(Hero<Player>(game).PlayerAvatar.Visible && Computer<Player>(game).PlayerAvatar.Visible);
+                Assert.True(Get<GraphicsHUD>(game, "heroHUD").Visible && Get<GraphicsHUD>(game, "monsterHUD").Visible);
+                Assert.True(Get<ParticleSystem>(Get<object>(game, "resultInstnce"), "snowParticles").Visible);
             }
         }
 
         [Fact]
         public void HeroSpinsOnSpaceMovesAndWaitsAtAJunctionForAnArrow()
         {
-            using (GameRunner runner = new GameRunner(NewGame1))
+            using (GameRunner runner = new GameRunner(NewGame<Game1>))
             using (new LoadingWait(runner))
             {
-                Game1 game = NewGame(runner);
-                Player hero = Hero(game);
+                Game game = StartLevelOne(runner);
+                Player hero = Hero<Player>(game);
                 Vector3 start = hero.Person.Position;
                 runner.Frames(5);
                 Assert.Equal(0, hero.steps);
                 runner.Tap(Keys.Space);
-                Assert.True(RunUntil(runner, () => hero.steps > 0));
-                Assert.True(RunUntil(runner, () => hero.Person.Position != start));
+                Assert.True(Until(runner, () => hero.steps > 0));
+                Assert.True(Until(runner, () => hero.Person.Position != start));
 
-                RunUntil(runner, () => hero.State == PlayerState.Idle && State(game) == "ComputerState");
+                Until(runner, () => hero.State == PlayerState.Idle && PlayState(game) == "ComputerState");
                 hero.steps = 2;
                 StandOn(game, hero, b => b.IsJunctionPointExisting && b.junctionType == JunctionType.LeftRight, PlayerState.IsAtJunction);
                 runner.Frames(30);
                 Assert.Equal(PlayerState.IsAtJunction, hero.State);
-                Assert.True(((GameObject)Get(game, "moveLeft")).Visible && ((GameObject)Get(game, "moveRight")).Visible);
+                Assert.True(Get<GameObject>(game, "moveLeft").Visible && Get<GameObject>(game, "moveRight").Visible);
                 PadTap(runner, Keys.L);
                 Assert.Equal(PlayerState.MoveRight, hero.State);
             }
@@ -334,45 +232,45 @@ namespace Tests
         [Fact]
         public void ComputerSpinsAndMovesByItself()
         {
-            using (GameRunner runner = new GameRunner(NewGame1))
+            using (GameRunner runner = new GameRunner(NewGame<Game1>))
             using (new LoadingWait(runner))
             {
-                Game1 game = NewGame(runner);
-                Player computer = Computer(game);
+                Game game = StartLevelOne(runner);
+                Player computer = Computer<Player>(game);
                 Vector3 start = computer.Person.Position;
-                StandOn(game, computer, b => b == (Block)Get(computer, "currentBlock"), PlayerState.Idle);
-                Assert.True(RunUntil(runner, () => computer.steps > 0));
-                Assert.True(RunUntil(runner, () => computer.Person.Position != start));
+                StandOn(game, computer, b => b == Get<Block>(computer, "currentBlock"), PlayerState.Idle);
+                Assert.True(Until(runner, () => computer.steps > 0));
+                Assert.True(Until(runner, () => computer.Person.Position != start));
             }
         }
 
         [Fact]
         public void QuestionWrongPickScoresNothingAndTheRightPickAfterItFourCoins()
         {
-            using (GameRunner runner = new GameRunner(NewGame1))
+            using (GameRunner runner = new GameRunner(NewGame<Game1>))
             using (new LoadingWait(runner))
             {
-                Game1 game = NewGame(runner);
-                Player hero = Hero(game);
-                object question = Get(game, "questionInstnce");
+                Game game = StartLevelOne(runner);
+                Player hero = Hero<Player>(game);
+                object question = Get<object>(game, "questionInstnce");
                 StandOn(game, hero, b => b.score == 7, PlayerState.IsAtQuestion);
-                Assert.True(RunUntil(runner, () => State(game) == "QuestionState" && Get(question, "state").ToString() == "Wait"));
-                System.Collections.IList options = (System.Collections.IList)Get(question, "optionblocks");
-                object answer = Get(Get(question, "questionData"), "corectAnswer");
+                Assert.True(Until(runner, () => PlayState(game) == "QuestionState" && Get<object>(question, "state").ToString() == "Wait"));
+                System.Collections.IList options = Get<System.Collections.IList>(question, "optionblocks");
+                object answer = Get<object>(Get<object>(question, "questionData"), "corectAnswer");
                 int right = 0;
-                while (!Get(options[right], "value").Equals(answer))
+                while (!Get<object>(options[right], "value").Equals(answer))
                     right++;
                 int coins = hero.CoinCount;
 
                 for (int i = 0; i < (right + 1) % 4; i++)
                     runner.Tap(Keys.Right);
                 PadTap(runner, Keys.U);
-                Assert.False((bool)Get(question, "isPickedCorrect"));
+                Assert.False(Get<bool>(question, "isPickedCorrect"));
                 for (int i = 0; i < 3; i++)
                     runner.Tap(Keys.Right);
                 PadTap(runner, Keys.U);
-                Assert.True((bool)Get(question, "isPickedCorrect"));
-                Assert.True(RunUntil(runner, () => State(game) != "QuestionState"));
+                Assert.True(Get<bool>(question, "isPickedCorrect"));
+                Assert.True(Until(runner, () => PlayState(game) != "QuestionState"));
                 Assert.Equal(coins + 4, hero.CoinCount);
             }
         }
@@ -380,36 +278,36 @@ namespace Tests
         [Fact]
         public void WheelSpunWithSpaceAddsItsScoreToTheCoins()
         {
-            using (GameRunner runner = new GameRunner(NewGame1))
+            using (GameRunner runner = new GameRunner(NewGame<Game1>))
             using (new LoadingWait(runner))
             {
-                Game1 game = NewGame(runner);
-                Player hero = Hero(game);
-                object wheel = Get(game, "wheelInstance");
+                Game game = StartLevelOne(runner);
+                Player hero = Hero<Player>(game);
+                object wheel = Get<object>(game, "wheelInstance");
                 hero.CoinCount = 10;
                 StandOn(game, hero, b => b.score == 7, PlayerState.IsAtWheelState);
-                Assert.True(RunUntil(runner, () => Get(wheel, "state").ToString() == "Display"));
+                Assert.True(Until(runner, () => Get<object>(wheel, "state").ToString() == "Display"));
                 TestKeyboard.Press(Keys.Space);
                 runner.Frames(20);
                 TestKeyboard.Release(Keys.Space);
-                Assert.True(RunUntil(runner, () => State(game) != "WheelState", 6000));
-                Assert.Equal(Math.Max(0, 10 + (int)Get(wheel, "score")), hero.CoinCount);
+                Assert.True(Until(runner, () => PlayState(game) != "WheelState", 6000));
+                Assert.Equal(Math.Max(0, 10 + Get<int>(wheel, "score")), hero.CoinCount);
             }
         }
 
         [Fact]
         public void SmallTrophyBoughtWithCoinsCountsForThePlayerAndTheTree()
         {
-            using (GameRunner runner = new GameRunner(NewGame1))
+            using (GameRunner runner = new GameRunner(NewGame<Game1>))
             using (new LoadingWait(runner))
             {
-                Game1 game = NewGame(runner);
-                Player hero = Hero(game);
-                int price = (int)Get(game, "minimumScoreForTrophy"), branches = Game1.ChristmasTreeCount;
+                Game game = StartLevelOne(runner);
+                Player hero = Hero<Player>(game);
+                int price = Get<int>(game, "minimumScoreForTrophy"), branches = Game1.ChristmasTreeCount;
                 hero.CoinCount = price + 3;
-                StandOn(game, hero, b => ((List<Block>)Get(game, "smallTrophyBlocks")).Contains(b), PlayerState.IsAtMiniTrophy);
-                Assert.True(RunUntil(runner, () => State(game) == "AtMiniTrophy"));
-                Assert.True(RunUntil(runner, () => State(game) != "AtMiniTrophy"));
+                StandOn(game, hero, b => Get<List<Block>>(game, "smallTrophyBlocks").Contains(b), PlayerState.IsAtMiniTrophy);
+                Assert.True(Until(runner, () => PlayState(game) == "AtMiniTrophy"));
+                Assert.True(Until(runner, () => PlayState(game) != "AtMiniTrophy"));
                 Assert.Equal(1, hero.MiniTrophyCount);
                 Assert.Equal(3, hero.CoinCount);
                 Assert.Equal(branches - 1, Game1.ChristmasTreeCount);
@@ -419,18 +317,18 @@ namespace Tests
         [Fact]
         public void LevelEndShowsResultsAndRGoesOnToTheNextLevelsStartPage()
         {
-            using (GameRunner runner = new GameRunner(NewGame1))
+            using (GameRunner runner = new GameRunner(NewGame<Game1>))
             using (new LoadingWait(runner))
             {
-                Game1 game = NewGame(runner);
-                LevelManager levelManager = (LevelManager)Get(game, "levelManager");
+                Game game = StartLevelOne(runner);
+                LevelManager levelManager = Levels(game);
                 runner.Tap(Keys.NumPad0);
-                Assert.True(RunUntil(runner, () => (bool)Get(game, "takeInputAfterResultScreen")));
-                Assert.True(((GameScreen)Get(game, "ResultScreen")).Visible);
+                Assert.True(Until(runner, () => Get<bool>(game, "takeInputAfterResultScreen")));
+                Assert.True(Get<GameScreen>(game, "ResultScreen").Visible);
                 runner.Tap(Keys.R);
                 runner.Frames();
-                Assert.Equal(1, (int)Get(game, "levelIndex"));
-                Assert.True(RunUntil(runner, () => levelManager[0][2].Visible, 10));
+                Assert.Equal(1, Get<int>(game, "levelIndex"));
+                Assert.True(Until(runner, () => levelManager[0][2].Visible, 10));
                 runner.Tap(Keys.Enter);
                 Assert.True(levelManager[1][0].Visible);
             }
@@ -439,12 +337,12 @@ namespace Tests
         [Fact]
         public void DuringPlayHelpOverviewAndPausePageWithResumeAndBackToMenuThenANewGame()
         {
-            using (GameRunner runner = new GameRunner(NewGame1))
+            using (GameRunner runner = new GameRunner(NewGame<Game1>))
             using (new LoadingWait(runner))
             {
-                Game1 game = NewGame(runner);
-                LevelManager levelManager = (LevelManager)Get(game, "levelManager");
-                HelpWindow help = (HelpWindow)Get(game, "localHelpWindow");
+                Game game = StartLevelOne(runner);
+                LevelManager levelManager = Levels(game);
+                HelpWindow help = Get<HelpWindow>(game, "localHelpWindow");
                 bool shown = help.DisplayHelpWindow;
                 runner.Tap(Keys.H);
                 Assert.NotEqual(shown, help.DisplayHelpWindow);
@@ -452,32 +350,29 @@ namespace Tests
                 Assert.Equal(shown, help.DisplayHelpWindow);
                 runner.Tap(Keys.S);
                 runner.Frames(2);
-                Assert.Equal("CompleteView", State(game));
+                Assert.Equal("CompleteView", PlayState(game));
                 runner.Tap(Keys.S);
                 runner.Frames(2);
-                Assert.Equal("HeroState", State(game));
+                Assert.Equal("HeroState", PlayState(game));
 
                 runner.Tap(Keys.Escape);
                 Assert.Same(Menu(game).MenuScreens[6], Menu(game).ActiveScreen);
-                Settle(runner, game);
-                Choose(runner, game, 0);
+                Settle(runner);
+                Choose(runner, 0);
                 runner.Frames();
                 Assert.True(levelManager[0][1].Visible);
                 runner.Tap(Keys.Escape);
-                Settle(runner, game);
-                Choose(runner, game, 2);
+                Settle(runner);
+                Choose(runner, 2);
                 runner.Tap(Keys.Enter);
                 runner.Tap(Keys.Escape);
-                Settle(runner, game);
+                Settle(runner);
                 Assert.Same(Menu(game).MenuScreens[10], Menu(game).ActiveScreen);
 
+                Choose(runner, 0);
+                Choose(runner, 0);
                 runner.Tap(Keys.Enter);
-                Settle(runner, game);
-                Choose(runner, game, 0);
-                Choose(runner, game, 0);
-                runner.Tap(Keys.Enter);
-                runner.Tap(Keys.Enter);
-                Assert.True(RunUntil(runner, () => !(bool)Get(game, "threadFlag") && State(game) == "HeroState"));
+                PassLevelPages(runner);
                 runner.Frames(10);
                 Assert.True(levelManager[0][1].Visible);
             }
@@ -486,15 +381,15 @@ namespace Tests
         [Fact]
         public void InTrialTheMainMenuOffersUnlockFullGameWhichUnlocksNothing()
         {
-            using (GameRunner runner = new GameRunner(NewGame1))
+            using (GameRunner runner = new GameRunner(NewGame<Game1>))
             using (new LoadingWait(runner))
             {
-                Game1 game = Title(runner);
+                Game game = StartAtTitle(runner);
                 runner.Tap(Keys.Enter);
-                Settle(runner, game);
+                Settle(runner);
                 MenuScreen main = Menu(game).MenuScreens[0];
                 Assert.Equal("Unlock FullGame", main.itemList[3].itemText);
-                Choose(runner, game, 3);
+                Choose(runner, 3);
                 Assert.Same(main, Menu(game).ActiveScreen);
             }
         }
@@ -506,11 +401,11 @@ namespace Tests
         [Fact]
         public void ComputerChoosesAtAJunctionEvenWhenNoBranchLeadsToAHelistation()
         {
-            using (GameRunner runner = new GameRunner(NewGame1))
+            using (GameRunner runner = new GameRunner(NewGame<Game1>))
             using (new LoadingWait(runner))
             {
-                Game1 game = NewGame(runner);
-                Player computer = Computer(game);
+                Game game = StartLevelOne(runner);
+                Player computer = Computer<Player>(game);
                 Game1.ChristmasTreeCount = 0;
                 computer.steps = 2;
                 StandOn(game, computer, b => b.IsJunctionPointExisting && b.junctionType == JunctionType.LeftRight && !b.LeftHelistationExisting && !b.RightHelistationExisting, PlayerState.IsAtJunction);
@@ -522,18 +417,18 @@ namespace Tests
         [Fact]
         public void AfterTheTenthLevelPlayWrapsToTheFirst()
         {
-            using (GameRunner runner = new GameRunner(NewGame1))
+            using (GameRunner runner = new GameRunner(NewGame<Game1>))
             using (new LoadingWait(runner))
             {
-                Game1 game = Title(runner);
-                Level[] levels = (Level[])Get(game, "levels");
+                Game game = StartAtTitle(runner);
+                Level[] levels = Get<Level[]>(game, "levels");
                 Set(game, "levelIndex", 9);
                 Set(game, "currentLevel", levels[9]);
                 Set(game, "takeInputAfterResultScreen", true);
                 runner.Tap(Keys.R);
                 runner.Frames();
-                Assert.Equal(0, (int)Get(game, "levelIndex"));
-                Assert.Same(levels[0], Get(game, "currentLevel"));
+                Assert.Equal(0, Get<int>(game, "levelIndex"));
+                Assert.Same(levels[0], Get<object>(game, "currentLevel"));
             }
         }
 

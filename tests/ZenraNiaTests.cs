@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 using Microsoft.Xna.Framework;
@@ -9,6 +8,7 @@ using Microsoft.Xna.Framework.Media;
 using ValdaLor;
 using Xunit;
 using ZenraNia;
+using static Tests.GameSteps;
 
 namespace Tests
 {
@@ -21,156 +21,13 @@ namespace Tests
     {
         #region Driving the game
 
-        private static FieldInfo FieldOf(object target, string name)
-        {
-            return target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public);
-        }
-
-        private static T Get<T>(object target, string name)
-        {
-            return (T)FieldOf(target, name).GetValue(target);
-        }
-
-        private static void Set(object target, string name, object value)
-        {
-            FieldOf(target, name).SetValue(target, value);
-        }
-
-        private static Dictionary<FieldInfo, object> firstStatics;
-
-        /// <summary>
-        /// Program starts one Game1 in a process; each test's game starts with the game's static
-        /// fields (lists by their contents) as the first game of the process found them.
-        /// </summary>
-        private static Game1 NewGame()
-        {
-            if (firstStatics == null)
-            {
-                firstStatics = new Dictionary<FieldInfo, object>();
-                foreach (Type type in typeof(Game1).Assembly.GetTypes())
-                {
-                    foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    {
-                        if (!field.IsLiteral && !type.ContainsGenericParameters)
-                        {
-                            object value = field.GetValue(null);
-                            firstStatics[field] = value is IList ? new ArrayList((IList)value) : value;
-                        }
-                    }
-                }
-            }
-            foreach (KeyValuePair<FieldInfo, object> first in firstStatics)
-            {
-                IList list = first.Key.GetValue(null) as IList;
-                if (list != null && first.Value is ArrayList)
-                {
-                    list.Clear();
-                    foreach (object item in (ArrayList)first.Value)
-                    {
-                        list.Add(item);
-                    }
-                }
-                else if (!first.Key.IsInitOnly)
-                {
-                    first.Key.SetValue(null, first.Value);
-                }
-            }
-            return new Game1();
-        }
-
-        private static LevelManager Levels(Game1 game)
-        {
-            return Get<LevelManager>(game, "levelManager");
-        }
-
-        private static MenuSystem Menu(Game1 game)
-        {
-            return Levels(game).MenuSystem;
-        }
-
-        private static string PlayState(Game1 game)
-        {
-            return Get<object>(game, "gamePlayState").ToString();
-        }
-
-        private static void Until(GameRunner runner, Func<bool> condition, int limit = 3000)
-        {
-            for (int i = 0; i < limit && !condition(); i++)
-            {
-                runner.Frames();
-            }
-            Assert.True(condition());
-        }
-
-        private static void Settle(GameRunner runner, Game1 game)
-        {
-            Until(runner, () => Menu(game).ActiveScreen.windowState == WindowState.Active);
-        }
-
-        private static void Choose(GameRunner runner, Game1 game, int downs)
-        {
-            for (int i = 0; i < downs; i++)
-            {
-                runner.Tap(Keys.Down);
-            }
-            runner.Tap(Keys.Enter);
-            Settle(runner, game);
-        }
-
-        private static Game1 StartAtTitle(GameRunner runner)
-        {
-            Game1 game = (Game1)runner.Game;
-            runner.Frames();
-            Until(runner, () => Menu(game).ActiveScreen == Menu(game).StartScreen, 100000);
-            Settle(runner, game);
-            return game;
-        }
-
-        /// <summary>
-        /// New Game from the title, Enter on the intro page and on level 1's page, until the level
-        /// has loaded and waits for the hero's roll.
-        /// </summary>
-        private static Game1 StartLevelOne(GameRunner runner)
-        {
-            Game1 game = StartAtTitle(runner);
-            Choose(runner, game, 0);
-            Choose(runner, game, 0);
-            runner.Tap(Keys.Enter);
-            PassLevelPages(runner, game);
-            return game;
-        }
-
-        private static void PassLevelPages(GameRunner runner, Game1 game)
-        {
-            Until(runner, () => Levels(game).LevelManagerState == LevelManagerState.StartScreen
-                || Levels(game).LevelManagerState == LevelManagerState.LevelMenuScreen);
-            if (Levels(game).LevelManagerState == LevelManagerState.StartScreen)
-            {
-                runner.Tap(Keys.Enter);
-            }
-            Until(runner, () => Levels(game).LevelManagerState == LevelManagerState.LevelMenuScreen);
-            runner.Tap(Keys.Enter);
-            Until(runner, () => PlayState(game) == "HeroState" && !Get<bool>(game, "threadFlag")
-                && Get<object>(game, "dialogWindow").ToString() == "WindowMessage");
-        }
-
-        private static Player Hero(Game1 game)
-        {
-            return Get<Player>(game, "hero");
-        }
-
-        private static Player Computer(Game1 game)
-        {
-            return Get<Player>(game, "computer");
-        }
-
         /// <summary>
         /// Puts the hero at rest on the first block of the board that has the given score, as if
         /// its walk had ended there, and lets the game act on the stop.
         /// </summary>
-        private static Block StopHeroAt(GameRunner runner, Game1 game, int score, PlayerState stop)
+        private static Block StopHeroAt(GameRunner runner, Game game, int score, PlayerState stop)
         {
-            Player hero = Hero(game);
+            Player hero = Hero<Player>(game);
             Block block = DrawingBlocks.lstRows.Find(row => row.Exists(b => b.score == score)).Find(b => b.score == score);
             Set(hero, "currentBlock", block);
             hero.State = stop;
@@ -185,70 +42,69 @@ namespace Tests
         [Fact]
         public void StartPageShowsFiveSecondsThenTitleWhereEnterOpensMainMenuAndEscapeQuits()
         {
-            using (GameRunner runner = new GameRunner(NewGame))
+            using (GameRunner runner = new GameRunner(NewGame<Game1>))
             {
-                Game1 game = (Game1)runner.Game;
+                Game game = runner.Game;
                 runner.Frames();
                 Assert.Same(Menu(game).MenuScreens[8], Menu(game).ActiveScreen);
                 StartAtTitle(runner);
                 Assert.True(Engine.GameTime.TotalGameTime.TotalSeconds >= 5);
 
-                Choose(runner, game, 0);
+                Choose(runner, 0);
                 Assert.Same(Menu(game).MenuScreens[0], Menu(game).ActiveScreen);
                 runner.Tap(Keys.Escape);
-                Settle(runner, game);
+                Settle(runner);
                 Assert.Same(Menu(game).StartScreen, Menu(game).ActiveScreen);
                 runner.Tap(Keys.Escape);
                 runner.Frames();
-                object platform = typeof(Game).GetField("Platform", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(game);
-                Assert.Equal(1, Get<int>(platform, "_isExiting"));
+                Assert.True(IsExiting(game));
             }
         }
 
         [Fact]
         public void MenusOpenPlayGameOptionsWithHowToPlayControlsSettingsAndCreditsAndEscapeGoesBack()
         {
-            using (GameRunner runner = new GameRunner(NewGame))
+            using (GameRunner runner = new GameRunner(NewGame<Game1>))
             {
-                Game1 game = StartAtTitle(runner);
+                Game game = StartAtTitle(runner);
                 List<MenuScreen> screens = Menu(game).MenuScreens;
-                Choose(runner, game, 0);
-                Choose(runner, game, 0);
+                Choose(runner, 0);
+                Choose(runner, 0);
                 Assert.Same(screens[1], Menu(game).ActiveScreen);
                 Assert.Equal("New Game", screens[1].itemList[0].itemText);
                 runner.Tap(Keys.Escape);
-                Settle(runner, game);
+                Settle(runner);
 
-                Choose(runner, game, 1);
+                Choose(runner, 1);
                 Assert.Same(screens[2], Menu(game).ActiveScreen);
-                Choose(runner, game, 0);
+                Choose(runner, 0);
                 Assert.Same(screens[4], Menu(game).ActiveScreen);
                 runner.Tap(Keys.Enter);
-                Settle(runner, game);
+                Settle(runner);
                 Assert.Same(screens[9], Menu(game).ActiveScreen);
                 runner.Tap(Keys.Enter);
-                Settle(runner, game);
+                Settle(runner);
                 Assert.Same(screens[11], Menu(game).ActiveScreen);
                 while (Menu(game).ActiveScreen != screens[2])
                 {
                     runner.Tap(Keys.Escape);
-                    Settle(runner, game);
+                    Settle(runner);
                 }
-                Choose(runner, game, 1);
+                Choose(runner, 1);
                 Assert.Same(screens[5], Menu(game).ActiveScreen);
                 runner.Tap(Keys.Escape);
-                Settle(runner, game);
-                Choose(runner, game, 2);
+                Settle(runner);
+                Choose(runner, 2);
                 Assert.Same(screens[7], Menu(game).ActiveScreen);
                 runner.Tap(Keys.Escape);
-                Settle(runner, game);
+                Settle(runner);
                 runner.Tap(Keys.Escape);
-                Settle(runner, game);
+                Settle(runner);
 
-                Choose(runner, game, 2);
+                Choose(runner, 2);
                 Assert.Same(screens[3], Menu(game).ActiveScreen);
                 runner.Tap(Keys.Escape);
-                Settle(runner, game);
+                Settle(runner);
                 Assert.Same(screens[0], Menu(game).ActiveScreen);
             }
         }
@@ -256,13 +112,13 @@ namespace Tests
         [Fact]
         public void SettingsChangeWithLeftRightAndSpeedUpCpuTurnReachesTheComputer()
         {
-            using (GameRunner runner = new GameRunner(NewGame))
+            using (GameRunner runner = new GameRunner(NewGame<Game1>))
             {
-                Game1 game = StartAtTitle(runner);
+                Game game = StartAtTitle(runner);
                 MenuScreen settings = Menu(game).MenuScreens[7];
-                Choose(runner, game, 0);
-                Choose(runner, game, 1);
-                Choose(runner, game, 2);
+                Choose(runner, 0);
+                Choose(runner, 1);
+                Choose(runner, 2);
                 Assert.Same(settings, Menu(game).ActiveScreen);
 
                 runner.Tap(Keys.Right);
@@ -276,29 +132,29 @@ namespace Tests
                 runner.Tap(Keys.Right);
                 Assert.Equal("< On >", settings.itemList[4].ComboItem.SelectedComboItem.itemText);
                 runner.Tap(Keys.Escape);
-                Settle(runner, game);
+                Settle(runner);
                 Assert.True(Get<bool>(game, "isCompSpeedThrEngine"));
 
                 runner.Tap(Keys.Escape);
-                Settle(runner, game);
-                Choose(runner, game, 0);
+                Settle(runner);
+                Choose(runner, 0);
                 runner.Tap(Keys.Enter);
-                PassLevelPages(runner, game);
-                Assert.True(Computer(game).IsComputerSpeedSelected);
+                PassLevelPages(runner);
+                Assert.True(Computer<Player>(game).IsComputerSpeedSelected);
             }
         }
 
         [Fact]
         public void NewGameShowsLevelOnePagesThenTheBoardWithBothFiguresHudSnowAndMusic()
         {
-            using (GameRunner runner = new GameRunner(NewGame))
+            using (GameRunner runner = new GameRunner(NewGame<Game1>))
             {
-                Game1 game = StartLevelOne(runner);
+                Game game = StartLevelOne(runner);
                 Level level = Get<Level>(game, "currentLevel");
                 Assert.Equal("Level-0", level.Name);
                 Assert.True(level[1].Visible);
-                Assert.True(Hero(game).PlayerAvatar.Visible);
-                Assert.True(Computer(game).PlayerAvatar.Visible);
+                Assert.True(Hero<Player>(game).PlayerAvatar.Visible);
+                Assert.True(Computer<Player>(game).PlayerAvatar.Visible);
                 Assert.True(Get<GraphicsHUD>(game, "heroHUD").Visible);
                 Assert.True(Get<GraphicsHUD>(game, "monsterHUD").Visible);
                 Assert.Equal(MediaState.Playing, MediaPlayer.State);
@@ -308,16 +164,16 @@ namespace Tests
         [Fact]
         public void SpaceRollsAndTheHeroWalksTheRolledBlocks()
         {
-            using (GameRunner runner = new GameRunner(NewGame))
+            using (GameRunner runner = new GameRunner(NewGame<Game1>))
             {
-                Game1 game = StartLevelOne(runner);
-                Player hero = Hero(game);
+                Game game = StartLevelOne(runner);
+                Player hero = Hero<Player>(game);
                 int column = Get<int>(hero, "currentColumn");
                 runner.Tap(Keys.Space);
                 runner.Frames();
                 int steps = hero.steps;
                 Assert.InRange(steps, 1, 6);
-                Until(runner, () => hero.steps == steps - 1);
+                Assert.True(Until(runner, () => hero.steps == steps - 1));
                 Assert.Equal(column - 1, Get<int>(hero, "currentColumn"));
             }
         }
@@ -325,16 +181,16 @@ namespace Tests
         [Fact]
         public void TheComputerTakesItsTurnByItself()
         {
-            using (GameRunner runner = new GameRunner(NewGame))
+            using (GameRunner runner = new GameRunner(NewGame<Game1>))
             {
-                Game1 game = StartLevelOne(runner);
-                Player computer = Computer(game);
+                Game game = StartLevelOne(runner);
+                Player computer = Computer<Player>(game);
                 runner.Tap(Keys.Space);
                 // The hero's turn ends wherever the roll took it: a junction takes a direction,
                 // a question answers, the wheel spins.
                 for (int i = 0; i < 3000 && PlayState(game) != "ComputerState"; i++)
                 {
-                    if (Hero(game).State == PlayerState.IsAtJunction)
+                    if (Hero<Player>(game).State == PlayerState.IsAtJunction)
                     {
                         runner.Tap(Keys.J);
                         runner.Tap(Keys.L);
@@ -343,21 +199,21 @@ namespace Tests
                     runner.Tap(Keys.Up);
                 }
                 Vector3 position = computer.Person.Position;
-                Until(runner, () => computer.steps > 0);
-                Until(runner, () => computer.Person.Position != position);
+                Assert.True(Until(runner, () => computer.steps > 0));
+                Assert.True(Until(runner, () => computer.Person.Position != position));
             }
         }
 
         [Fact]
         public void AtAQuestionUpDownMoveTheCursorAndTheRightAnswerPaysByTries()
         {
-            using (GameRunner runner = new GameRunner(NewGame))
+            using (GameRunner runner = new GameRunner(NewGame<Game1>))
             {
-                Game1 game = StartLevelOne(runner);
-                Player hero = Hero(game);
+                Game game = StartLevelOne(runner);
+                Player hero = Hero<Player>(game);
                 StopHeroAt(runner, game, 7, PlayerState.IsAtQuestion);
                 object question = Get<object>(game, "questionInstnce");
-                Until(runner, () => Get<object>(question, "state").ToString() == "Wait");
+                Assert.True(Until(runner, () => Get<object>(question, "state").ToString() == "Wait"));
                 int coins = hero.CoinCount;
                 runner.Tap(Keys.Down);
                 Assert.Equal(3, Get<int>(question, "selectedIndex"));
@@ -372,7 +228,7 @@ namespace Tests
                     tries++;
                 }
                 Assert.True(Get<bool>(question, "rightAnswer"));
-                Until(runner, () => PlayState(game) != "QuestionState");
+                Assert.True(Until(runner, () => PlayState(game) != "QuestionState"));
                 Assert.Equal(coins + 6 - tries, hero.CoinCount);
             }
         }
@@ -380,19 +236,19 @@ namespace Tests
         [Fact]
         public void TheWheelSpinsOnSpaceAndPaysItsPoints()
         {
-            using (GameRunner runner = new GameRunner(NewGame))
+            using (GameRunner runner = new GameRunner(NewGame<Game1>))
             {
-                Game1 game = StartLevelOne(runner);
-                Player hero = Hero(game);
+                Game game = StartLevelOne(runner);
+                Player hero = Hero<Player>(game);
                 StopHeroAt(runner, game, 7, PlayerState.IsAtWheelState);
                 Wheel wheel = Get<Wheel>(game, "wheelInstance");
-                Until(runner, () => Get<WheelState>(wheel, "state") == WheelState.Display);
+                Assert.True(Until(runner, () => Get<WheelState>(wheel, "state") == WheelState.Display));
                 int coins = hero.CoinCount;
                 runner.Tap(Keys.Space);
-                Until(runner, () => wheel.done, 5000);
+                Assert.True(Until(runner, () => wheel.done, 5000));
                 int points = Get<int>(wheel, "wheelScore");
                 Assert.Contains(points, Wheel.lstScores);
-                Until(runner, () => PlayState(game) != "WheelState", 5000);
+                Assert.True(Until(runner, () => PlayState(game) != "WheelState", 5000));
                 // A loss never takes the coins below zero.
                 Assert.Equal(Math.Max(0, coins + points), hero.CoinCount);
             }
@@ -401,14 +257,14 @@ namespace Tests
         [Fact]
         public void AtTheLevelEndTheResultsLeadToTheNextLevelAndAfterTheSeventhToTheEndPage()
         {
-            using (GameRunner runner = new GameRunner(NewGame))
+            using (GameRunner runner = new GameRunner(NewGame<Game1>))
             {
-                Game1 game = StartLevelOne(runner);
+                Game game = StartLevelOne(runner);
                 EndLevel(runner, game);
                 Assert.Equal(LevelManagerState.EndScreen, Levels(game).LevelManagerState);
                 Set(Levels(game), "currentLevelIndex", 5);
                 runner.Tap(Keys.Enter);
-                PassLevelPages(runner, game);
+                PassLevelPages(runner);
                 Assert.Equal("Level-6", Get<Level>(game, "currentLevel").Name);
 
                 EndLevel(runner, game);
@@ -422,23 +278,23 @@ namespace Tests
         /// Ends the level as the tree does when a player claims it, waits for the results and
         /// goes on with R.
         /// </summary>
-        private static void EndLevel(GameRunner runner, Game1 game)
+        private static void EndLevel(GameRunner runner, Game game)
         {
             object results = Get<object>(game, "resultInstnce");
-            results.GetType().GetMethod("IntializeResult").Invoke(results, new object[] { Hero(game), Computer(game) });
+            results.GetType().GetMethod("IntializeResult").Invoke(results, new object[] { Hero<Player>(game), Computer<Player>(game) });
             Set(game, "levelDone", true);
-            Until(runner, () => Get<GameScreen>(game, "ResultScreen").Visible, 5000);
-            Until(runner, () => (bool)results.GetType().GetProperty("ProfilingDone", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(results), 5000);
+            Assert.True(Until(runner, () => Get<GameScreen>(game, "ResultScreen").Visible, 5000));
+            Assert.True(Until(runner, () => Get<bool>(results, "ProfilingDone"), 5000));
             runner.Tap(Keys.R);
-            Until(runner, () => Levels(game).LevelManagerState == LevelManagerState.EndScreen);
+            Assert.True(Until(runner, () => Levels(game).LevelManagerState == LevelManagerState.EndScreen));
         }
 
         [Fact]
         public void DuringPlayHShowsHelpSShowsTheBoardAndPauseGoesBackToMenuForACleanNewGame()
         {
-            using (GameRunner runner = new GameRunner(NewGame))
+            using (GameRunner runner = new GameRunner(NewGame<Game1>))
             {
-                Game1 game = StartLevelOne(runner);
+                Game game = StartLevelOne(runner);
                 HelpWindow help = Get<HelpWindow>(game, "localHelpWindow");
                 runner.Tap(Keys.H);
                 Assert.True(help.DisplayHelpWindow);
@@ -457,32 +313,32 @@ namespace Tests
                 Assert.Equal("HeroState", PlayState(game));
 
                 runner.Tap(Keys.Space);
-                Until(runner, () => Hero(game).steps == 0);
+                Assert.True(Until(runner, () => Hero<Player>(game).steps == 0));
                 runner.Tap(Keys.Escape);
-                Settle(runner, game);
+                Settle(runner);
                 Assert.Same(Menu(game).PauseScreen, Menu(game).ActiveScreen);
-                Choose(runner, game, 2);
+                Choose(runner, 2);
                 runner.Tap(Keys.Enter);
                 runner.Tap(Keys.Escape);
-                Settle(runner, game);
+                Settle(runner);
                 Assert.Same(Menu(game).StartScreen, Menu(game).ActiveScreen);
 
-                Choose(runner, game, 0);
-                Choose(runner, game, 0);
+                Choose(runner, 0);
+                Choose(runner, 0);
                 runner.Tap(Keys.Enter);
-                PassLevelPages(runner, game);
+                PassLevelPages(runner);
                 Assert.Equal("Level-0", Get<Level>(game, "currentLevel").Name);
-                Assert.Equal(0, Hero(game).CoinCount);
-                Assert.Equal(0, Computer(game).CoinCount);
+                Assert.Equal(0, Hero<Player>(game).CoinCount);
+                Assert.Equal(0, Computer<Player>(game).CoinCount);
             }
         }
 
         [Fact]
         public void InTrialTheMainMenuOffersUnlockFullGameAndPlayGameHasNoLoadGame()
         {
-            using (GameRunner runner = new GameRunner(NewGame))
+            using (GameRunner runner = new GameRunner(NewGame<Game1>))
             {
-                Game1 game = StartAtTitle(runner);
+                Game game = StartAtTitle(runner);
                 Assert.Contains(Menu(game).MenuScreens[0].itemList, item => item.itemText == "Unlock FullGame");
                 Assert.DoesNotContain(Menu(game).MenuScreens[1].itemList, item => item.itemText == "Load Game");
             }
@@ -495,10 +351,10 @@ namespace Tests
         [Fact]
         public void QuestionsPayByTriesAndTheSpedUpComputerTakesCoinsWithoutStopping()
         {
-            using (GameRunner runner = new GameRunner(NewGame))
+            using (GameRunner runner = new GameRunner(NewGame<Game1>))
             {
-                Game1 game = StartLevelOne(runner);
-                Player computer = Computer(game);
+                Game game = StartLevelOne(runner);
+                Player computer = Computer<Player>(game);
                 Block question = DrawingBlocks.lstRows.Find(row => row.Exists(b => b.score == 7)).Find(b => b.score == 7);
                 Set(computer, "currentBlock", question);
                 int[] pays = { 5, 4, 3, 2, 0 };
