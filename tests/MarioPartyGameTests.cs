@@ -19,11 +19,6 @@ namespace Tests
     {
         #region Helpers
 
-        private static void SetState(Game game, string state)
-        {
-            Set(game, "gamePlayState", Enum.Parse(FieldOf(game, "gamePlayState").FieldType, state));
-        }
-
         /// <summary>
         /// Taps a key that presses a pad button: the pad stand-in reads the key at the end of a
         /// frame and the engine's pad reads the pad in the next.
@@ -50,7 +45,7 @@ namespace Tests
             player.State = state;
             bool hero = player == Hero<Player>(game);
             Set(game, "currentPlayer", hero ? "Hero" : "Computer");
-            SetState(game, hero ? "HeroState" : "ComputerState");
+            Set(game, "gamePlayState", Enum.Parse(FieldOf(game, "gamePlayState").FieldType, hero ? "HeroState" : "ComputerState"));
             return block;
         }
 
