@@ -310,7 +310,7 @@ namespace Tests
         }
 
         [Fact]
-        public void LevelEndShowsResultsAndRGoesOnToTheNextLevelsStartPage()
+        public void LevelEndShowsResultsRGoesOnToTheNextLevelAndBackToMenuSavesItForLoadGame()
         {
             using (GameRunner runner = new GameRunner(NewGame<Game1>))
             using (new LoadingWait(runner))
@@ -326,6 +326,26 @@ namespace Tests
                 Assert.True(Until(runner, () => levelManager[0][2].Visible, 10));
                 runner.Tap(Keys.Enter);
                 Assert.True(levelManager[1][0].Visible);
+
+                // Back To Menu asks to leave, then to save; Load Game starts at the saved level.
+                PassLevelPages(runner);
+                runner.Tap(Keys.Escape);
+                Settle(runner);
+                Choose(runner, 2);
+                Assert.True(LevelManager.confirmExit);
+                runner.Tap(Keys.Enter);
+                Assert.True(LevelManager.confirmExit);
+                runner.Tap(Keys.Enter);
+                Assert.Equal(SaveProfileData.Save, LevelManager.saveProfileData);
+                Settle(runner);
+                Assert.Same(Menu(game).StartScreen, Menu(game).ActiveScreen);
+
+                Choose(runner, 0);
+                Choose(runner, 0);
+                Choose(runner, 1);
+                Assert.True(levelManager[1][0].Visible);
+                PassLevelPages(runner);
+                Assert.True(levelManager[1][1].Visible);
             }
         }
 
@@ -370,40 +390,6 @@ namespace Tests
                 PassLevelPages(runner);
                 runner.Frames(10);
                 Assert.True(levelManager[0][1].Visible);
-            }
-        }
-
-        [Fact]
-        public void BackToMenuAsksToLeaveAndToSaveAndLoadGameStartsAtTheSavedLevel()
-        {
-            using (GameRunner runner = new GameRunner(NewGame<Game1>))
-            using (new LoadingWait(runner))
-            {
-                Game game = StartLevelOne(runner);
-                LevelManager levelManager = Levels(game);
-                runner.Tap(Keys.NumPad0);
-                Assert.True(Until(runner, () => Get<bool>(game, "takeInputAfterResultScreen")));
-                runner.Tap(Keys.R);
-                Assert.True(Until(runner, () => levelManager[0][2].Visible, 10));
-                runner.Tap(Keys.Enter);
-                PassLevelPages(runner);
-                runner.Tap(Keys.Escape);
-                Settle(runner);
-                Choose(runner, 2);
-                Assert.True(LevelManager.confirmExit);
-                runner.Tap(Keys.Enter);
-                Assert.True(LevelManager.confirmExit);
-                runner.Tap(Keys.Enter);
-                Assert.Equal(SaveProfileData.Save, LevelManager.saveProfileData);
-                Settle(runner);
-                Assert.Same(Menu(game).StartScreen, Menu(game).ActiveScreen);
-
-                Choose(runner, 0);
-                Choose(runner, 0);
-                Choose(runner, 1);
-                Assert.True(levelManager[1][0].Visible);
-                PassLevelPages(runner);
-                Assert.True(levelManager[1][1].Visible);
             }
         }
 
