@@ -72,6 +72,9 @@ namespace Tests
             Engine.LockGamePaddevice = false;
             Engine.GamePadDevice = null;
             Engine.GameSound = null;
+            // A game that went back to the menu leaves this set (MarioPartyGame never clears it);
+            // the next game would take it for its own.
+            LevelManager.IsBacktoMenuCalled = false;
             // Disposing a Game shuts OpenAL down and MonoGame starts it only once per process, so
             // it is started again for the next game's sounds.
             typeof(SoundEffect).Assembly.GetType("Microsoft.Xna.Framework.Audio.OpenALSoundController")
