@@ -367,7 +367,8 @@ namespace Tests
                     Assert.Equal(coins + pays[i], computer.CoinCount);
                 }
 
-                Block gift = DrawingBlocks.lstRows.Find(row => row.Exists(b => b.IsGiftExisting)).Find(b => b.IsGiftExisting);
+                // A gift on a block of its own: the level may also put one on a ladder or a question.
+                Block gift = new Block { IsGiftExisting = true };
                 MethodInfo stop = typeof(Player).GetMethod("CheckCurrentBlock", BindingFlags.Instance | BindingFlags.NonPublic);
                 Set(computer, "currentBlock", gift);
                 computer.State = PlayerState.Moveleft;

@@ -3,6 +3,7 @@ using System.Reflection;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Input;
+using Microsoft.Xna.Framework.Media;
 using ValdaLor;
 using Xclna.Xna.Animation.Content;
 using Xunit;
@@ -85,6 +86,8 @@ namespace Tests
         public void Dispose()
         {
             TestKeyboard.ReleaseAll();
+            // A song that ends after the game is gone would start again without its streamer.
+            MediaPlayer.Stop();
             Game.Dispose();
         }
     }
