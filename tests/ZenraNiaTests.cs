@@ -196,6 +196,8 @@ namespace Tests
                         runner.Tap(Keys.L);
                     }
                     runner.Tap(PlayState(game) == "QuestionState" ? Keys.U : Keys.Space);
+                    // The pad's A may be released a frame after U; an Up in that frame is lost.
+                    runner.Frames();
                     runner.Tap(Keys.Up);
                 }
                 Vector3 position = computer.Person.Position;
