@@ -87,8 +87,7 @@ namespace Tests
                 runner.Tap(Keys.Enter);
                 Assert.Same(Menu(game).MenuScreens[0], Menu(game).ActiveScreen);
                 Settle(runner);
-                runner.Tap(Keys.Escape);
-                Settle(runner);
+                Back(runner);
                 Assert.Same(Menu(game).MenuScreens[10], Menu(game).ActiveScreen);
                 runner.Tap(Keys.Escape);
                 runner.Frames();
@@ -108,27 +107,22 @@ namespace Tests
                 Settle(runner);
                 Choose(runner, 0);
                 Assert.Same(pages[1], Menu(game).ActiveScreen);
-                runner.Tap(Keys.Escape);
-                Settle(runner);
+                Back(runner);
                 Choose(runner, 1);
                 Assert.Same(pages[2], Menu(game).ActiveScreen);
                 Choose(runner, 0);
                 Assert.Same(pages[4], Menu(game).ActiveScreen);
-                runner.Tap(Keys.Escape);
-                Settle(runner);
+                Back(runner);
                 Assert.Same(pages[2], Menu(game).ActiveScreen);
                 Choose(runner, 1);
                 Assert.Same(pages[5], Menu(game).ActiveScreen);
-                runner.Tap(Keys.Escape);
-                Settle(runner);
+                Back(runner);
                 Assert.Same(pages[2], Menu(game).ActiveScreen);
                 Choose(runner, 2);
                 Assert.Same(pages[7], Menu(game).ActiveScreen);
-                runner.Tap(Keys.Escape);
-                Settle(runner);
+                Back(runner);
                 Assert.Same(pages[2], Menu(game).ActiveScreen);
-                runner.Tap(Keys.Escape);
-                Settle(runner);
+                Back(runner);
                 Assert.Same(pages[0], Menu(game).ActiveScreen);
                 Choose(runner, 2);
                 Assert.Same(pages[3], Menu(game).ActiveScreen);
@@ -329,8 +323,7 @@ namespace Tests
 
                 // Back To Menu asks to leave, then to save; Load Game starts at the saved level.
                 PassLevelPages(runner);
-                runner.Tap(Keys.Escape);
-                Settle(runner);
+                Back(runner);
                 Choose(runner, 2);
                 Assert.True(LevelManager.confirmExit);
                 runner.Tap(Keys.Enter);
@@ -376,12 +369,10 @@ namespace Tests
                 Choose(runner, 0);
                 runner.Frames();
                 Assert.True(levelManager[0][1].Visible);
-                runner.Tap(Keys.Escape);
-                Settle(runner);
+                Back(runner);
                 Choose(runner, 2);
                 runner.Tap(Keys.Enter);
-                runner.Tap(Keys.Escape);
-                Settle(runner);
+                Back(runner);
                 Assert.Same(Menu(game).MenuScreens[10], Menu(game).ActiveScreen);
 
                 Choose(runner, 0);

@@ -52,8 +52,7 @@ namespace Tests
 
                 Choose(runner, 0);
                 Assert.Same(Menu(game).MenuScreens[0], Menu(game).ActiveScreen);
-                runner.Tap(Keys.Escape);
-                Settle(runner);
+                Back(runner);
                 Assert.Same(Menu(game).StartScreen, Menu(game).ActiveScreen);
                 runner.Tap(Keys.Escape);
                 runner.Frames();
@@ -72,8 +71,7 @@ namespace Tests
                 Choose(runner, 0);
                 Assert.Same(screens[1], Menu(game).ActiveScreen);
                 Assert.Equal("New Game", screens[1].itemList[0].itemText);
-                runner.Tap(Keys.Escape);
-                Settle(runner);
+                Back(runner);
 
                 Choose(runner, 1);
                 Assert.Same(screens[2], Menu(game).ActiveScreen);
@@ -87,24 +85,19 @@ namespace Tests
                 Assert.Same(screens[11], Menu(game).ActiveScreen);
                 while (Menu(game).ActiveScreen != screens[2])
                 {
-                    runner.Tap(Keys.Escape);
-                    Settle(runner);
+                    Back(runner);
                 }
                 Choose(runner, 1);
                 Assert.Same(screens[5], Menu(game).ActiveScreen);
-                runner.Tap(Keys.Escape);
-                Settle(runner);
+                Back(runner);
                 Choose(runner, 2);
                 Assert.Same(screens[7], Menu(game).ActiveScreen);
-                runner.Tap(Keys.Escape);
-                Settle(runner);
-                runner.Tap(Keys.Escape);
-                Settle(runner);
+                Back(runner);
+                Back(runner);
 
                 Choose(runner, 2);
                 Assert.Same(screens[3], Menu(game).ActiveScreen);
-                runner.Tap(Keys.Escape);
-                Settle(runner);
+                Back(runner);
                 Assert.Same(screens[0], Menu(game).ActiveScreen);
             }
         }
@@ -131,12 +124,10 @@ namespace Tests
                 }
                 runner.Tap(Keys.Right);
                 Assert.Equal("< On >", settings.itemList[4].ComboItem.SelectedComboItem.itemText);
-                runner.Tap(Keys.Escape);
-                Settle(runner);
+                Back(runner);
                 Assert.True(Get<bool>(game, "isCompSpeedThrEngine"));
 
-                runner.Tap(Keys.Escape);
-                Settle(runner);
+                Back(runner);
                 Choose(runner, 0);
                 runner.Tap(Keys.Enter);
                 PassLevelPages(runner);
@@ -316,13 +307,11 @@ namespace Tests
 
                 runner.Tap(Keys.Space);
                 Assert.True(Until(runner, () => Hero<Player>(game).steps == 0));
-                runner.Tap(Keys.Escape);
-                Settle(runner);
+                Back(runner);
                 Assert.Same(Menu(game).PauseScreen, Menu(game).ActiveScreen);
                 Choose(runner, 2);
                 runner.Tap(Keys.Enter);
-                runner.Tap(Keys.Escape);
-                Settle(runner);
+                Back(runner);
                 Assert.Same(Menu(game).StartScreen, Menu(game).ActiveScreen);
 
                 Choose(runner, 0);

@@ -155,6 +155,15 @@ namespace Tests
         }
 
         /// <summary>
+        /// Escape, back to the page before, and waits until it takes keys.
+        /// </summary>
+        public static void Back(GameRunner runner)
+        {
+            runner.Tap(Keys.Escape);
+            Settle(runner);
+        }
+
+        /// <summary>
         /// The first frame, the start page's five seconds (which take many fast frames), then the
         /// title page taking keys.
         /// </summary>
