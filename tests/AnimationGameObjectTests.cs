@@ -33,11 +33,11 @@ namespace Tests
             }
         }
 
-        private static AnimationGameObject BuildHero(Game game)
+        private static AnimationGameObject BuildHero(Game game, string name = "Tests/animated")
         {
             Model model = Engine.Content.Load<Model>("Content/Tests/animated");
             Effect effect = Engine.Content.Load<Effect>("Content/Tests/animatedEffect");
-            return new AnimationGameObject(game, ref model, ref effect, Vector3.Zero, "Tests/animated",
+            return new AnimationGameObject(game, ref model, ref effect, Vector3.Zero, name,
                 BoundingBoxTypes.StaticSimpleBox, Engine.BackgroundScreen);
         }
 
@@ -71,7 +71,8 @@ namespace Tests
             using (GameRunner runner = new GameRunner(() => new EngineGame()))
             {
                 runner.Frames();
-                AnimationGameObject hero = BuildHero(runner.Game);
+                // Its animation file names AnimationSet0 between the others.
+                AnimationGameObject hero = BuildHero(runner.Game, "Tests/reordered");
 
                 hero.PlayAnimationOnce("walk");
                 Assert.True(hero.IsPlaying);

@@ -164,6 +164,16 @@ namespace Tests
                 TestKeyboard.Press(Keys.W);
                 runner.Frames(30);
                 Assert.InRange(hero.Position.Z, -2.5f, -2f);
+                GameObject wall = YObjects.GetObject<GameObject>("Wall", level);
+                Assert.Same(wall, movement.CollidedTargetObject);
+
+                // A wall that moves into the hero while it stands still leaves it where it is.
+                TestKeyboard.Release(Keys.W);
+                runner.Frames(30);
+                Vector3 standing = hero.Position;
+                wall.Position = standing;
+                runner.Frames(3);
+                Assert.Equal(standing, hero.Position);
             }
         }
 
@@ -242,6 +252,18 @@ namespace Tests
                 Assert.Equal(new Vector3(3, 8, 0), camera.Position);
                 runner.Frames(3);
                 Assert.Equal(new Vector3(0, 8, 0), camera.Position);
+
+                // Circling starts at its point on the circle, here a quarter where X is below and Z
+                // above the centre's.
+                selfMovement.OscillatingOn = false;
+                selfMovement.CameraSelfMovementType = SelfCameraMovementTypes.Circling;
+                selfMovement.RotateAroundAxis = RotationAxis.AxisY;
+                selfMovement.CirclingCenter = new Vector3(5, 0, 0);
+                selfMovement.CirclingPoint = new Vector3(0, 0, 5);
+                selfMovement.RotationIncrement = 0.1f;
+                selfMovement.CirclingReset();
+                runner.Frames();
+                Assert.InRange(Vector3.Distance(camera.Position, new Vector3(0, 0, 5)), 0f, 1f);
             }
         }
 

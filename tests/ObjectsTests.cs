@@ -131,6 +131,10 @@ namespace Tests
                 ball.Scale = Vector3.One;
                 block.Scale = new Vector3(3);
                 Assert.Equal(CollisionType.Target, ValdaLorUtilities.CheckCollisionTest(ball, block));
+
+                // A position stands for a box 4 units wide around it, for a source of any kind.
+                Assert.Equal(CollisionType.Target, ValdaLorUtilities.CheckCollisionTestWithVectors(new Vector3(2.5f, 2, 0), BoundingBoxTypes.StaticComplexBox, block));
+                Assert.Equal(CollisionType.None, ValdaLorUtilities.CheckCollisionTestWithVectors(new Vector3(2.5f, -5, 0), BoundingBoxTypes.StaticComplexBox, block));
             }
         }
 
@@ -233,6 +237,8 @@ namespace Tests
                 Assert.Equal(1f, ValdaLor.Utilities.TerrainInfo.GetHeightAt(1, 1), 4);
                 Assert.Equal(1.5f, ValdaLor.Utilities.TerrainInfo.GetHeightAt(1.5f, 0.5f), 4);
                 Assert.Equal(0f, ValdaLor.Utilities.TerrainInfo.GetHeightAt(-5, 1));
+                // Along the row of equal heights, nothing blocks the line of sight.
+                Assert.True(ValdaLorUtilities.CheckLineOfSight(new Vector3(1, 0, 0), new Vector3(1, 0, 1.5f)));
                 runner.Frames();
             }
         }

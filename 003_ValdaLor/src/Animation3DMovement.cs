@@ -130,7 +130,8 @@ namespace ValdaLor
         private bool VerifyCollision()
         {
             // The search stops at the first hit, and plain game objects are checked before
-            // animated ones. The null checks cover the lists being cleared by Dispose.
+            // animated ones; CollidedTargetObject keeps a plain game object that was hit. The null
+            // checks cover the lists being cleared by Dispose.
             int i = 0;
             // Check for first path
             if (targetObjects != null)
@@ -141,6 +142,7 @@ namespace ValdaLor
                     if (ValdaLorUtilities.CheckCollisionTest(sceneObject, targetObjects[i]) !=
                         CollisionType.None)
                     {
+                        collidedTargetObject = targetObjects[i];
                         return true;
                     }
                 }
@@ -311,11 +313,13 @@ namespace ValdaLor
             {
                 // The flag is cleared inside the body, so this loop runs exactly once per Update.
                 // It moves the object 0.01 units back along the line from safePosition towards its
-                // current position. The next Update tests the collision again.
+                // current position, if it has moved from there. The next Update tests the
+                // collision again.
                 while (isCollidingWithTargets)
                 {
                     // Move the source mesh back
-                    sceneObject.Position -= Vector3.Normalize(sceneObject.Position - safePosition) * 0.01f;
+                    if (sceneObject.Position != safePosition)
+                        sceneObject.Position -= Vector3.Normalize(sceneObject.Position - safePosition) * 0.01f;
 
                     // No more collision
                     isCollidingWithTargets = false;

@@ -273,8 +273,7 @@ namespace ValdaLor
             XmlNodeList nodeList = xdoc.GetElementsByTagName("name");
 
             // Only the first node is checked when sizing the array. The loop below drops
-            // "AnimationSet0" wherever it appears, so the array length matches the count only when
-            // that entry is first or absent.
+            // "AnimationSet0" wherever it appears, and the array is then cut to the names kept.
             if(nodeList[0].InnerText == "AnimationSet0")
             {
                 animationActions = new string[nodeList.Count - 1];
@@ -300,6 +299,7 @@ namespace ValdaLor
                     counter++;
                 }
             }
+            Array.Resize(ref animationActions, counter);
         }
 
         /// <summary>
@@ -647,11 +647,11 @@ namespace ValdaLor
 
         void action_AnimationEnded(object sender, EventArgs e)
         {
-            // The handler looks up the controller by the current action, not by the sender. If
-            // action changes before the end event, it unsubscribes from the wrong controller.
+            // The handler unsubscribes from the controller that ended, which may no longer be the
+            // current action's.
             tempController = listOfAnimations.Find(s => s.name == action);
             poses = anim_Animator.BonePoses;
-            tempController.nameController.AnimationEnded -= new EventHandler(action_AnimationEnded);
+            ((AnimationController)sender).AnimationEnded -= new EventHandler(action_AnimationEnded);
             for (int i = 0, bonePoseCount = (int)poses.Count; i < bonePoseCount; i++)
             {
                 // Clearing the controllers leaves the bones in their last pose, with no idle
@@ -667,8 +667,9 @@ namespace ValdaLor
             if (listOfAnimations != null)
             {
                 // Chaining switches every bone to endAction. endAction must name a loaded
-                // animation, or Find returns null. This handler is never removed, so it fires
-                // again each time that controller ends.
+                // animation, or Find returns null. The handler removes itself from the controller
+                // that ended.
+                ((AnimationController)sender).AnimationEnded -= new EventHandler(action_AnimationEnded1);
                 tempController = listOfAnimations.Find(s => s.name == endAction);
                 RunController(anim_Animator, tempController.nameController);
             }
@@ -682,16 +683,17 @@ namespace ValdaLor
         /// <param name="endActionString">animation to play at the end</param>
         public void PlayAnimation(string actionString, string endActionString)
         {
-            // isPlaying is set before the visibility check, so it becomes true even when nothing
-            // starts.
-            isPlaying = true;
-
             // This fallback is "idle1", while the other Play methods use "idle0".
             if (actionString != null) action = actionString; else action = "idle1"; 
             endAction = endActionString;
             if (parent.Visible)
             {
+                // isPlaying is set only when the animation starts.
+                isPlaying = true;
                 tempController = listOfAnimations.Find(s => s.name == action);
+                // A handler left from an earlier call that has not ended yet is replaced, not
+                // added again.
+                tempController.nameController.AnimationEnded -= new EventHandler(action_AnimationEnded1);
                 tempController.nameController.AnimationEnded += new EventHandler(action_AnimationEnded1);
                 tempController.nameController.IsLooping = false;
                 tempController.nameController.ElapsedTime = 0;
@@ -716,8 +718,10 @@ namespace ValdaLor
                 tempController = listOfAnimations.Find(s => s.name == action);
                 tempController.nameController.IsLooping = true;
                 RunController(anim_Animator, tempController.nameController);
-                // The looping controller becomes state, so Dispose releases it instead of the idle
-                // one.
+                // The looping controller becomes state, so Dispose releases it; the idle one it
+                // replaces is released here.
+                if (!listOfAnimations.Exists(s => s.nameController == state))
+                    state.Dispose();
                 state = tempController.nameController;
             }
             else
@@ -786,14 +790,16 @@ namespace ValdaLor
             {
                 if (disposing)
                 {
-                    // oldTexture is set only when a palette effect was found. Without one it is
-                    // null here.
-                    oldTexture.Dispose();
+                    // oldTexture is set only when a palette effect was found.
+                    if (oldTexture != null)
+                        oldTexture.Dispose();
                     anim_Model = null;
                     anim_Animator.Dispose();
-                    // state is the idle controller, or the last looping one. Controllers in
-                    // listOfAnimations are not disposed.
+                    // state is the idle controller, or the last looping one, which is also in
+                    // listOfAnimations; the controllers there are released as well.
                     state.Dispose();
+                    for (int i = 0; i < listOfAnimations.Count; i++)
+                        listOfAnimations[i].nameController.Dispose();
                     // localEffect is the effect passed into the constructor, so it is disposed
                     // here even though it was handed in from outside.
                     localEffect.Dispose();

@@ -569,17 +569,17 @@ namespace ValdaLor
             // By using the arccos one always hits the 1. and 2. quadrant (north half)
             if (rotateAroundAxis == RotationAxis.AxisY)
             {
-                // Acos only returns 0 to about 3.14, so the sign checks below move the angle into
+                // Acos only returns 0 to about 3.14, so the sign check below moves the angle into
                 // the lower half of the circle. For example, center (0,0,0) and point (-5,0,0)
-                // give acos(-1) ≈ 3.14, which is negated to -3.14 and then shifted to 3.14. A
-                // radius of 0 (point equal to center) divides by zero and gives NaN.
+                // give acos(-1) ≈ 3.14, which stays 3.14. A radius of 0 (point equal to center)
+                // divides by zero and gives NaN.
                 initialAngle = (float)Math.Acos((circlingPoint.X - circlingCenter.X) / radius);
                 // using 2 variables for better understanding
                 float a = circlingPoint.X - circlingCenter.X;
                 float b = circlingPoint.Z - circlingCenter.Z;
-                // If the value of the y and z axes are negative, then the angle lies
+                // If the z offset (the sine in Update) is negative, then the angle lies
                 // in the 3. or 4. quadrant (south half)
-                if (a < 0 || b < 0)
+                if (b < 0)
                     initialAngle = -initialAngle;
                 // 6.28 stands in for a full turn, so the start angle ends up between 0 and 6.28.
                 if (initialAngle < 0)
@@ -590,7 +590,7 @@ namespace ValdaLor
                 initialAngle = (float)Math.Acos((circlingPoint.Y - circlingCenter.Y) / radius);
                 float a = circlingPoint.Y - circlingCenter.Y;
                 float b = circlingPoint.Z - circlingCenter.Z;
-                if (a < 0 || b < 0)
+                if (b < 0)
                     initialAngle = -initialAngle;
                 if (initialAngle < 0)
                     initialAngle += 6.28f;
@@ -602,7 +602,7 @@ namespace ValdaLor
                 initialAngle = (float)Math.Acos((circlingPoint.X - circlingCenter.X) / radius);
                 float a = circlingPoint.Y - circlingCenter.Y;
                 float b = circlingPoint.X - circlingCenter.X;
-                if (a < 0 || b < 0)
+                if (a < 0)
                     initialAngle = -initialAngle;
                 if (initialAngle < 0)
                     initialAngle += 6.28f;

@@ -712,6 +712,7 @@ namespace ValdaLor
 
         public void Dispose()
         {
+            menuSpriteBatch.Dispose();
         }
         /// <summary>
         /// One line of a page: its text, the screen it leads to and the menu, trigger and game

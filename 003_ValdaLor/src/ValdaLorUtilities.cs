@@ -39,16 +39,13 @@ namespace ValdaLor
         }
 
         /// <summary>
-        /// Only the two corner points are transformed, and the result is built straight from them.
-        /// No new min and max are recomputed over all eight corners.
+        /// All eight corners are transformed, and the result is the box around them.
         /// </summary>
         public static BoundingBox TransformBoundingBox(BoundingBox origBox, Matrix matrix)
         {
-            Vector3 localMin = origBox.Min;
-            Vector3 localMax = origBox.Max;
-            Vector3 transformedMin = Vector3.Transform(localMin, matrix);
-            Vector3 transformedMax = Vector3.Transform(localMax, matrix);
-            return new BoundingBox(transformedMin,transformedMax);
+            Vector3[] corners = origBox.GetCorners();
+            Vector3.Transform(corners, ref matrix, corners);
+            return BoundingBox.CreateFromPoints(corners);
         }
 
         /// <summary>
@@ -451,10 +448,11 @@ namespace ValdaLor
                 #endregion
 
                 // Only MovingSphere and MovingBox sources are compared. Any other animated source
-                // type falls through to None.
+                // type falls through to None. A MovingBox target's box is kept with the simple
+                // boxes.
                 if (sourceObject.Type == BoundingBoxTypes.MovingSphere)
                 {
-                    if (targetObject.Type == BoundingBoxTypes.StaticSimpleBox)
+                    if (targetObject.Type == BoundingBoxTypes.StaticSimpleBox || targetObject.Type == BoundingBoxTypes.MovingBox)
                     {
                         if (sourceSphere.Intersects(targetStaticSimpleBox))
                         {
@@ -643,10 +641,10 @@ namespace ValdaLor
             {
                 Vector3 currentPos = MathUtil.NewPositionOnLine(pos1, pos2, distanceTraveled);
 
-                // The line is blocked as soon as any sample's terrain height reaches the terrain
+                // The line is blocked as soon as any sample's terrain height rises above the terrain
                 // height under either endpoint.
-                if (ValdaLor.Utilities.TerrainInfo.GetHeightAt(currentPos.X, currentPos.Z) >= distanceFromTerrain1 ||
-                    ValdaLor.Utilities.TerrainInfo.GetHeightAt(currentPos.X, currentPos.Z) >= distanceFromTerrain2)
+                if (ValdaLor.Utilities.TerrainInfo.GetHeightAt(currentPos.X, currentPos.Z) > distanceFromTerrain1 ||
+                    ValdaLor.Utilities.TerrainInfo.GetHeightAt(currentPos.X, currentPos.Z) > distanceFromTerrain2)
                     return false;
             }
             return true;
@@ -850,9 +848,15 @@ namespace ValdaLor
                 switch (sourceType)
                 {
                     case BoundingBoxTypes.StaticSimpleBox:
-                        // A StaticSimpleBox source becomes a cube 4 units on each side centered on
-                        // the position. For (10, 0, 5), min is (8, -2, 3) and max is (12, 2, 7).
+                    case BoundingBoxTypes.StaticComplexBox:
+                    case BoundingBoxTypes.MovingBox:
+                    case BoundingBoxTypes.MovingSphere:
+                        // The source becomes a cube 4 units on each side centered on the position
+                        // (the only box of a complex source), or the sphere of radius 2 there. For
+                        // (10, 0, 5), min is (8, -2, 3) and max is (12, 2, 7).
                         sourceObjectBoundingBox = new BoundingBox(sourcePosition - new Vector3(2.0f, 2.0f, 2.0f), sourcePosition + new Vector3(2.0f, 2.0f, 2.0f));
+                        sourceStaticComplexBoxes = new BoundingBox[] { sourceObjectBoundingBox };
+                        sourceSpere = new BoundingSphere(sourcePosition, 2.0f);
                         break;
                     default:
                         // Every other source type gets a zero-size box at the origin, whatever the
@@ -922,8 +926,6 @@ namespace ValdaLor
                     }
                 }
 
-                // For a MovingSphere source, sourceSpere keeps its default value, because no step
-                // above assigns it from sourcePosition.
                 if (sourceType == BoundingBoxTypes.MovingSphere)
                 {
                     if (targetObject.Type == BoundingBoxTypes.StaticSimpleBox)
@@ -996,8 +998,8 @@ namespace ValdaLor
                     }
                 }
 
-                // For a StaticComplexBox source, sourceStaticComplexBoxes is null after the
-                // default case above, so this block depends on that array being set.
+                // For a StaticComplexBox source, sourceStaticComplexBoxes holds the one box built
+                // above.
                 if (sourceType == BoundingBoxTypes.StaticComplexBox)
                 {
                     if (targetObject.Type == BoundingBoxTypes.StaticComplexBox)
