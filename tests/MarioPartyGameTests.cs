@@ -189,6 +189,11 @@ namespace Tests
                 Assert.True(Hero<Player>(game).PlayerAvatar.Visible && Computer<Player>(game).PlayerAvatar.Visible);
                 Assert.True(Get<GraphicsHUD>(game, "heroHUD").Visible && Get<GraphicsHUD>(game, "monsterHUD").Visible);
                 Assert.True(Get<ParticleSystem>(Get<object>(game, "resultInstnce"), "snowParticles").Visible);
+
+                // A station in front of a block has its transit board one unit above it, as on every side.
+                DrawingBlocks.AddHeliStation(0, 0, BlockDirection.MoveFront);
+                Assert.Equal(DrawingBlocks.lstRows[0][DrawingBlocks.lstRows[0].Count - 1].position + Vector3.Up,
+                    DrawingBlocks.TransitBoard[DrawingBlocks.HelistationCount - 1].Position);
             }
         }
 
@@ -215,6 +220,8 @@ namespace Tests
                 Assert.True(Get<GameObject>(game, "moveLeft").Visible && Get<GameObject>(game, "moveRight").Visible);
                 PadTap(runner, Keys.L);
                 Assert.Equal(PlayerState.MoveRight, hero.State);
+                // The star gives 1 to 6.
+                Assert.Equal(new[] { 1, 2, 3, 4, 5, 6 }, Rolls(game));
             }
         }
 
@@ -314,6 +321,12 @@ namespace Tests
                 runner.Tap(Keys.NumPad0);
                 Assert.True(Until(runner, () => Get<bool>(game, "takeInputAfterResultScreen")));
                 Assert.True(Get<GameScreen>(game, "ResultScreen").Visible);
+                // R waits until the results have been typed out.
+                object results = Get<object>(game, "resultInstnce");
+                Assert.False(Get<bool>(results, "ProfilingDone"));
+                runner.Tap(Keys.R);
+                Assert.True(Get<GameScreen>(game, "ResultScreen").Visible);
+                Assert.True(Until(runner, () => Get<bool>(results, "ProfilingDone")));
                 runner.Tap(Keys.R);
                 runner.Frames();
                 Assert.Equal(1, Get<int>(game, "levelIndex"));
@@ -431,6 +444,7 @@ namespace Tests
                 Set(game, "levelIndex", 9);
                 Set(game, "currentLevel", levels[9]);
                 Set(game, "takeInputAfterResultScreen", true);
+                Set(Get<object>(game, "resultInstnce"), "profilingDone", true);
                 runner.Tap(Keys.R);
                 runner.Frames();
                 Assert.Equal(0, Get<int>(game, "levelIndex"));

@@ -65,8 +65,8 @@ public class FrameRateCounter : Component
 
         if( spriteFont != null ) 
         { 
-            // Both calls draw at the same position, so the white text is what shows.
-            Engine.SpriteBatch.DrawString(spriteFont, fps, new Vector2(1000, 680), Color.Black); 
+            // The black copy one pixel down and right is the white text's shadow.
+            Engine.SpriteBatch.DrawString(spriteFont, fps, new Vector2(1001, 681), Color.Black); 
             Engine.SpriteBatch.DrawString(spriteFont, fps, new Vector2(1000, 680), Color.White); 
         }
         

@@ -738,8 +738,10 @@ namespace MarioPartyGame
 
             }
             
-            // The game play state is set to Start here, after all the question-file checks.
-            this.GamePlayState = GamePlayState.Start;
+            // Start is set only if the question-file checks passed. Otherwise XmlErrorState from
+            // above stays in place.
+            if (GamePlayState != GamePlayState.XmlErrorState)
+                this.GamePlayState = GamePlayState.Start;
 
             //local help window
             localHelpWindow = new HelpWindow("Content/Textures/frame5", ref menuFont, levelManager[0][1]);
@@ -931,9 +933,8 @@ namespace MarioPartyGame
             computer.CoinChanged += new EventHandler(computer_CoinChanged);
             computer.MiniTrophyChanged += new EventHandler(computer_MiniTrophyChanged);
             rectangle = new Rectangle(0, 0, Engine.GraphicsDevice.Viewport.Width, Engine.GraphicsDevice.Viewport.Height);
-            // Both coordinates are taken from the viewport width. For example, a width of 800
-            // gives (200, 200).
-            textPos = new Vector2(Engine.GraphicsDevice.Viewport.Width / 4, Engine.GraphicsDevice.Viewport.Width / 4);
+            // A quarter of the viewport across and down. For example, 800 by 480 gives (200, 120).
+            textPos = new Vector2(Engine.GraphicsDevice.Viewport.Width / 4, Engine.GraphicsDevice.Viewport.Height / 4);
             // The dialog position is set here, after dialogWindowRectangle has already been built
             // from the earlier values.
             dialogXpos = Engine.SafeArea.Center.X - 125;

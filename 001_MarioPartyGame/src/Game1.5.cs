@@ -289,7 +289,7 @@ namespace MarioPartyGame
 		/// <param name="gameTime">Provides a snapshot of timing values.</param>
 		protected override void Update(GameTime gameTime)
 		{
-			if ((Engine.GamePadDevice != null && keyboardDevice.WasKeyReleased (Keys.NumPad0)) || Engine.GamePadDevice.WasButtonReleased(Buttons.RightStick))
+			if (keyboardDevice.WasKeyReleased (Keys.NumPad0) || (Engine.GamePadDevice != null && Engine.GamePadDevice.WasButtonReleased(Buttons.RightStick)))
 			{
 				resultInstnce.IntializeResult(hero,computer);
 				isFinalTrophyAnimStarts = true;
@@ -404,7 +404,7 @@ namespace MarioPartyGame
 
 					if (takeInputAfterResultScreen)
 					{
-						if (keyboardDevice.WasKeyReleased (Keys.R) || ((Engine.GamePadDevice.WasButtonReleased (Buttons.A)) && resultInstnce.ProfilingDone)) 
+						if ((keyboardDevice.WasKeyReleased (Keys.R) || (Engine.GamePadDevice != null && Engine.GamePadDevice.WasButtonReleased (Buttons.A))) && resultInstnce.ProfilingDone) 
 						{
 							ResultScreen.Visible = false;
 							Background.Scale = new Vector3 (1.0f);
@@ -508,17 +508,19 @@ namespace MarioPartyGame
 											{
 												// The thread also lets itself end with the game on exit,
 												// so closing the game does not wait for loading to
-												// finish.
+												// finish, until the loading is done.
 												loadingContentThread.SetProcessorAffinity (5);
-												this.Exiting += delegate(object o, ExitingEventArgs e)
+												EventHandler<ExitingEventArgs> letThreadEnd = delegate(object o, ExitingEventArgs e)
 												{
 													if (loadingContentThread != null)
 													{
 														loadingContentThread.IsBackground = true;
 													}
 												};
+												this.Exiting += letThreadEnd;
 												Initialization(level);
 												threadFlag = false;
+												this.Exiting -= letThreadEnd;
 												loadingContentThread = null;
 											});
 

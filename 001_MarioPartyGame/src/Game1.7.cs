@@ -534,6 +534,10 @@ namespace MarioPartyGame {
                 InitializeBasedOnLevel(level);
                 Background.ChangeTextureTo(tempLevelTex);
                 questionInstnce.QuestionTexture = tempLevelTex;
+                // The background goes back to where LoadContent put it, after a later level
+                // moved it.
+                Background.Position = new Vector3(20, 3, -9);
+                Background.Scale = new Vector3(1f);
                 trophyOffset = new Vector3(0, 1, 0);
                 resultInstnce.GiftedTexure = resultGiftedTex;
             } else if (currentLevel == levels[3] || currentLevel == levels[4] || currentLevel == levels[5]) {
@@ -548,9 +552,7 @@ namespace MarioPartyGame {
 
                 Background.ChangeTextureTo(tempLevelTex);
                 questionInstnce.QuestionTexture = tempLevelTex;
-                // The first group keeps the existing Background position and scale, while later
-                // groups set their own. Moving to an earlier level after a later one can leave the
-                // later layout in place.
+                // Each group sets its own background position and scale.
                 Background.Position = new Vector3(10, 0, -35);
                 Background.Scale = new Vector3(1f);
 

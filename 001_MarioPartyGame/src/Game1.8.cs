@@ -153,9 +153,9 @@ namespace MarioPartyGame
 		int GetRandomValue()
 		{
 			execute = true;
-			// GetRandomInt(1, 6) is the die roll; the same value is kept in both randomVal and
-			// randomValue, and execute is raised so the roll is acted on.
-			randomVal = randomValue = RandomVarClass.GetRandomInt(1, 6);
+			// GetRandomInt(1, 7) is the die roll, 1 to 6; the same value is kept in both randomVal
+			// and randomValue, and execute is raised so the roll is acted on.
+			randomVal = randomValue = RandomVarClass.GetRandomInt(1, 7);
 			return randomValue;
 		}
         //===========================================================================
@@ -428,14 +428,15 @@ namespace MarioPartyGame
 				giftBoxParticles.Draw();
 				randomValGenerationEffect.Draw();
 			}
-			if (Engine.StateOfGame == StateOfGame.GameScreen && (QuestionScreen.Visible || ResultScreen.Visible))
+			if (Engine.StateOfGame == StateOfGame.GameScreen && QuestionScreen.Visible && !ResultScreen.Visible)
 			{
 				//To create Hero Person in the patches
 				if (currentPlayer == "Hero")
 				{
-					// During a question or result screen, the current player's avatar is drawn
-					// enlarged eight times at a fixed screen-side spot. This overwrites its board
-					// world matrix, which FlyObject and InitializeBasedOnLevel rebuild later.
+					// During a question screen, the current player's avatar is drawn enlarged
+					// eight times at a fixed screen-side spot; the result screen below draws both.
+					// This overwrites its board world matrix, which FlyObject and
+					// InitializeBasedOnLevel rebuild later.
 					hero.PlayerAvatar.world = Matrix.CreateRotationY(MathHelper.Pi) * Matrix.CreateScale(8) * Matrix.CreateTranslation(new Vector3(20, -5, 0));
 					hero.PlayerAvatar.Draw();
 				}
@@ -502,7 +503,7 @@ namespace MarioPartyGame
 				wheelInstance.Draw();
 			}
 			
-			if (currentLevel[1].Visible && (!QuestionScreen.Visible || !ResultScreen.Visible || !WheelScreen.Visible))
+			if (currentLevel[1].Visible && (!QuestionScreen.Visible && !ResultScreen.Visible && !WheelScreen.Visible))
 			{
 				if (dialogWindow == DialogWindow.WindowRotation || dialogWindow == DialogWindow.WindowMessage)
 				{

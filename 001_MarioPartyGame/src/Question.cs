@@ -328,7 +328,7 @@ namespace MarioPartyGame
         {
             if (this.backGround.Scale.X >= 0.2f)
             {
-                this.backGround.Scale -= new Vector3(0.01f, 0.01f, 0.01f);
+                this.backGround.Scale = Vector3.Max(this.backGround.Scale - new Vector3(0.01f, 0.01f, 0.01f), Vector3.Zero);
                 this.backGround.EulerRotation -= new Vector3(0, 0, .05f);
 
             }
@@ -373,12 +373,13 @@ namespace MarioPartyGame
             // 5 the correct answer. The answer is matched by string equality, so it must equal one
             // option exactly.
             questionData.findQuestion = (CurrentQuestion.ChildNodes[randomQuestionNo].Attributes[0] as XmlAttribute).Value;
-            // Questions of 60 or more characters are redrawn, but the new number is not checked
-            // against askedQuestions or recorded, so a redraw can repeat an earlier question. If
-            // every question of the category is that long, this loop never ends.
-            while(questionData.findQuestion.Length>=60 )
+            // Questions of 60 or more characters are redrawn from the numbers not yet asked, and
+            // each redraw is recorded. Once every number is taken, the last one drawn is kept.
+            while(questionData.findQuestion.Length>=60 && this.askedQuestions[questionOfType].Count < noOfQuestionsPerCategory)
             {
-                randomQuestionNo = RandomVarClass.GetRandomInt(0, noOfQuestionsPerCategory);
+                while (this.askedQuestions[this.questionOfType].Contains(randomQuestionNo))
+                    randomQuestionNo = RandomVarClass.GetRandomInt(0, noOfQuestionsPerCategory);
+                askedQuestions[questionOfType].Add(randomQuestionNo);
                 questionData.findQuestion = (CurrentQuestion.ChildNodes[randomQuestionNo].Attributes[0] 
                                             as XmlAttribute).Value;
             }
@@ -416,7 +417,7 @@ namespace MarioPartyGame
 
                 }
                 this.questionBlock.Visible = true;
-                if (currPlayer == "Hero")
+                if (currPlayer == "Hero" || (secondPlayerExists && currPlayer == "Computer"))
                 {
                     this.optionblocks[0].block.ChangeTextureTo(selectedTexture);
                     selectedIndex = 0;

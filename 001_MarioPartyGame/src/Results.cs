@@ -282,8 +282,7 @@ namespace MarioPartyGame
             // Level-9 use the same texture as Level-9.
             if (currentLevelName == "Level-0" || currentLevelName == "Level-1" || currentLevelName == "Level-2")
             {
-                // lightingCounter starts at 0 and is only ever set back to 0, so this branch runs
-                // on every call.
+                // lightingCounter counts the calls, so a light is shown on every fourth one.
                 if ((lightingCounter % 4) == 0)
                 {
                     lightingCounter = 0;
@@ -332,8 +331,8 @@ namespace MarioPartyGame
                                                     starParticleTex2,10);
                 }
             }
-            // snowparticleCounter starts at 4 and is then set to 0, so the remainder check always
-            // passes and one snow particle is emitted per call.
+            // snowparticleCounter starts at 4 and counts the calls, so one snow particle is emitted
+            // on every second one.
             if ((snowparticleCounter % 2) == 0)
             {
                 snowparticleCounter = 0;
@@ -341,6 +340,8 @@ namespace MarioPartyGame
                                                 RandomVarClass.GetRandomVector3(minSnowPos, maxSnowPos),
                                                 snowParticleTex, 1);
             }
+            lightingCounter++;
+            snowparticleCounter++;
         }
         /// <summary>
         /// Drawing happens only while the parent screen is visible and the game is in the Resume

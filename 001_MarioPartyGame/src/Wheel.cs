@@ -241,7 +241,7 @@ namespace MarioPartyGame
            // Shrinks from 0.6 toward 0.2, about 40 frames, then hides at once.
            if (background.Scale.X >= 0.2f)
            {
-               background.Scale -= new Vector3(0.01f, 0.01f, 0.01f);
+               background.Scale = Vector3.Max(background.Scale - new Vector3(0.01f, 0.01f, 0.01f), Vector3.Zero);
                background.EulerRotation -= new Vector3(0, 0, 0.05f);
            }
            else

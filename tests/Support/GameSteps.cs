@@ -110,6 +110,20 @@ namespace Tests
         }
 
         /// <summary>
+        /// The values that many of the game's die rolls (its GetRandomValue) gave.
+        /// </summary>
+        public static SortedSet<int> Rolls(Game game)
+        {
+            MethodInfo roll = game.GetType().GetMethod("GetRandomValue", AnyMember);
+            SortedSet<int> values = new SortedSet<int>();
+            for (int i = 0; i < 300; i++)
+            {
+                values.Add((int)roll.Invoke(game, null));
+            }
+            return values;
+        }
+
+        /// <summary>
         /// Whether the game has called Exit: MonoGame's platform then ends the run loop.
         /// </summary>
         public static bool IsExiting(Game game)
