@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Reflection;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.GamerServices;
+using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 using ValdaLor;
@@ -33,6 +34,30 @@ namespace Tests
             hero.State = stop;
             runner.Frames();
             return block;
+        }
+
+        /// <summary>
+        /// The colour the last frame left on the back buffer where a point of the scene lands.
+        /// </summary>
+        private static Color ScreenColor(Vector3 point)
+        {
+            Vector2 screen = ValdaLorUtilities.Convert3DTo2D(point);
+            Color[] pixel = new Color[1];
+            Engine.GraphicsDevice.GetBackBufferData(new Rectangle((int)screen.X, (int)screen.Y, 1, 1), pixel, 0, 1);
+            return pixel[0];
+        }
+
+        /// <summary>
+        /// On the settings page: down to SpeedUp CPU Turn, the key, and back to the options page.
+        /// </summary>
+        private static void SetSpeedUp(GameRunner runner, Keys key)
+        {
+            for (int i = 0; i < 4; i++)
+            {
+                runner.Tap(Keys.Down);
+            }
+            runner.Tap(key);
+            Back(runner);
         }
 
         #endregion
@@ -118,14 +143,16 @@ namespace Tests
                 Assert.Equal("< Off >", settings.itemList[0].ComboItem.SelectedComboItem.itemText);
                 runner.Tap(Keys.Left);
                 Assert.Equal("< On >", settings.itemList[0].ComboItem.SelectedComboItem.itemText);
-                for (int i = 0; i < 4; i++)
-                {
-                    runner.Tap(Keys.Down);
-                }
-                runner.Tap(Keys.Right);
+                SetSpeedUp(runner, Keys.Right);
                 Assert.Equal("< On >", settings.itemList[4].ComboItem.SelectedComboItem.itemText);
-                Back(runner);
                 Assert.True(Get<bool>(game, "isCompSpeedThrEngine"));
+                Assert.True(Computer<Player>(game).IsComputerSpeedSelected);
+                // Off reaches the computer that already stands, as On does.
+                Choose(runner, 2);
+                SetSpeedUp(runner, Keys.Left);
+                Assert.False(Computer<Player>(game).IsComputerSpeedSelected);
+                Choose(runner, 2);
+                SetSpeedUp(runner, Keys.Right);
 
                 Back(runner);
                 Choose(runner, 0);
@@ -149,6 +176,14 @@ namespace Tests
                 Assert.True(Get<GraphicsHUD>(game, "heroHUD").Visible);
                 Assert.True(Get<GraphicsHUD>(game, "monsterHUD").Visible);
                 Assert.Equal(MediaState.Playing, MediaPlayer.State);
+                // The tree's stem keeps its own texture beside the branches' effect, loaded from the same asset.
+                Effect stem = Get<Effect>(Get<GameObject>(game, "treeStem"), "customEffect");
+                Assert.Same(Get<Texture2D>(game, "colorMapTex"), stem.Parameters["Texture"].GetValueTexture2D());
+
+                // A station in front of a block has its transit board one unit above it, as on every side.
+                DrawingBlocks.AddHeliStation(0, 0, BlockDirection.MoveFront);
+                Assert.Equal(DrawingBlocks.lstRows[0][DrawingBlocks.lstRows[0].Count - 1].position + Vector3.Up,
+                    DrawingBlocks.TransitBoard[DrawingBlocks.HelistationCount - 1].Position);
             }
         }
 
@@ -166,6 +201,7 @@ namespace Tests
                 Assert.InRange(steps, 1, 6);
                 Assert.True(Until(runner, () => hero.steps == steps - 1));
                 Assert.Equal(column - 1, Get<int>(hero, "currentColumn"));
+                Assert.Equal(new[] { 1, 2, 3, 4, 5, 6 }, Rolls(game));
             }
         }
 
@@ -276,8 +312,25 @@ namespace Tests
             object results = Get<object>(game, "resultInstnce");
             results.GetType().GetMethod("IntializeResult").Invoke(results, new object[] { Hero<Player>(game), Computer<Player>(game) });
             Set(game, "levelDone", true);
-            Assert.True(Until(runner, () => Get<GameScreen>(game, "ResultScreen").Visible, 5000));
+            Assert.True(Until(runner, () => Get<bool>(game, "takeInputAfterResultScreen"), 5000));
+            Assert.True(Get<GameScreen>(game, "ResultScreen").Visible);
+            // R waits until the results have been typed out.
+            Assert.False(Get<bool>(results, "ProfilingDone"));
+            runner.Tap(Keys.R);
+            Assert.True(Get<GameScreen>(game, "ResultScreen").Visible);
             Assert.True(Until(runner, () => Get<bool>(results, "ProfilingDone"), 5000));
+            // The results show the two figures side by side, and no large one at the right, where
+            // a question shows the player's: with the falling snow and lights cleared for a frame,
+            // down the middle of its body the screen mostly shows what it shows beside it.
+            Get<ParticleSystem>(results, "snowParticles").Reset();
+            Get<ParticleSystem>(results, "lightingParticles").Reset();
+            runner.Frames();
+            int differing = 0;
+            for (float y = 2; y <= 6; y += 0.25f)
+            {
+                differing += ScreenColor(new Vector3(20, y, 0)) != ScreenColor(new Vector3(16.5f, y, 0)) ? 1 : 0;
+            }
+            Assert.InRange(differing, 0, 8);
             runner.Tap(Keys.R);
             Assert.True(Until(runner, () => Levels(game).LevelManagerState == LevelManagerState.EndScreen));
         }

@@ -81,8 +81,8 @@ public class FrameRateCounter : Component
         if (spriteFont != null)
         {
             // The text is drawn at a fixed pixel position, not relative to the safe area or the
-            // viewport.
-            Engine.SpriteBatch.DrawString(spriteFont, text, new Vector2(1000, 680), Color.Black);
+            // viewport, over its black shadow one pixel down and right.
+            Engine.SpriteBatch.DrawString(spriteFont, text, new Vector2(1001, 681), Color.Black);
             Engine.SpriteBatch.DrawString(spriteFont, text, new Vector2(1000, 680), Color.White);
         }
     }

@@ -508,16 +508,14 @@ namespace ZenraNia
                     tHeliStationPosition.Y = 0;
                     tHeliStationPosition.Z = -3;
                     heliStation.position = lstRows[row][colum].position + tHeliStationPosition;
-                    // Front and backward transit boards are offset by the station offset again,
-                    // ending six units from the block in Z rather than one unit above the station.
-                    TransitBoard[HelistationCount - 1].Position = heliStation.position +  tHeliStationPosition;
+                    TransitBoard[HelistationCount - 1].Position = heliStation.position + tTransitUpdatedPos;
                     break;
                 case BlockDirection.MoveBackward:
                     tHeliStationPosition.X = 0;
                     tHeliStationPosition.Y = 0;
                     tHeliStationPosition.Z = 3;
                     heliStation.position = lstRows[row][colum].position + tHeliStationPosition;
-                    TransitBoard[HelistationCount - 1].Position = heliStation.position + tHeliStationPosition;
+                    TransitBoard[HelistationCount - 1].Position = heliStation.position + tTransitUpdatedPos;
                     break;
             }
 
@@ -578,8 +576,6 @@ namespace ZenraNia
                     tHeliStationPosition.Y = 0;
                     tHeliStationPosition.Z = -3;
                     heliStation.position = lstRows[row][colum].position + tHeliStationPosition;
-                    // Unlike the other overload, front and backward transit boards here sit one
-                    // unit above the station.
                     TransitBoard[HelistationCount - 1].Position = heliStation.position + tTransitUpdatedPos;
                     break;
                 case BlockDirection.MoveBackward:

@@ -388,9 +388,8 @@ namespace ZenraNia
             Matrix cameraInvertion = Matrix.Invert(camera.World);
 
             // bumpEffect and branchAlfaEffect are each loaded from "Content/Shaders/Shader" and
-            // given different parameters. With the XNA ContentManager, loading the same asset
-            // twice returns the same cached instance, so the second block's settings overwrite the
-            // first's on one shared Effect.
+            // given different parameters. The ContentManager returns the same cached instance for
+            // the same asset, so branchAlfaEffect takes a clone of it to keep its own settings.
             bumpEffect = Engine.Content.Load<Effect>("Content/Shaders/Shader");
 
             bumpEffect.Parameters["xLightDir"].SetValue(new Vector3(0.5f, 0.5f, .5f));
@@ -407,7 +406,7 @@ namespace ZenraNia
             branchColorMapTex = Engine.Content.Load<Texture2D>("Content/Models/TreeModel/branch_colormap");
             branchAlfaMapTex = Engine.Content.Load<Texture2D>("Content/Models/TreeModel/branch_alfa");
 
-            branchAlfaEffect = Engine.Content.Load<Effect>("Content/Shaders/Shader");
+            branchAlfaEffect = Engine.Content.Load<Effect>("Content/Shaders/Shader").Clone();
             branchAlfaEffect.Parameters["xLightDir"].SetValue(new Vector3(0.0f, 1.0f, 1.0f));
             branchAlfaEffect.Parameters["AmbientIntensity"].SetValue(0.8f);
             branchAlfaEffect.Parameters["InverseWorld"].SetValue(cameraInvertion);
@@ -952,9 +951,9 @@ namespace ZenraNia
             computer.MiniTrophyChanged+=new EventHandler(computer_MiniTrophyChanged);
 
             rectangle = new Rectangle(0, 0, Engine.GraphicsDevice.Viewport.Width, Engine.GraphicsDevice.Viewport.Height);
-            // Both coordinates use the viewport width, so on a 1280-wide view the text starts at
-            // (320, 320), not a quarter of the height down.
-            textPos = new Vector2(Engine.GraphicsDevice.Viewport.Width / 4, (Engine.GraphicsDevice.Viewport.Width / 4));
+            // A quarter of the viewport across and down, so on a 1280 by 720 view the text starts
+            // at (320, 180).
+            textPos = new Vector2(Engine.GraphicsDevice.Viewport.Width / 4, (Engine.GraphicsDevice.Viewport.Height / 4));
 
             // The dialog is placed 125 left of the safe-area centre and 30 below it. It is
             // assigned after dialogWindowRectangle was already built.

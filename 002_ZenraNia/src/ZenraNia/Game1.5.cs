@@ -313,7 +313,7 @@ namespace ZenraNia
                         errorScreen.Visible = false;
                         if (takeInputAfterResultScreen)
                         {
-                            if (keyboardDevice.WasKeyReleased(Keys.R) || (Engine.GamePadDevice != null && Engine.GamePadDevice.WasButtonReleased(Buttons.A)) && resultInstnce.ProfilingDone)
+                            if ((keyboardDevice.WasKeyReleased(Keys.R) || (Engine.GamePadDevice != null && Engine.GamePadDevice.WasButtonReleased(Buttons.A))) && resultInstnce.ProfilingDone)
                             {
                                 ResultScreen.Visible = false;
                                 Background.Scale = new Vector3(1.0f);
@@ -403,14 +403,16 @@ namespace ZenraNia
                                                 //Set the current thread affinity to processor 5.
                                                 loadingContentThread.SetProcessorAffinity(new int[] { 5 });
                                            
-                                                //Subscribing to game exiting and letting the thread end with the game.
-                                                this.Exiting += delegate(object s, ExitingEventArgs e)
+                                                //Subscribing to game exiting and letting the thread end with the game,
+                                                //until the loading is done.
+                                                EventHandler<ExitingEventArgs> letThreadEnd = delegate(object s, ExitingEventArgs e)
                                                 {
                                                     if(loadingContentThread != null)
                                                     {
                                                         loadingContentThread.IsBackground = true;
                                                     }
                                                 };
+                                                this.Exiting += letThreadEnd;
 
                                                 //Initialiation code.
                                                 Initialization(level);
@@ -418,6 +420,7 @@ namespace ZenraNia
                                                 // Engine.Update resume on the next frame even if the
                                                 // field is read in between.
                                                 threadFlag = false;
+                                                this.Exiting -= letThreadEnd;
                                                 loadingContentThread = null;
                                             });
                                             threadMessage = "Loading the Game Assets....";
@@ -546,7 +549,7 @@ namespace ZenraNia
                         {
                             isCompSpeedThrEngine = true;
                             // The computer player may not exist yet, so the choice is also kept in
-                            // isCompSpeedThrEngine for later use.
+                            // isCompSpeedThrEngine for later use. Off is passed on the same way.
                             if (computer != default(Player))
                             {
                                 computer.IsComputerSpeedSelected = isCompSpeedThrEngine;
@@ -555,6 +558,10 @@ namespace ZenraNia
                         else
                         {
                             isCompSpeedThrEngine = false;
+                            if (computer != default(Player))
+                            {
+                                computer.IsComputerSpeedSelected = isCompSpeedThrEngine;
+                            }
                         }
                     }
                 }

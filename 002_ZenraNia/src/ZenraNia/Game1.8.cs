@@ -51,6 +51,10 @@ namespace ZenraNia
                 InitializeBasedOnLevel(level);
                 this.Background.ChangeTextureTo(tempLevelTex);
                 this.questionInstnce.QuestionTexture = tempLevelTex;
+                // The background goes back to where LoadContent put it, after a later level
+                // moved it.
+                Background.Position = new Vector3(20f, 3f, -9);
+                Background.Scale = new Vector3(1);
                 trophyOffset = new Vector3(0, 1, 0);
                 this.resultInstnce.GiftedTexure = this.resultGiftedTex;
             }
@@ -75,8 +79,7 @@ namespace ZenraNia
                 InitializeBasedOnLevel(level);
                 this.Background.ChangeTextureTo(tempLevelTex);
                 this.questionInstnce.QuestionTexture = tempLevelTex;
-                // Only the later groups move and scale the background. The first group keeps
-                // whatever position and scale Background already has.
+                // Each group sets its own background position and scale.
                 Background.Position = new Vector3(10, 0, -35);
                 Background.Scale = new Vector3(1);
                 trophyOffset = new Vector3(0, .3f, -.5f);
@@ -279,13 +282,13 @@ namespace ZenraNia
                 (MathHelper.Pi + computer.Person.EulerRotation.Y) * Matrix.CreateTranslation(computer.Person.Position);
         }
         /// <summary>
-        /// Rolls a die value from GetRandomInt(1, 6), stores it in both randomVal and randomValue,
-        /// and sets execute for the update loop.
+        /// Rolls a die value, 1 to 6, from GetRandomInt(1, 7), stores it in both randomVal and
+        /// randomValue, and sets execute for the update loop.
         /// </summary>
         int GetRandomValue()
         {
             execute = true;
-            randomVal = randomValue = RandomVarClass.GetRandomInt(1, 6);
+            randomVal = randomValue = RandomVarClass.GetRandomInt(1, 7);
             return randomValue;
         }
         /// <summary>

@@ -105,9 +105,10 @@ namespace ZenraNia
                 assiningCoinParticles.Draw();
                 
             }
-            // During a question or result screen, the current player's avatar is drawn large,
-            // turned to face the camera (a half turn about Y), at the right of the screen.
-            if (Engine.StateOfGame == StateOfGame.PlayingGame && (QuestionScreen.Visible || ResultScreen.Visible))
+            // During a question screen, the current player's avatar is drawn large, turned to face
+            // the camera (a half turn about Y), at the right of the screen; the result screen
+            // below draws both avatars instead.
+            if (Engine.StateOfGame == StateOfGame.PlayingGame && QuestionScreen.Visible && !ResultScreen.Visible)
             {
                 if (currentPlayer == "Hero")
                 {
@@ -265,9 +266,9 @@ namespace ZenraNia
                 }
             }
 
-            // This test is true unless all three screens are visible at once, so on the board the
-            // dialog window is drawn whenever its level is visible.
-            if ( currentLevel[1].Visible && (!QuestionScreen.Visible || !ResultScreen.Visible || !WheelScreen.Visible))           
+            // The dialog window is drawn on the board only while no question, result or wheel
+            // screen covers it.
+            if ( currentLevel[1].Visible && (!QuestionScreen.Visible && !ResultScreen.Visible && !WheelScreen.Visible))           
             {
 
                 if (dialogWindow == DialogWindow.WindowRotation || dialogWindow == DialogWindow.WindowMessage)

@@ -503,7 +503,7 @@ namespace ZenraNia
             // was constructed.
             if (backGround.Scale.X >= 0.2f)
             {
-                backGround.Scale -= new Vector3(0.01f, 0.01f, 0.01f);
+                backGround.Scale = Vector3.Max(backGround.Scale - new Vector3(0.01f, 0.01f, 0.01f), Vector3.Zero);
                 backGround.EulerRotation -= new Vector3(0, 0, 0.05f);
             }
             else
@@ -545,18 +545,18 @@ namespace ZenraNia
                     randomQuestionNo = RandomVarClass.GetRandomInt(0, noOfQuestionsPerCategory);
                 }
             }
-            // The index is recorded before the length filter below. If the filter rerolls, the
-            // question that is finally shown may not be the one recorded, and it may already be in
-            // the history.
+            // The index is recorded before the length filter below, which records each reroll too.
             askedQuestions[questionOfType].Add(randomQuestionNo);
             CurrentQuestion = ListOfXmlNodes[ListOfQuestionType.IndexOf((string) questionOfType)];
             questionData.findQuestion = CurrentQuestion.ChildNodes[randomQuestionNo].Attributes[0].Value;
             // Question text of 60 characters or more is skipped, presumably so it fits on one
-            // line. If every question in the category is that long, this loop never ends.
-            // Questions picked here do not check the asked history.
-            while (!(questionData.findQuestion.Length < 60))
+            // line. Rerolls draw from the numbers not yet asked; once every number is taken, the
+            // last one drawn is kept.
+            while (!(questionData.findQuestion.Length < 60) && askedQuestions[questionOfType].Count < noOfQuestionsPerCategory)
             {
-                randomQuestionNo = RandomVarClass.GetRandomInt(0, noOfQuestionsPerCategory);
+                while (askedQuestions[questionOfType].Contains(randomQuestionNo))
+                    randomQuestionNo = RandomVarClass.GetRandomInt(0, noOfQuestionsPerCategory);
+                askedQuestions[questionOfType].Add(randomQuestionNo);
                 questionData.findQuestion = CurrentQuestion.ChildNodes[randomQuestionNo].Attributes[0].Value;
             }
             questionData.questionPos = ValdaLorUtilities.Convert3DTo2D(questionBlock.Position);
@@ -792,6 +792,7 @@ namespace ZenraNia
             }
             optiosDisplayed = 0; isQuestionToHero = false; isQuestionToMonster = false;
             isPickedCorrect = false;
+            noOfPicks = 0;
             pickedGameObj = null;
             backGround.Scale = Vector3.Zero;
             backGround.EulerRotation = Vector3.Zero;

@@ -553,8 +553,7 @@ namespace ZenraNia
                 }
                 else
                     p2AwardsPer = 100 - p1AwardsPer;
-                //To calculate absulute total as award per.
-                p1Awards = 0;
+                // This level's share, worked out above, is kept.
                 p2Awards = 0;
                 //For getting total award.
                 p1TotalAwards = p1AwardsPer * (levelindexvalue - 1);
@@ -571,8 +570,7 @@ namespace ZenraNia
             {
                 p1AwardsPer = 0;
                 p2AwardsPer = 0;
-                //To calculate absulute total as award per.
-                p1Awards = 0;
+                // This level's share, worked out above, is kept.
                 p2Awards = 0;
                 //For getting total award.
                 p1TotalAwards = 0;
@@ -738,7 +736,8 @@ namespace ZenraNia
                 //Show the particle effect in falling snow
                 PlayEffects.ShowParticleEffect(snowParticles, RandomVarClass.GetRandomVector3(minSnowPos, maxSnowPos), snowParticleTex, 1);
             }
-            
+            lightingCounter++;
+            snowparticleCounter++;
         }
         Texture2D starParticleTex1;
         Texture2D starParticleTex2;

@@ -277,7 +277,7 @@ namespace ZenraNia
         {
             if (background.Scale.X >= 0.2f)
             {
-                background.Scale -= new Vector3(0.01f, 0.01f, 0.010f);
+                background.Scale = Vector3.Max(background.Scale - new Vector3(0.01f, 0.01f, 0.010f), Vector3.Zero);
                 background.EulerRotation -= new Vector3(0f, 0f, 0.05f);
             }
             else
