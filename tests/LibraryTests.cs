@@ -6,6 +6,7 @@ using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 using ValdaLor;
 using Xunit;
+using static Tests.GameSteps;
 
 namespace Tests
 {
@@ -17,16 +18,6 @@ namespace Tests
     /// </summary>
     public class LibraryTests
     {
-        /// <summary>
-        /// The pixel the engine's last Draw left on the back buffer at a screen point.
-        /// </summary>
-        private static Color PixelAt(Vector2 point)
-        {
-            Color[] pixel = new Color[1];
-            Engine.GraphicsDevice.GetBackBufferData(new Rectangle((int)point.X, (int)point.Y, 1, 1), pixel, 0, 1);
-            return pixel[0];
-        }
-
         #region Built from data
 
         [Fact]

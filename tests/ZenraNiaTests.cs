@@ -37,17 +37,6 @@ namespace Tests
         }
 
         /// <summary>
-        /// The colour the last frame left on the back buffer where a point of the scene lands.
-        /// </summary>
-        private static Color ScreenColor(Vector3 point)
-        {
-            Vector2 screen = ValdaLorUtilities.Convert3DTo2D(point);
-            Color[] pixel = new Color[1];
-            Engine.GraphicsDevice.GetBackBufferData(new Rectangle((int)screen.X, (int)screen.Y, 1, 1), pixel, 0, 1);
-            return pixel[0];
-        }
-
-        /// <summary>
         /// On the settings page: down to SpeedUp CPU Turn, the key, and back to the options page.
         /// </summary>
         private static void SetSpeedUp(GameRunner runner, Keys key)
@@ -328,7 +317,8 @@ namespace Tests
             int differing = 0;
             for (float y = 2; y <= 6; y += 0.25f)
             {
-                differing += ScreenColor(new Vector3(20, y, 0)) != ScreenColor(new Vector3(16.5f, y, 0)) ? 1 : 0;
+                differing += PixelAt(ValdaLorUtilities.Convert3DTo2D(new Vector3(20, y, 0)))
+                    != PixelAt(ValdaLorUtilities.Convert3DTo2D(new Vector3(16.5f, y, 0))) ? 1 : 0;
             }
             Assert.InRange(differing, 0, 8);
             runner.Tap(Keys.R);

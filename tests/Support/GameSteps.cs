@@ -124,6 +124,16 @@ namespace Tests
         }
 
         /// <summary>
+        /// The pixel the engine's last Draw left on the back buffer at a screen point.
+        /// </summary>
+        public static Color PixelAt(Vector2 point)
+        {
+            Color[] pixel = new Color[1];
+            Engine.GraphicsDevice.GetBackBufferData(new Rectangle((int)point.X, (int)point.Y, 1, 1), pixel, 0, 1);
+            return pixel[0];
+        }
+
+        /// <summary>
         /// Whether the game has called Exit: MonoGame's platform then ends the run loop.
         /// </summary>
         public static bool IsExiting(Game game)
