@@ -265,7 +265,7 @@ namespace ZenraNia
             #region Dynamic Scaling for Final Trophy based on no of Trophies assigned to levels
             // The final trophy grows in equal steps, one per small trophy. For example, with a
             // unitOfScale of 1 and 4 rows, each step adds 0.25.
-            noOfTimesToIncrease = (float)smallTrophyBlocks.Count;
+            noOfTimesToIncrease = smallTrophyBlocks.Count;
             eachTimeScale = unitOfScale / noOfTimesToIncrease;
             #endregion
 

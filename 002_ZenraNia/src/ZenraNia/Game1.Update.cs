@@ -759,7 +759,7 @@ namespace ZenraNia
 
             endTime = (float)Engine.GameTime.TotalGameTime.TotalSeconds;
 
-            if ((float)(endTime - startTime) >= timeRequired)
+            if (endTime - startTime >= timeRequired)
             {
                 // Clearing the flag on success makes the next call start a new interval, so a
                 // caller that keeps polling gets true again only after another full interval.

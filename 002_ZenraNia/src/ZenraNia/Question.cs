@@ -216,8 +216,8 @@ namespace ZenraNia
                     // and picks a random index. So the XML must be loaded (Intialize) and
                     // QuestionOfType set to a loaded category before this is assigned. An unknown
                     // type makes IndexOf return -1, and the ChildNodes lookup then fails.
-                    NoOfQuestionsPerCategory = ((XmlNode) document["StructureofXML"]).ChildNodes[1].ChildNodes[
-                        ListOfQuestionType.IndexOf((string) QuestionOfType)].ChildNodes.Count;
+                    NoOfQuestionsPerCategory = document["StructureofXML"].ChildNodes[1].ChildNodes[
+                        ListOfQuestionType.IndexOf(QuestionOfType)].ChildNodes.Count;
                     state = QuestionState.EnlargeGround;
 
                     // The upper bound is passed as the question count. For a category of 10
@@ -321,11 +321,11 @@ namespace ZenraNia
             // The root's first attribute gives the category count. ChildNodes[0] holds the
             // category names and ChildNodes[1] holds the question groups, both in the same order,
             // so a name's index in ListOfQuestionType is also the index of its node.
-            NoOfCategories = Convert.ToInt32(((XmlNode)document["StructureofXML"]).Attributes[0].Value);
+            NoOfCategories = Convert.ToInt32(document["StructureofXML"].Attributes[0].Value);
             for (int i = 0; i < NoOfCategories; i++)
             {
-                ListOfQuestionType.Add(((XmlNode) document["StructureofXML"]).ChildNodes[0].ChildNodes[i].Attributes[0].Value);
-                ListOfXmlNodes.Add(((XmlNode) document["StructureofXML"]).ChildNodes[1].ChildNodes[i]);
+                ListOfQuestionType.Add(document["StructureofXML"].ChildNodes[0].ChildNodes[i].Attributes[0].Value);
+                ListOfXmlNodes.Add(document["StructureofXML"].ChildNodes[1].ChildNodes[i]);
             }
             for (int i = 0; i < ListOfQuestionType.Count; i++)
             {
@@ -333,7 +333,7 @@ namespace ZenraNia
                 // starts with an empty asked history.
                 askedQuestions.Add(ListOfQuestionType[i],
                                    new List<int>(
-                                       ((XmlNode) document["StructureofXML"]).ChildNodes[1].ChildNodes[i].ChildNodes.
+                                       document["StructureofXML"].ChildNodes[1].ChildNodes[i].ChildNodes.
                                            Count));
             }
 
@@ -547,7 +547,7 @@ namespace ZenraNia
             }
             // The index is recorded before the length filter below, which records each reroll too.
             askedQuestions[questionOfType].Add(randomQuestionNo);
-            CurrentQuestion = ListOfXmlNodes[ListOfQuestionType.IndexOf((string) questionOfType)];
+            CurrentQuestion = ListOfXmlNodes[ListOfQuestionType.IndexOf(questionOfType)];
             questionData.findQuestion = CurrentQuestion.ChildNodes[randomQuestionNo].Attributes[0].Value;
             // Question text of 60 characters or more is skipped, presumably so it fits on one
             // line. Rerolls draw from the numbers not yet asked; once every number is taken, the
