@@ -169,11 +169,11 @@ namespace ZenraNia
             if (Engine.StateOfGame == StateOfGame.PlayingGame && isScoreImg && GamePlayState != global::ZenraNia.GamePlayState.CompleteView )
             {
                 // The score image sits 150 pixels left of and 200 pixels above the hero's screen
-                // position; x and y give its size.
+                // position; balloonWidth and balloonHeight give its size.
                 tscrorImgRectangle.X = (int)tempHeroPos.X - 150;
                 tscrorImgRectangle.Y = (int)tempHeroPos.Y - 200;
-                tscrorImgRectangle.Width = x;
-                tscrorImgRectangle.Height = y;
+                tscrorImgRectangle.Width = balloonWidth;
+                tscrorImgRectangle.Height = balloonHeight;
                 Engine.SpriteBatch.Draw(showEffectTexture, tscrorImgRectangle, Color.Wheat);
                 
             }

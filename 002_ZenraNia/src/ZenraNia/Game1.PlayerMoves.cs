@@ -335,10 +335,10 @@ namespace ZenraNia
         /// </summary>
         private void TakeOffBallon()
         {
-            // The ascent counts x down to 0. At that point the piece is moved straight to
+            // The ascent counts balloonWidth down to 0. At that point the piece is moved straight to
             // randomBlock and the camera jumps there, so the trip between blocks is never animated
             // in 3D.
-            if (x <= 0)
+            if (balloonWidth <= 0)
             {
                 tCameraDycPositionForEffect.X = randomBlock.position.X;
                 tCameraDycPositionForEffect.Y = randomBlock.position.Y + camYinc;
@@ -357,8 +357,8 @@ namespace ZenraNia
             }
             else
             {
-                x--;
-                y--;                
+                balloonWidth--;
+                balloonHeight--;                
             }
         }
 
@@ -367,9 +367,9 @@ namespace ZenraNia
         /// </summary>
         private void LandTheBallon()
         {
-            // Landing counts x up to 100 in steps of 2, which is 50 calls. The avatar is shown
+            // Landing counts balloonWidth up to 100 in steps of 2, which is 50 calls. The avatar is shown
             // again before FlyObject hands the piece on.
-            if (x >= 100)
+            if (balloonWidth >= 100)
             {
                 isScoreImg = false;
                 takeOff = true;
@@ -386,8 +386,8 @@ namespace ZenraNia
             }
             else
             {
-                x += 2;
-                y += 2;
+                balloonWidth += 2;
+                balloonHeight += 2;
                 // The balloon image drifts 1 pixel right and down per landing step.
                 tempHeroPos.X = tempHeroPos.X + 1;
                 tempHeroPos.Y = tempHeroPos.Y + 1;           
@@ -412,9 +412,9 @@ namespace ZenraNia
         /// </summary>
         private void TakeOffFlatBallon()
         {
-            // The flat balloon ascent also counts x down to 0. It also drifts the screen image 1
+            // The flat balloon ascent also counts balloonWidth down to 0. It also drifts the screen image 1
             // pixel up and left per step.
-            if (x <= 0)
+            if (balloonWidth <= 0)
             {
                 tCameraDycPositionForEffect.X = randomBlock.position.X;
                 tCameraDycPositionForEffect.Y = randomBlock.position.Y + camYinc;
@@ -431,8 +431,8 @@ namespace ZenraNia
             }
             else
             {
-                x--;
-                y--;
+                balloonWidth--;
+                balloonHeight--;
                 tempHeroPos.X = tempHeroPos.X - 1;
                 tempHeroPos.Y = tempHeroPos.Y - 1;              
             }
@@ -446,7 +446,7 @@ namespace ZenraNia
         {
             // The flat balloon lands in steps of 1, so it takes 100 calls, twice as long as the
             // other balloon.
-            if (x >= 100)
+            if (balloonWidth >= 100)
             {
                 isScoreImg = false;
                 takeOff = true;
@@ -463,8 +463,8 @@ namespace ZenraNia
             }
             else
             {
-                x++;
-                y++;
+                balloonWidth++;
+                balloonHeight++;
                 tempHeroPos.X = tempHeroPos.X + 1;
                 tempHeroPos.Y = tempHeroPos.Y + 1;             
             }

@@ -306,11 +306,11 @@ namespace ZenraNia
                                 ParachuteFly2(player.Person.Position);
                             }
                             // The score image is set 40 pixels left of and 110 pixels above
-                            // tempHeroPos, with size x by y.
+                            // tempHeroPos, with size balloonWidth by balloonHeight.
                             tscrorImgRectangle.X = (int)tempHeroPos.X - 40;
                             tscrorImgRectangle.Y = (int)tempHeroPos.Y - 110;
-                            tscrorImgRectangle.Width = x;
-                            tscrorImgRectangle.Height = y;
+                            tscrorImgRectangle.Width = balloonWidth;
+                            tscrorImgRectangle.Height = balloonHeight;
                         }
                         else if (GamePlayState == GamePlayState.AtMiniTrophy)
                         {

@@ -119,7 +119,7 @@ namespace ZenraNia
         ParticleSystem questionParticlesObj, miniTrophyParticlesObj, mainTrpohyRotParticlesObj, mainTrophySpreadparitclesObj, boonParticlesObj, nonSurpriseParticlesObj, basketParticlesObj, randomValGenerationEffect, randomValParticlesObj, singleStarGlowParticlesObj, levelEndParticles1, levelEndParticles2, smallTrphyParticles, snowParticles, giftBoxParticles,treeNumberParticleObj,assiningCoinParticles;
 
         private bool isScoreImg = false;
-        private int x = 100, y = 100, row, column;
+        private int balloonWidth = 100, balloonHeight = 100, row, column;
         
         private int  tempHeroXPos, tempHeroYPos; 
         private Vector2 tempHeroPos;
