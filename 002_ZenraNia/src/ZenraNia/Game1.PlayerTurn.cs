@@ -227,7 +227,7 @@ namespace ZenraNia
                                 if (wheelInstance.ShowWheel == false)
                                 {
                                     wheelInstance.currentPlayer = CurrentPlayer;
-                                    wheelInstance.loacPlayer = player;
+                                    wheelInstance.localPlayer = player;
                                     WheelScreen.Visible = true;
                                     for (int i = 0; i < level[GameScreenNames.JunkYard].components.Count; i++)
                                     {

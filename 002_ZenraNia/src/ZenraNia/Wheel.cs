@@ -50,7 +50,7 @@ namespace ZenraNia
         float scale = 1;
         internal WheelState state;
         bool showWheel;
-        internal Player loacPlayer;
+        internal Player localPlayer;
         internal Vector3 oldCamPos;
         internal Vector3 oldCamLookAt;
         #endregion
@@ -246,7 +246,7 @@ namespace ZenraNia
                         }
                         break;
                     case WheelState.ZoomOut:
-                        ZoomOutBackGorund();
+                        ZoomOutBackground();
                         break;
                     case WheelState.Exit:							
                         break;
@@ -273,7 +273,7 @@ namespace ZenraNia
                 wheel.Visible = true;
             }
         }
-        private void ZoomOutBackGorund()
+        private void ZoomOutBackground()
         {
             if (background.Scale.X >= 0.2f)
             {
@@ -337,7 +337,7 @@ namespace ZenraNia
                 {
                     Engine.SpriteBatch.DrawString(
                     font2,
-                    loacPlayer.PlayerAvatar.Name,
+                    localPlayer.PlayerAvatar.Name,
                      new Vector2(Engine.SafeArea.Center.X - 500,
                          Engine.SafeArea.Top + 50),
                     Color.White);
