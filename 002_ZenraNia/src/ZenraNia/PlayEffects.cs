@@ -32,7 +32,7 @@ namespace ZenraNia
         /// Height offset of the fuse fire above the block. It drops by 0.010 a frame from 1.300, so
         /// the block blows after about 30 frames, when it reaches 1.
         /// </summary>
-        private static float p = 1.300f;
+        private static float fuseHeight = 1.300f;
 
         private bool isStartBlasting;
 
@@ -253,13 +253,13 @@ namespace ZenraNia
         {
             if (isStartBlasting)
             {
-                // The fuse has burned down, so the blast plays once and p is set back to 1.300 for
+                // The fuse has burned down, so the blast plays once and fuseHeight is set back to 1.300 for
                 // the next block.
-                if (p <= 1)
+                if (fuseHeight <= 1)
                 {
                     isStartBlasting = false;
 
-                    p = 1.300f;
+                    fuseHeight = 1.300f;
 
                     localFireParticles.StartSize = new Vector2(5f);
 
@@ -296,11 +296,11 @@ namespace ZenraNia
                 }
                 else
                 {
-                    p -= 0.010f;
+                    fuseHeight -= 0.010f;
 
                     for (int i = 0; i < 1; i++)
                     {
-                        localFireParticles.AddParticle(localBombModel.Position + new Vector3(-0.2f, p, 0), Vector3.Zero);
+                        localFireParticles.AddParticle(localBombModel.Position + new Vector3(-0.2f, fuseHeight, 0), Vector3.Zero);
                     }
                 }
 
