@@ -305,7 +305,7 @@ namespace ZenraNia
         /// <summary>
         /// This is the total score of both players.
         /// </summary>
-        int totalTree = 0;
+        int combinedTotal = 0;
         
         /// <summary>
         /// This is the P1 cumulative total.
@@ -367,11 +367,11 @@ namespace ZenraNia
         float hintTime = 0.0f;
 
         /// <summary>
-        /// m is the index of the next character of finalMsg to type. resultIntilize resets all four
+        /// typedCount is the index of the next character of finalMsg to type. resultIntilize resets all four
         /// counters to zero.
         /// </summary>
         int i, j = 0;
-        int k, m = 0;
+        int k, typedCount = 0;
        
         public bool loadSetFlag;
         public bool newSetFlag;
@@ -499,8 +499,8 @@ namespace ZenraNia
             finalShowedMsg = string.Empty;
             hintTime = 0.0f;
 
-            // Resetting m makes the owner message type out again from its first character.
-            i = j = k = m = 0;
+            // Resetting typedCount makes the owner message type out again from its first character.
+            i = j = k = typedCount = 0;
 
             // These flags are only reset here.
             isHeroPic = isComputerPic = isTrophyPic = isCoinPic = isgiftPic = isCrownPic = false;
@@ -529,12 +529,12 @@ namespace ZenraNia
             p2Trohies = computer.NoOfChristmasTreeCount * 2500;
             p2Total = p2Coins + p2Trohies;
 
-            // totalTree is the combined score of both players. When it is zero, the level share
+            // combinedTotal is the combined score of both players. When it is zero, the level share
             // stays 0 and no division happens.
-            totalTree = p1Total + p2Total;
+            combinedTotal = p1Total + p2Total;
             //Calculate the Percentage for the P1.
-            if (totalTree != 0)
-            p1Awards = (p1Total * 100) / totalTree;
+            if (combinedTotal != 0)
+            p1Awards = (p1Total * 100) / combinedTotal;
                 else
                     p1Awards = 0;
             //To get level index.
@@ -586,7 +586,7 @@ namespace ZenraNia
             p1TotalAwards += p1Awards;
             // If neither side scored, both shares stay 0. Otherwise the computer's share is the
             // remainder of 100.
-            if (p1Awards == 0 && totalTree == 0)
+            if (p1Awards == 0 && combinedTotal == 0)
                 p2Awards = 0;
             else
                 p2Awards = 100 - p1Awards;
@@ -595,7 +595,7 @@ namespace ZenraNia
 
             // A level where nobody scored leaves the overall share unchanged and does not advance
             // the level index.
-            if (totalTree != 0)
+            if (combinedTotal != 0)
             {
                 if (levelindexvalue <= 7)
                 {
@@ -655,17 +655,17 @@ namespace ZenraNia
                 {
                     // hintTime grows by 0.1 per call, so a character is added about every third
                     // call, and only while characters remain.
-                    if (m < finalMsg.Length)
+                    if (typedCount < finalMsg.Length)
                     {
-                        finalShowedMsg += finalMsg[m];
-                        m++;
+                        finalShowedMsg += finalMsg[typedCount];
+                        typedCount++;
                         hintTime = 0.0f;
                         if (finalShowedMsg.Length >= finalMsg.Length)
                         {
                             profilingDone = true;
                         }
                         // The typing sound plays on every second character, not on every one.
-                        if (m % 2 == 0)
+                        if (typedCount % 2 == 0)
                         {
                             resultSound.SoundName = "Typing Sound";
                             resultSound.PlaySound();
