@@ -353,19 +353,19 @@ namespace ZenraNia
             if (player.currentBlock.IsQuestionTagExisting)
             {
                 player.steps = 0;
-                int temp = RandomVarClass.GetRandomInt(0, 2);
+                int typeOfQtn = RandomVarClass.GetRandomInt(0, 2);
                 // Human-controlled players get the wheel or a question, picked by a 50/50
                 // GetRandomInt(0, 2). A computer with speed selected skips that and just gets 2..5
                 // coins (by GetRandomInt(2, 5)), and the turn passes.
                 if (!(player.IsComputerSpeedSelected) || player.Person.Name == "Hero")
                 {
-                    if (temp == 0)
+                    if (typeOfQtn == 0)
                     {
                         previousPlayerState = player.State;
                         player.State = PlayerState.IsAtWheelState;
 
                     }
-                    else if (temp == 1)
+                    else if (typeOfQtn == 1)
                     {
                         previousPlayerState = player.State;
                         player.State = PlayerState.IsAtQuestion;

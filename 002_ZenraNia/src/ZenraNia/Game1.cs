@@ -501,8 +501,8 @@ namespace ZenraNia
         private int levelEndHeight2 = 120;
         private int  LevelEndWidth2 = 500;
 
-        Rectangle levelEedRectangle1;
-        Rectangle levelEedRectangle2;
+        Rectangle levelEndRectangle1;
+        Rectangle levelEndRectangle2;
         int levelEndCounter=0;
         float levelEndOver = 0;
         private bool isLevelEndEffectDraw = false;
