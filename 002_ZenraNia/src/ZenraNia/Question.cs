@@ -461,7 +461,7 @@ namespace ZenraNia
                             RemoveQuestion();
                             break;
                         case QuestionState.ZoomIn:
-                            ZoomInBackGorund();
+                            ZoomInBackground();
                             break;
                     }
                 }
@@ -496,7 +496,7 @@ namespace ZenraNia
             }
         }
 
-        public void ZoomInBackGorund()
+        public void ZoomInBackground()
         {
             // This reverses the enlarge step, shrinking 0.01 per frame until the scale is below
             // 0.2, then sets it to zero. The camera is put back to where it was when the object
@@ -526,7 +526,7 @@ namespace ZenraNia
         private void GetTheQuestion()
         {
             // The camera moves down 9 and back 12 from its stored position to frame the quiz.
-            // ZoomInBackGorund restores the stored values.
+            // ZoomInBackground restores the stored values.
             Engine.Services.GetService<Camera>().Position = oldCamPos + new Vector3(0, -9, 12);
             Engine.Services.GetService<Camera>().LookAt = oldCamLookAt;
             // Once every question in the category has been asked, the history is cleared so that
@@ -781,7 +781,7 @@ namespace ZenraNia
 
         /// <summary>
         /// This hides everything at once and resets the flags, with no animation. Unlike
-        /// ZoomInBackGorund it does not put the camera back and does not change state.
+        /// ZoomInBackground it does not put the camera back and does not change state.
         /// </summary>
         public void RemoveQuestionDisplay()
         {
