@@ -615,7 +615,7 @@ namespace MarioPartyGame
                             Engine.Content.PreserveAssets = true;
                             // The texture asset is named by the score, so a folder needs assets
                             // named 1 to 7.
-                            lstRows[i][j].model.ChangeTextureTo(((Microsoft.Xna.Framework.Content.ContentManager)Engine.Content).Load<Microsoft.Xna.Framework.Graphics.Texture2D>("Content/Textures/" + lstRows[i][j].score.ToString()));
+                            lstRows[i][j].model.ChangeTextureTo(Engine.Content.Load<Microsoft.Xna.Framework.Graphics.Texture2D>("Content/Textures/" + lstRows[i][j].score.ToString()));
                             Engine.Content.PreserveAssets = false;
                         }
                     }
@@ -624,7 +624,7 @@ namespace MarioPartyGame
                         if (lstRows[i][j].score != 8)
                         {
                             Engine.Content.PreserveAssets = true;
-                            lstRows[i][j].model.ChangeTextureTo(((Microsoft.Xna.Framework.Content.ContentManager)Engine.Content).Load<Microsoft.Xna.Framework.Graphics.Texture2D>("Content/Level2BlockTextures/" + lstRows[i][j].score.ToString()));
+                            lstRows[i][j].model.ChangeTextureTo(Engine.Content.Load<Microsoft.Xna.Framework.Graphics.Texture2D>("Content/Level2BlockTextures/" + lstRows[i][j].score.ToString()));
                             Engine.Content.PreserveAssets = false;
                         }
                     }
@@ -633,7 +633,7 @@ namespace MarioPartyGame
                         if (lstRows[i][j].score != 8)
                         {
                             Engine.Content.PreserveAssets = true;
-                            lstRows[i][j].model.ChangeTextureTo(((Microsoft.Xna.Framework.Content.ContentManager)Engine.Content).Load<Microsoft.Xna.Framework.Graphics.Texture2D>("Content/Level3BlockTextures/" + lstRows[i][j].score.ToString()));
+                            lstRows[i][j].model.ChangeTextureTo(Engine.Content.Load<Microsoft.Xna.Framework.Graphics.Texture2D>("Content/Level3BlockTextures/" + lstRows[i][j].score.ToString()));
                             Engine.Content.PreserveAssets = false;
                         }
                     }
@@ -643,7 +643,7 @@ namespace MarioPartyGame
                         if (lstRows[i][j].score != 8)
                         {
                             Engine.Content.PreserveAssets = true;
-                            lstRows[i][j].model.ChangeTextureTo(((Microsoft.Xna.Framework.Content.ContentManager)Engine.Content).Load<Microsoft.Xna.Framework.Graphics.Texture2D>("Content/Level3BlockTextures/" + lstRows[i][j].score.ToString()));
+                            lstRows[i][j].model.ChangeTextureTo(Engine.Content.Load<Microsoft.Xna.Framework.Graphics.Texture2D>("Content/Level3BlockTextures/" + lstRows[i][j].score.ToString()));
                             Engine.Content.PreserveAssets = false;
                         }
                     }

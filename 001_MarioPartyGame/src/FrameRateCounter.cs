@@ -50,7 +50,7 @@ public class FrameRateCounter : Component
         {
             if (!parents[ctr].components.Contains(this))
             {
-                ((GameScreen)parents[ctr]).components.Add(this);
+                parents[ctr].components.Add(this);
             }
         }
     }

@@ -248,7 +248,7 @@ namespace MarioPartyGame
 			else
 			{
 				//Need to change the camera to near the player each time it moves
-				camera.Position = new Vector3(player.Person.Position.X, player.Person.Position.Y + (int)camYinc, player.Person.Position.Z + (int)camZinc);
+				camera.Position = new Vector3(player.Person.Position.X, player.Person.Position.Y + camYinc, player.Person.Position.Z + camZinc);
 				camera.LookAt = player.Person.Position;
 				player.State = PlayerState.Idle;
 				this.GamePlayState = GamePlayState.ChangeCameraState;
@@ -318,8 +318,8 @@ namespace MarioPartyGame
 					tCameraUpdationPosition.X = player.Person.Position.X;
 					// camYinc and camZinc are cut to whole numbers before they are added to the
 					// position.
-					tCameraUpdationPosition.Y = player.Person.Position.Y + (int)camYinc;
-					tCameraUpdationPosition.Z = player.Person.Position.Z + (int)camZinc;
+					tCameraUpdationPosition.Y = player.Person.Position.Y + camYinc;
+					tCameraUpdationPosition.Z = player.Person.Position.Z + camZinc;
 					camera.Position = tCameraUpdationPosition;
 					camera.LookAt = player.Person.Position;
 				}
@@ -329,8 +329,8 @@ namespace MarioPartyGame
 			{
 				{
 					tCameraUpdationPosition.X = player.Person.Position.X;
-					tCameraUpdationPosition.Y = player.Person.Position.Y + (int)camYinc;
-					tCameraUpdationPosition.Z = player.Person.Position.Z + (int)camZinc;
+					tCameraUpdationPosition.Y = player.Person.Position.Y + camYinc;
+					tCameraUpdationPosition.Z = player.Person.Position.Z + camZinc;
 					camera.Position = tCameraUpdationPosition;
 					camera.LookAt = player.Person.Position;
 				}
@@ -339,8 +339,8 @@ namespace MarioPartyGame
 			{
 				{
 					tCameraUpdationPosition.X = player.Person.Position.X;
-					tCameraUpdationPosition.Y = player.Person.Position.Y + (int)camYinc;
-					tCameraUpdationPosition.Z = player.Person.Position.Z + (int)camZinc;
+					tCameraUpdationPosition.Y = player.Person.Position.Y + camYinc;
+					tCameraUpdationPosition.Z = player.Person.Position.Z + camZinc;
 					camera.Position = tCameraUpdationPosition;
 					camera.LookAt = player.Person.Position;
 				}
@@ -349,8 +349,8 @@ namespace MarioPartyGame
 			{
 				{
 					tCameraUpdationPosition.X = player.Person.Position.X;
-					tCameraUpdationPosition.Y = player.Person.Position.Y + (int)camYinc;
-					tCameraUpdationPosition.Z = player.Person.Position.Z + (int)camZinc;
+					tCameraUpdationPosition.Y = player.Person.Position.Y + camYinc;
+					tCameraUpdationPosition.Z = player.Person.Position.Z + camZinc;
 					camera.Position = tCameraUpdationPosition;
 					camera.LookAt = player.Person.Position;
 				}
@@ -523,10 +523,10 @@ namespace MarioPartyGame
 			}
 			if (currentLevel[1].Visible && (!QuestionScreen.Visible && !ResultScreen.Visible && !WheelScreen.Visible))
 			{
-				Engine.SpriteBatch.DrawString(font2, hero.PlayerAvatar.Name, new Vector2((int)heroHUD.SizeOfTexture.X, heroHUD.SizeOfTexture.Y - 50), Color.White);
-				Engine.SpriteBatch.DrawString(font2, computer.PlayerAvatar.Name, new Vector2((int)monsterHUD.SizeOfTexture.X, monsterHUD.SizeOfTexture.Y - 50), Color.White);
-				Engine.SpriteBatch.DrawString(font2, "Level:  " + currentLevel.Index.ToString(), new Vector2((int)monsterHUD.SizeOfTexture.X,
-					(int)(Engine.SafeArea.Bottom - 10)), Color.White);
+				Engine.SpriteBatch.DrawString(font2, hero.PlayerAvatar.Name, new Vector2(heroHUD.SizeOfTexture.X, heroHUD.SizeOfTexture.Y - 50), Color.White);
+				Engine.SpriteBatch.DrawString(font2, computer.PlayerAvatar.Name, new Vector2(monsterHUD.SizeOfTexture.X, monsterHUD.SizeOfTexture.Y - 50), Color.White);
+				Engine.SpriteBatch.DrawString(font2, "Level:  " + currentLevel.Index.ToString(), new Vector2(monsterHUD.SizeOfTexture.X,
+					Engine.SafeArea.Bottom - 10), Color.White);
 			}
 			//To Draw both Menu and Opccions
 			if (LevelManager.confirmExit || levelManager.MenuSystem.MenuState == MenuState.IngameMenuShow || LevelManager.saveDecision == SaveDecision.SaveAndExit && LevelManager.saveProfileData == SaveProfileData.Custom)

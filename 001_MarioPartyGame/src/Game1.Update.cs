@@ -774,7 +774,7 @@ namespace MarioPartyGame
 				timeFlagStart = true;
 			}
 			endTime = (float)Engine.GameTime.TotalGameTime.TotalSeconds;
-			if ((float)(endTime - startTime) >= timeRequired)
+			if (endTime - startTime >= timeRequired)
 			{
 				timeFlagStart = false;
 				return true;

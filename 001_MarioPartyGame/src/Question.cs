@@ -95,7 +95,7 @@ namespace MarioPartyGame
                     // ListOfQuestionType selects the child of the second StructureofXML node, so
                     // both lists must be filled in the same order by LoadXml. A name not in the
                     // list gives index -1 and fails here.
-                    NoOfQuestionsPerCategory = ((document["StructureofXML"] as XmlNode).ChildNodes[1].ChildNodes[ListOfQuestionType.IndexOf(QuestionOfType)].ChildNodes.Count);
+                    NoOfQuestionsPerCategory = document["StructureofXML"].ChildNodes[1].ChildNodes[ListOfQuestionType.IndexOf(QuestionOfType)].ChildNodes.Count;
                     state = QuestionState.EnlargeGround;
                     // The upper bound passed to GetRandomInt is used as the question count, so the
                     // draw is taken as exclusive of it.
@@ -180,13 +180,11 @@ namespace MarioPartyGame
             document.Load(filepath);
             // The first attribute of StructureofXML gives the category count; the first child
             // lists category names and the second holds the question groups, in the same order.
-            noOfCategories = Convert.ToInt32((((document["StructureofXML"]).Attributes[0])
-                                           as XmlAttribute).Value);
+            noOfCategories = Convert.ToInt32(document["StructureofXML"].Attributes[0].Value);
             for (int i = 0; i < noOfCategories; i++)
             {
-                ListOfQuestionType.Add((((document["StructureofXML"]).ChildNodes[0].ChildNodes[i].Attributes[0])
-                                            as XmlAttribute).Value);
-                ListOfXmlNodes.Add((((document["StructureofXML"]).ChildNodes[1]).ChildNodes[i] as XmlNode));
+                ListOfQuestionType.Add(document["StructureofXML"].ChildNodes[0].ChildNodes[i].Attributes[0].Value);
+                ListOfXmlNodes.Add(document["StructureofXML"].ChildNodes[1].ChildNodes[i]);
             }
 
             for (int i = 0; i < ListOfQuestionType.Count; i++)
@@ -372,7 +370,7 @@ namespace MarioPartyGame
             // Each question node is read by attribute position: 0 is the text, 1 to 4 the options,
             // 5 the correct answer. The answer is matched by string equality, so it must equal one
             // option exactly.
-            questionData.findQuestion = (CurrentQuestion.ChildNodes[randomQuestionNo].Attributes[0] as XmlAttribute).Value;
+            questionData.findQuestion = CurrentQuestion.ChildNodes[randomQuestionNo].Attributes[0].Value;
             // Questions of 60 or more characters are redrawn from the numbers not yet asked, and
             // each redraw is recorded. Once every number is taken, the last one drawn is kept.
             while(questionData.findQuestion.Length>=60 && this.askedQuestions[questionOfType].Count < noOfQuestionsPerCategory)
@@ -380,8 +378,7 @@ namespace MarioPartyGame
                 while (this.askedQuestions[this.questionOfType].Contains(randomQuestionNo))
                     randomQuestionNo = RandomVarClass.GetRandomInt(0, noOfQuestionsPerCategory);
                 askedQuestions[questionOfType].Add(randomQuestionNo);
-                questionData.findQuestion = (CurrentQuestion.ChildNodes[randomQuestionNo].Attributes[0] 
-                                            as XmlAttribute).Value;
+                questionData.findQuestion = CurrentQuestion.ChildNodes[randomQuestionNo].Attributes[0].Value;
             }
             questionData.questionPos = ValdaLorUtilities.Convert3DTo2D(this.questionBlock.Position);
             questionData.questionPos.X = Engine.SafeArea.X;
@@ -389,13 +386,11 @@ namespace MarioPartyGame
             for (int i = 1; i <= 4; i++)
             {
                 
-                questionData.Options[i - 1] = (CurrentQuestion.ChildNodes[randomQuestionNo].Attributes[i]
-                                            as XmlAttribute).Value;
+                questionData.Options[i - 1] = CurrentQuestion.ChildNodes[randomQuestionNo].Attributes[i].Value;
                 optionblocks[i - 1].value = questionData.Options[i - 1];
                 questionData.optionsPos[i - 1] = ValdaLorUtilities.Convert3DTo2D(optionblocks[i - 1].finalPosition);
             }
-            questionData.corectAnswer = (CurrentQuestion.ChildNodes[randomQuestionNo].Attributes[5]
-                                            as XmlAttribute).Value;
+            questionData.corectAnswer = CurrentQuestion.ChildNodes[randomQuestionNo].Attributes[5].Value;
             // tempList holds the blocks the computer may still pick; it is refilled with all four
             // each question so the computer never picks the same wrong block twice.
             tempList.Clear();

@@ -193,7 +193,7 @@ namespace MarioPartyGame
             {
                 // This is integer division before the float store, so the fraction is dropped:
                 // 850000 / 9000 gives 94, not 94.4, and the computer's share is 6.
-                p1Awards = (int)((p1Total * 100) / totalTree);
+                p1Awards = (p1Total * 100) / totalTree;
             }
             else
             {
@@ -219,7 +219,7 @@ namespace MarioPartyGame
                 // goes back to 1, so the next overall share equals this level's share.
                 if (a <= 10)
                 {
-                    p1AwardsPer = (float)((p1TotalAwards * 100) / (a * 100));
+                    p1AwardsPer = (p1TotalAwards * 100) / (a * 100);
                     p2AwardsPer = 100 - p1AwardsPer;
                 }
                 else
@@ -227,7 +227,7 @@ namespace MarioPartyGame
                     a = 1;
                     p1TotalAwards = p1Awards;
                     p2TotalAwards = p2Awards;
-                    p1AwardsPer = (float)((p1TotalAwards * 100) / (a * 100));
+                    p1AwardsPer = (p1TotalAwards * 100) / (a * 100);
                     p2AwardsPer = 100 - p1AwardsPer;
                 }
                 a++;
