@@ -484,8 +484,8 @@ namespace MarioPartyGame
 			{
 				tscrorImgRectangle.X = (int)tempHeroPos.X - 150;
 				tscrorImgRectangle.Y = (int)tempHeroPos.Y - 200;
-				tscrorImgRectangle.Width = x;
-				tscrorImgRectangle.Height = y;
+				tscrorImgRectangle.Width = balloonWidth;
+				tscrorImgRectangle.Height = balloonHeight;
 				Engine.SpriteBatch.Draw(showEffectTexture, tscrorImgRectangle, Color.Wheat);
 			}
 			if (questionInstnce != null)

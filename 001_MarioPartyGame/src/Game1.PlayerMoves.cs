@@ -139,9 +139,10 @@ namespace MarioPartyGame {
             }
         }
         private void TakeOffBallon() {
-            // The takeoff counts x and y down once per call. When x reaches zero or below, the
-            // camera and the current piece jump to randomBlock, and the landing phase starts.
-            if (x <= 0) {
+            // The takeoff counts balloonWidth and balloonHeight down once per call. When
+            // balloonWidth reaches zero or below, the camera and the current piece jump to
+            // randomBlock, and the landing phase starts.
+            if (balloonWidth <= 0) {
                 tCameraDycPositionForEffect.X = randomBlock.position.X;
                 tCameraDycPositionForEffect.Y = randomBlock.position.Y + camYinc;
                 tCameraDycPositionForEffect.Z = randomBlock.position.Z + camZinc;
@@ -160,13 +161,13 @@ namespace MarioPartyGame {
                 }
                 takeOff = false;
             } else {
-                x--; y--;
+                balloonWidth--; balloonHeight--;
             }
         }
         private void LandTheBallon() {
-            // Landing counts x up by 2 per call until it reaches 100. That takes 50 calls from
-            // zero, and then takeOff is set again for the next flight.
-            if (x >= 100) {
+            // Landing counts balloonWidth up by 2 per call until it reaches 100. That takes 50
+            // calls from zero, and then takeOff is set again for the next flight.
+            if (balloonWidth >= 100) {
                 isScoreImg = false;
                 takeOff = true;
                 if (currentPlayer == "Computer") {
@@ -177,8 +178,8 @@ namespace MarioPartyGame {
                     FlyObject(hero, currentPlayer);
                 }
             } else {
-                x += 2;
-                y += 2;
+                balloonWidth += 2;
+                balloonHeight += 2;
                 tempHeroPos.X += 1;
                 tempHeroPos.Y += 1;
             }
@@ -191,7 +192,7 @@ namespace MarioPartyGame {
             }
         }
         private void TakeOffFlatBallon() {
-            if (x <= 0) {
+            if (balloonWidth <= 0) {
                 tCameraDycPositionForEffect.X = randomBlock.position.X;
                 tCameraDycPositionForEffect.Y = randomBlock.position.Y + camYinc;
                 tCameraDycPositionForEffect.Z = randomBlock.position.Z + camZinc;
@@ -210,7 +211,7 @@ namespace MarioPartyGame {
             } else {
                 // Unlike TakeOffBallon, this takeoff also moves the screen point by -1 per call,
                 // so the flat balloon drifts while it rises.
-                x--; y--;
+                balloonWidth--; balloonHeight--;
                 tempHeroPos.X -= 1;
                 tempHeroPos.Y -= 1;
             }
@@ -218,7 +219,7 @@ namespace MarioPartyGame {
         private void LandTheFlatBallon() {
             // The flat version climbs by 1 per call, so landing from zero takes 100 calls, twice
             // as long as ParachuteFly1.
-            if (x >= 100) {
+            if (balloonWidth >= 100) {
                 isScoreImg = false;
                 takeOff = true;
                 if (currentPlayer == "Computer") {
@@ -229,7 +230,7 @@ namespace MarioPartyGame {
                     FlyObject(hero, currentPlayer);
                 }
             } else {
-                x++; y++;
+                balloonWidth++; balloonHeight++;
                 tempHeroPos.X += 1;
                 tempHeroPos.Y += 1;
             }

@@ -206,7 +206,7 @@ namespace MarioPartyGame
                                 if (wheelInstance.ShowWheel == false)
                                 {
                                     wheelInstance.currentPlayer = CurrentPlayer;
-                                    wheelInstance.loacPlayer = player;
+                                    wheelInstance.localPlayer = player;
 
                                     WheelScreen.Visible = true;
 
@@ -299,11 +299,11 @@ namespace MarioPartyGame
 
                             // The score image follows the 2D screen position that was stored when
                             // the player left the station, offset by (-40, -110) pixels, with a
-                            // size of x by y.
+                            // size of balloonWidth by balloonHeight.
                             tscrorImgRectangle.X = (int)tempHeroPos.X - 40;
                             tscrorImgRectangle.Y = (int)tempHeroPos.Y - 110;
-                            tscrorImgRectangle.Width = x;
-                            tscrorImgRectangle.Height = y;
+                            tscrorImgRectangle.Width = balloonWidth;
+                            tscrorImgRectangle.Height = balloonHeight;
                         }
                         else if (GamePlayState == GamePlayState.AtMiniTrophy)
                         {

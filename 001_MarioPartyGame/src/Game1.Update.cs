@@ -684,8 +684,8 @@ namespace MarioPartyGame
 				}
 				break;
 			}
-			levelEedRectangle1 = new Rectangle (levelEndXpos1, levelEndYpos1, LevelEndWidth1, levelEndHeight1);
-			levelEedRectangle2 = new Rectangle (levelEndXpos2, levelEndYpos2,LevelEndWidth2, levelEndHeight2);
+			levelEndRectangle1 = new Rectangle (levelEndXpos1, levelEndYpos1, LevelEndWidth1, levelEndHeight1);
+			levelEndRectangle2 = new Rectangle (levelEndXpos2, levelEndYpos2,LevelEndWidth2, levelEndHeight2);
 		}
 			
 		void PlayParticles ()

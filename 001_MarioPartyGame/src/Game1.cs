@@ -120,8 +120,8 @@ namespace MarioPartyGame
 
         bool isScoreImg = false;
         int noOfTrophicsToWin = 0;
-        int x = 100;
-        int y = 100;
+        int balloonWidth = 100;
+        int balloonHeight = 100;
         int row;
         int column;
         int tempHeroXPos;
@@ -494,7 +494,7 @@ namespace MarioPartyGame
         // Declaring Level End Effect in the Each Level 
         int levelEndXpos1 = 0, levelEndYpos1 = 550, levelEndHeight1 = 120, LevelEndWidth1 = 500;
         int levelEndXpos2 = 1280, levelEndYpos2 = 550, levelEndHeight2 = 120, LevelEndWidth2 = 500;
-        Rectangle levelEedRectangle1, levelEedRectangle2;
+        Rectangle levelEndRectangle1, levelEndRectangle2;
         int levelEndCounter;
         float levelEndOver = 0;
 

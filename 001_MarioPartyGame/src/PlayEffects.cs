@@ -43,7 +43,7 @@ namespace MarioPartyGame
 		/// Also static: the bomb fuse height starts at 1.3 and counts down by 0.01 per update, so
 		/// the blast comes after about 30 updates.
 		/// </summary>
-		static float p = 1.3f;
+		static float fuseHeight = 1.3f;
 		static float jumpSpeed = 0.005f;
 
 		public GameObject BombModel
@@ -169,10 +169,10 @@ namespace MarioPartyGame
 			{
 				// When the fuse countdown ends, a burst of 50 large particles marks the blast and
 				// a value from 1 to 6 picks the number texture.
-				if (p <= 1f)
+				if (fuseHeight <= 1f)
 				{
 					isStartBlasting = false;
-					p = 1.3f;
+					fuseHeight = 1.3f;
 					localFireParticles.StartSize = new Vector2(5f);
 					localFireParticles.EndSize = new Vector2(10f);
 					tLocalBrokenModelPosition.X = -0.2f;
@@ -193,10 +193,10 @@ namespace MarioPartyGame
 				}
 				else
 				{
-					p -= 0.01f;
+					fuseHeight -= 0.01f;
 					for (int ctr = 0; ctr < 1; ctr++)
 					{
-						localFireParticles.AddParticle(localBombModel.Position + new Vector3(-0.2f, p, 0), Vector3.Zero);
+						localFireParticles.AddParticle(localBombModel.Position + new Vector3(-0.2f, fuseHeight, 0), Vector3.Zero);
 					}
 				}
 			}

@@ -286,7 +286,7 @@ namespace MarioPartyGame
                             RemoveQuestion();
                             break;
                         case QuestionState.ZoomIn:
-                            ZoomInBackGorund();
+                            ZoomInBackground();
                             break;
 
                     }
@@ -322,7 +322,7 @@ namespace MarioPartyGame
         /// Shrinks the backdrop by 0.01 per frame while spinning it back, then restores the camera
         /// saved in the constructor and ends the quiz in Exit.
         /// </summary>
-        private void ZoomInBackGorund()
+        private void ZoomInBackground()
         {
             if (this.backGround.Scale.X >= 0.2f)
             {
@@ -347,7 +347,7 @@ namespace MarioPartyGame
         private void GetTheQuestion()
         {
             // The camera is moved 9 down and 12 back from the saved position for the quiz;
-            // ZoomInBackGorund restores it.
+            // ZoomInBackground restores it.
             Engine.Services.GetService<Camera>().Position = this.oldCamPos + new Vector3(0, -9, 12);
             Engine.Services.GetService<Camera>().LookAt = this.oldCamLookAt;
             // Once every question of the category has been asked, the record is cleared so the

@@ -33,16 +33,16 @@ namespace MarioPartyGame
         Texture2D heroPic, computerPic, trophyTex, crownTex, coinTex;
         int htotal = 0, ctotal = 0;
         int p1Tree = 0, p2Tree = 0;
-        int i = 0, j = 0, k = 0, m = 0;
+        int i = 0, j = 0, k = 0, typedCount = 0;
         float hintTime = 0f;
-        int a = 1;
+        int levelIndexValue = 1;
         string currentLevelName = string.Empty;
         string p1CoinMsg = string.Empty, p1TrophyMsg = string.Empty, p1TotalMsg = string.Empty, p1Totalper = string.Empty;
         string totalTreePer = string.Empty;
         string p2CoinMsg = string.Empty, p2TrophyMsg = string.Empty, p2TotalMsg = string.Empty, p2Totalper = string.Empty;
         int p1Coins = 0, p1Trohies = 0, p1Total = 0;
         int p2Coins = 0, p2Trohies = 0, p2Total = 0;
-        int totalTree = 0;
+        int combinedTotal = 0;
         int p1CumulativeTotal = 0, p2CumulativeTotal = 0;
         float p1Awards = 0, p2Awards = 0;
         float p1TotalAwards = 0, p2TotalAwards = 0;
@@ -143,7 +143,8 @@ namespace MarioPartyGame
         }
         /// <summary>
         /// Resets the typewriter state and the picture flags before the screen is shown again.
-        /// Without it, finalShowedMsg and m would carry over and the message would not retype.
+        /// Without it, finalShowedMsg and typedCount would carry over and the message would not
+        /// retype.
         /// </summary>
         public void resultIntilize()
         {
@@ -159,7 +160,7 @@ namespace MarioPartyGame
             this.finalMsg = string.Empty;
             this.finalShowedMsg = string.Empty;
             this.hintTime = 0f;
-            this.m = 0;
+            this.typedCount = 0;
             this.k = j = i = 0;
             this.isCrownPic = isgiftPic = isCoinPic = isTrophyPic =
             isComputerPic = isHeroPic = false;
@@ -185,22 +186,22 @@ namespace MarioPartyGame
 
             p2Tree = computer.finalTrophy * 5000;
             p2Total = p2Coins + p2Trohies + p2Tree;
-            totalTree = p1Total + p2Total;
+            combinedTotal = p1Total + p2Total;
 
             // A zero total would divide by zero, so the level share falls back to 0. p2Awards then
             // becomes 100 and is still added to the running totals.
-            if (totalTree != 0)
+            if (combinedTotal != 0)
             {
                 // This is integer division before the float store, so the fraction is dropped:
                 // 850000 / 9000 gives 94, not 94.4, and the computer's share is 6.
-                p1Awards = (p1Total * 100) / totalTree;
+                p1Awards = (p1Total * 100) / combinedTotal;
             }
             else
             {
                 p1Awards = 0;
             }
-            // In the main game the overall share starts from the profile score. Whenever totalTree
-            // is nonzero, the block below overwrites it.
+            // In the main game the overall share starts from the profile score. Whenever
+            // combinedTotal is nonzero, the block below overwrites it.
             if (LevelManager.gameSelection == GameSelection.MainGame)
             {
                 p1AwardsPer = ProfileScreen.GetCurrentLevelScore(hero.PlayerAvatar.Name);
@@ -209,28 +210,29 @@ namespace MarioPartyGame
             p1TotalAwards += p1Awards;
             p2Awards = 100 - p1Awards;
             p2TotalAwards += p2Awards;
-            // "a" counts the scored levels plus one, so p1AwardsPer is the mean of the level
-            // shares. For example, shares of 94 and 40 give 134 * 100 / (2 * 100) = 67. When
-            // totalTree is zero, "a" does not advance and the overall share keeps its previous
-            // value.
-            if (totalTree != 0)
+            // levelIndexValue counts the scored levels plus one, so p1AwardsPer is the mean of the
+            // level shares. For example, shares of 94 and 40 give 134 * 100 / (2 * 100) = 67. When
+            // combinedTotal is zero, levelIndexValue does not advance and the overall share keeps
+            // its previous value.
+            if (combinedTotal != 0)
             {
-                // After ten scored levels the average restarts from the current level alone. "a"
-                // goes back to 1, so the next overall share equals this level's share.
-                if (a <= 10)
+                // After ten scored levels the average restarts from the current level alone.
+                // levelIndexValue goes back to 1, so the next overall share equals this level's
+                // share.
+                if (levelIndexValue <= 10)
                 {
-                    p1AwardsPer = (p1TotalAwards * 100) / (a * 100);
+                    p1AwardsPer = (p1TotalAwards * 100) / (levelIndexValue * 100);
                     p2AwardsPer = 100 - p1AwardsPer;
                 }
                 else
                 {
-                    a = 1;
+                    levelIndexValue = 1;
                     p1TotalAwards = p1Awards;
                     p2TotalAwards = p2Awards;
-                    p1AwardsPer = (p1TotalAwards * 100) / (a * 100);
+                    p1AwardsPer = (p1TotalAwards * 100) / (levelIndexValue * 100);
                     p2AwardsPer = 100 - p1AwardsPer;
                 }
-                a++;
+                levelIndexValue++;
             }
             // The rounded overall hero share is published as "score" for other screens to read.
             GlobalVariablePool.SetValue("score", (int)Math.Round(p1AwardsPer));
@@ -255,10 +257,10 @@ namespace MarioPartyGame
             hintTime += 0.1f;
             if (hintTime > 0.2f)
             {
-                if (m < finalMsg.Length)
+                if (typedCount < finalMsg.Length)
                 {
-                    finalShowedMsg = finalShowedMsg + finalMsg[m];
-                    m++;
+                    finalShowedMsg = finalShowedMsg + finalMsg[typedCount];
+                    typedCount++;
                     hintTime = 0;
                     // profilingDone turns true only once the whole final message has been typed.
                     if (!(finalShowedMsg.Length < finalMsg.Length))
@@ -266,7 +268,7 @@ namespace MarioPartyGame
                         profilingDone = true;
                     }
                     // The typing sound plays on every second character, not every one.
-                    if (m % 2 == 0)
+                    if (typedCount % 2 == 0)
                     {
                         resultSound.SoundName = "Typing Sound";
                         this.resultSound.PlaySound();
@@ -360,10 +362,10 @@ namespace MarioPartyGame
                     Engine.SpriteBatch.DrawString(fnt, p2TotalMsg, new Vector2(Engine.SafeArea.Right - 450, Engine.SafeArea.Y + 80),
                                     Color.Yellow, 0f, new Vector2(10f, 10f),
                                     0.8f, SpriteEffects.None, 0.5f);
-                    // The overall share appears from the second scored level onward, since "a" is
-                    // at least 3 only then. Right after the ten-level restart, "a" is 2 again, so
-                    // the line is hidden.
-                    if (a >= 3)
+                    // The overall share appears from the second scored level onward, since
+                    // levelIndexValue is at least 3 only then. Right after the ten-level restart,
+                    // levelIndexValue is 2 again, so the line is hidden.
+                    if (levelIndexValue >= 3)
                     {
                         Engine.SpriteBatch.DrawString(fnt, p1Totalper, new Vector2(Engine.SafeArea.X,
                                                                                Engine.SafeArea.Y + 120), Color.Yellow,

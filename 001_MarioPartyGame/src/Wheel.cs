@@ -62,7 +62,7 @@ namespace MarioPartyGame
            }
        }
        internal string currentPlayer = string.Empty;
-       internal Player loacPlayer;
+       internal Player localPlayer;
        internal Vector3 oldCamPos;
        internal Vector3 oldCamLookAt;
 
@@ -211,7 +211,7 @@ namespace MarioPartyGame
                    }
                    break;
                case WheelState.ZoomOut:
-                   ZoomOutBackGorund();
+                   ZoomOutBackground();
                    break;
                case WheelState.Exit:
                    break;
@@ -236,7 +236,7 @@ namespace MarioPartyGame
                 wheel.Visible = true;
             }
        }
-       void ZoomOutBackGorund()
+       void ZoomOutBackground()
        {
            // Shrinks from 0.6 toward 0.2, about 40 frames, then hides at once.
            if (background.Scale.X >= 0.2f)
@@ -297,9 +297,9 @@ namespace MarioPartyGame
                }
                if (state == WheelState.Display)
                {
-                   // loacPlayer must be set before the Display state is reached, or this line
+                   // localPlayer must be set before the Display state is reached, or this line
                    // throws.
-                   Engine.SpriteBatch.DrawString(font2, loacPlayer.PlayerAvatar.Name, new Vector2(Engine.SafeArea.Center.X - 500, Engine.SafeArea.Top + 50), Color.White);
+                   Engine.SpriteBatch.DrawString(font2, localPlayer.PlayerAvatar.Name, new Vector2(Engine.SafeArea.Center.X - 500, Engine.SafeArea.Top + 50), Color.White);
                    Engine.SpriteBatch.DrawString(font2, "Press & release RT to turn the wheel", new Vector2(Engine.SafeArea.Center.X - 400, Engine.SafeArea.Bottom - 40), Color.White);
                }
            }
