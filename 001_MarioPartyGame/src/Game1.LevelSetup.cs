@@ -223,13 +223,13 @@ namespace MarioPartyGame
 				player.steps = 0;
 				// On a question tile, GetRandomInt(0, 2) picks either the prize wheel (0) or the
 				// quiz (1). The previous state is saved first so it can be restored afterwards.
-				int previousQuestionOrWheelState = RandomVarClass.GetRandomInt(0, 2);
-				if (previousQuestionOrWheelState == 0)
+				int typeOfQtn = RandomVarClass.GetRandomInt(0, 2);
+				if (typeOfQtn == 0)
 				{
 					previousPlayerState = player.State;
 					player.State = PlayerState.IsAtWheelState;
 				}
-				else if (previousQuestionOrWheelState == 1)
+				else if (typeOfQtn == 1)
 				{
 					previousPlayerState = player.State;
 					player.State = PlayerState.IsAtQuestion;

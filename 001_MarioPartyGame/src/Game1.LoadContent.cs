@@ -153,7 +153,7 @@ namespace MarioPartyGame
             }
 
             // one time init of menu system
-            Texture2D growingKaleidoscopeTex = Engine.Content.Load<Texture2D>("Content/Buttons/ControllerHelp");
+            Texture2D controllerHelpTex = Engine.Content.Load<Texture2D>("Content/Buttons/ControllerHelp");
             Texture2D startPageTex = Engine.Content.Load<Texture2D>("Content/Textures/StartPage");
             levelManager.AddMenuSystem(ref backGround);
             // Menu screens are used by their position in MenuScreens, so the order of these
@@ -174,7 +174,7 @@ namespace MarioPartyGame
             // Index 5 shows the controller-help picture and has no title. It is reached from the
             // Controls item in Options.
             levelManager.MenuSystem.AddMenuScreen(ref menuFont,
-             "", false, true, "Continue", growingKaleidoscopeTex, true);
+             "", false, true, "Continue", controllerHelpTex, true);
             // Index 6 has no title and is used as the pause screen.
             levelManager.MenuSystem.AddMenuScreen(ref menuFont,
              "", true, false, "Continue", menubackground, false);
@@ -265,10 +265,10 @@ namespace MarioPartyGame
 
 
             // Main menu items link directly to screens 1, 2 and 3 by index.
-            MenuScreen megame = levelManager.MenuSystem.MenuScreens[0];
-            megame.AddMenuItem("Play Game", levelManager.MenuSystem.MenuScreens[1]);
-            megame.AddMenuItem("Options", levelManager.MenuSystem.MenuScreens[2]);
-            megame.AddMenuItem("Credits", levelManager.MenuSystem.MenuScreens[3]);
+            MenuScreen mainMenu = levelManager.MenuSystem.MenuScreens[0];
+            mainMenu.AddMenuItem("Play Game", levelManager.MenuSystem.MenuScreens[1]);
+            mainMenu.AddMenuItem("Options", levelManager.MenuSystem.MenuScreens[2]);
+            mainMenu.AddMenuItem("Credits", levelManager.MenuSystem.MenuScreens[3]);
 
             MenuScreen newload = levelManager.MenuSystem.MenuScreens[1];
             // These items have no target screen. They change the menu state and the game state
@@ -461,23 +461,23 @@ namespace MarioPartyGame
             // stored in separate lists at matching positions.
             for (int i = 0; i < noOfHelistations; i++)
             {
-                Model model1 = Engine.Content.Load<Model>("Content/Models/stationModel");
-                GameObject gameObject = new GameObject(ref model1, outBoundry, BoundingBoxTypes.box, levelManager[0][1]);
-                gameObject.SetBoundaryPoints(minPos, maxPos);
-                gameObject.ComponentType = ComponentType.nonLiving;
-                gameObject.Name = "BlockModel" + i;
-                gameObject.IsDisposable = false;
-                DrawingBlocks.Helistations.Add(gameObject);
+                Model stationModel = Engine.Content.Load<Model>("Content/Models/stationModel");
+                GameObject stationObject = new GameObject(ref stationModel, outBoundry, BoundingBoxTypes.box, levelManager[0][1]);
+                stationObject.SetBoundaryPoints(minPos, maxPos);
+                stationObject.ComponentType = ComponentType.nonLiving;
+                stationObject.Name = "BlockModel" + i;
+                stationObject.IsDisposable = false;
+                DrawingBlocks.Helistations.Add(stationObject);
 
-                Model model2 = Engine.Content.Load<Model>("Content/Models/transit_board");
-                GameObject gameObject1 = new GameObject(ref model2, outBoundry, BoundingBoxTypes.box, levelManager[0][1]);
-                gameObject1.SetBoundaryPoints(minPos, maxPos);
-                gameObject1.ComponentType = ComponentType.nonLiving;
+                Model transitModel = Engine.Content.Load<Model>("Content/Models/transit_board");
+                GameObject transitObject = new GameObject(ref transitModel, outBoundry, BoundingBoxTypes.box, levelManager[0][1]);
+                transitObject.SetBoundaryPoints(minPos, maxPos);
+                transitObject.ComponentType = ComponentType.nonLiving;
                 // The board is scaled up by 3 on every axis.
-                gameObject1.Scale = new Vector3(3);
-                gameObject1.Name = "Transit" + i;
-                gameObject1.IsDisposable = false;
-                DrawingBlocks.TransitBoard.Add(gameObject1);
+                transitObject.Scale = new Vector3(3);
+                transitObject.Name = "Transit" + i;
+                transitObject.IsDisposable = false;
+                DrawingBlocks.TransitBoard.Add(transitObject);
             }
 
             // Every ladder index creates two objects from the ladder model: a ladder, and a slide
