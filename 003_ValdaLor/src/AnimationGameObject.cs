@@ -308,7 +308,7 @@ namespace ValdaLor
         /// </summary>
         private static void RunController(ModelAnimator animator, AnimationController controller)
         {
-            for (int i = 0, bonePoseCount = (int)animator.BonePoses.Count; i < bonePoseCount; i++)
+            for (int i = 0, bonePoseCount = animator.BonePoses.Count; i < bonePoseCount; i++)
             {
                 animator.BonePoses[i].CurrentController = controller;
                 animator.BonePoses[i].CurrentBlendController = null;
@@ -652,7 +652,7 @@ namespace ValdaLor
             tempController = listOfAnimations.Find(s => s.name == action);
             poses = anim_Animator.BonePoses;
             ((AnimationController)sender).AnimationEnded -= new EventHandler(action_AnimationEnded);
-            for (int i = 0, bonePoseCount = (int)poses.Count; i < bonePoseCount; i++)
+            for (int i = 0, bonePoseCount = poses.Count; i < bonePoseCount; i++)
             {
                 // Clearing the controllers leaves the bones in their last pose, with no idle
                 // animation.

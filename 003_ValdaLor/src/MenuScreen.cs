@@ -580,13 +580,13 @@ namespace ValdaLor
                 case WindowState.Starting:
                     // Entering slides in from 200 pixels left of x=300 and fades in; leaving
                     // slides 200 pixels right and fades out.
-                    itemX -= 200f * (1f - (float)progress);
+                    itemX -= 200f * (1f - progress);
                     alpha = progress;
                     layerDepth = 0.5f;
                     backgroundColor = new Color(new Vector4(1f, 1f, 1f, alpha));
                     break;
                 case WindowState.Ending:
-                    itemX += 200f * (float)progress;
+                    itemX += 200f * progress;
                     alpha = 1f - progress;
                     layerDepth = 1f;
                     backgroundColor = Color.White;
@@ -631,7 +631,7 @@ namespace ValdaLor
             // Entries are drawn 40 pixels apart starting at y=260.
             for (int index = 0; index < itemList.Count; ++index)
             {
-                Vector2 position = new Vector2(itemX, (float)itemY);
+                Vector2 position = new Vector2(itemX, itemY);
                 Color itemColor = baseColor;
                 if (index == selectedItem)
                     itemColor = selectedColor;
@@ -677,7 +677,7 @@ namespace ValdaLor
             }
             if (isStaticPage)
             {
-                Vector2 position = new Vector2(itemX, (float)itemY);
+                Vector2 position = new Vector2(itemX, itemY);
                 if (bodyText != null)
                 {
                     // itemY is already one row past the last entry, so moving up 40 places the
