@@ -320,8 +320,7 @@ namespace ValdaLor
             // The radius is half the box diagonal times Scale.X only. For a 0.5 cube at scale 2 it
             // is about 0.866.
             float radius = Vector3.Distance(BoundingBox.Min, BoundingBox.Max) / 2 * Scale.X;
-            BoundingSphere boundingSphere = new BoundingSphere(this.Position, radius);
-            return boundingSphere;
+            return new BoundingSphere(this.Position, radius);
         }
 
         /// <summary>
