@@ -166,7 +166,7 @@ namespace ValdaLor
             set { boundingBoxType = value; }
         }
 
-        public BoundaryTypes BoundryType
+        public BoundaryTypes BoundaryType
         {
             get { return boundaryType; }
         }

@@ -326,7 +326,7 @@ namespace ValdaLor
                     {
                             // Left and Right only step an option when the selected entry has a
                             // combo list.
-                            if (itemList[selectedItem].childComboItemExits)
+                            if (itemList[selectedItem].childComboItemExists)
                             {
                                 if (Engine.TriggerState == TriggerStates.LeftReleased 
                                     && Engine.TriggerJob == TriggerJob.On)
@@ -660,7 +660,7 @@ namespace ValdaLor
                     Engine.SpriteBatch.DrawString(spriteFont, itemList[index].itemText, position, itemColor, 0.0f, Vector2.Zero, 1.0f, SpriteEffects.None, 0.0f);
                 }
                 itemY += 40;  
-                if (itemList[index].childComboItemExits)
+                if (itemList[index].childComboItemExists)
                 {
                     // The chosen combo value is drawn 25 pixels after the measured width of the
                     // entry text.
@@ -727,7 +727,7 @@ namespace ValdaLor
             internal TriggerStates triggerStates;
             internal StateOfGame gameState;
             public ComboItemComponent ComboItem;
-            public bool childComboItemExits;
+            public bool childComboItemExists;
 
             public MenuItem(string itemText, MenuScreen itemLink)
             {
@@ -772,7 +772,7 @@ namespace ValdaLor
             public void AddComboItems()
             {
                 ComboItem = new ComboItemComponent();
-                childComboItemExits = true;
+                childComboItemExists = true;
             }
         }
     }

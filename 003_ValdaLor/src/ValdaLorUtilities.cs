@@ -85,7 +85,7 @@ namespace ValdaLor
             BoundingBox[] sourceStaticComplexBoxes = new BoundingBox[30];
             BoundingBox targetStaticSimpleBox = new BoundingBox();
             BoundingBox[] targetComplexBoxes = new BoundingBox[30];
-            BoundingSphere sourceSpere = new BoundingSphere();
+            BoundingSphere sourceSphere = new BoundingSphere();
             BoundingSphere targetSphere = new BoundingSphere();
 
             if (sourceObject.Visible && targetObject.Visible && sourceObject.Alive && targetObject.Alive)
@@ -101,7 +101,7 @@ namespace ValdaLor
                         sourceStaticComplexBoxes = sourceObject.GetStaticComplexBoundingBoxes();
                         break;
                     case BoundingBoxTypes.MovingSphere:
-                        sourceSpere = sourceObject.BoundingSphere;
+                        sourceSphere = sourceObject.BoundingSphere;
                         break;
                     case BoundingBoxTypes.MovingBox:
                         sourceStaticSimpleBox = sourceObject.BoundingBox;
@@ -179,7 +179,7 @@ namespace ValdaLor
                 {
                     if (targetObject.Type == BoundingBoxTypes.StaticSimpleBox)
                     {
-                        if (sourceSpere.Intersects(targetStaticSimpleBox))
+                        if (sourceSphere.Intersects(targetStaticSimpleBox))
                         {
                             return CollisionType.Target;
                         }
@@ -189,7 +189,7 @@ namespace ValdaLor
                         max = targetComplexBoxes.Length;
                         for (cnt1 = 0; cnt1 < max; cnt1++)
                         {
-                            if (targetComplexBoxes[cnt1].Intersects(sourceSpere))
+                            if (targetComplexBoxes[cnt1].Intersects(sourceSphere))
                             {
                                 return CollisionType.Target;
                             }
@@ -199,14 +199,14 @@ namespace ValdaLor
                     {
                         // A MovingBox target is held in targetStaticSimpleBox, so the same
                         // box-versus-sphere test serves both box kinds.
-                        if (sourceSpere.Intersects(targetStaticSimpleBox))
+                        if (sourceSphere.Intersects(targetStaticSimpleBox))
                         {
                             return CollisionType.Target;
                         }
                     }
                     else
                     {
-                        if (sourceSpere.Intersects(targetSphere))
+                        if (sourceSphere.Intersects(targetSphere))
                         {
                             return CollisionType.Target;
                         }
@@ -838,7 +838,7 @@ namespace ValdaLor
             BoundingBox[] sourceStaticComplexBoxes = new BoundingBox[30];
             BoundingBox targetStaticSimpleBox = new BoundingBox();
             BoundingBox[] targetComplexBoxes = new BoundingBox[30];
-            BoundingSphere sourceSpere = new BoundingSphere();
+            BoundingSphere sourceSphere = new BoundingSphere();
             BoundingSphere targetSphere = new BoundingSphere();
             #endregion
 
@@ -856,7 +856,7 @@ namespace ValdaLor
                         // (10, 0, 5), min is (8, -2, 3) and max is (12, 2, 7).
                         sourceObjectBoundingBox = new BoundingBox(sourcePosition - new Vector3(2.0f, 2.0f, 2.0f), sourcePosition + new Vector3(2.0f, 2.0f, 2.0f));
                         sourceStaticComplexBoxes = new BoundingBox[] { sourceObjectBoundingBox };
-                        sourceSpere = new BoundingSphere(sourcePosition, 2.0f);
+                        sourceSphere = new BoundingSphere(sourcePosition, 2.0f);
                         break;
                     default:
                         // Every other source type gets a zero-size box at the origin, whatever the
@@ -930,7 +930,7 @@ namespace ValdaLor
                 {
                     if (targetObject.Type == BoundingBoxTypes.StaticSimpleBox)
                     {
-                        if (sourceSpere.Intersects(targetStaticSimpleBox))
+                        if (sourceSphere.Intersects(targetStaticSimpleBox))
                         {
                             return CollisionType.Target;
                         }
@@ -940,7 +940,7 @@ namespace ValdaLor
                         max = targetComplexBoxes.Length;
                         for (cnt1 = 0; cnt1 < max; cnt1++)
                         {
-                            if (targetComplexBoxes[cnt1].Intersects(sourceSpere))
+                            if (targetComplexBoxes[cnt1].Intersects(sourceSphere))
                             {
                                 return CollisionType.Target;
                             }
@@ -955,7 +955,7 @@ namespace ValdaLor
                     }
                     else
                     {
-                        if (sourceSpere.Intersects(targetSphere))
+                        if (sourceSphere.Intersects(targetSphere))
                         {
                             return CollisionType.Target;
                         }

@@ -169,8 +169,8 @@ namespace ValdaLor
                 else if (item.Value.Type == typeof(ParticleSystem))
                 {
                     particleSystemData = (ParticleSystemData)item.Key;
-                    ParticleSystem thisPartilceSystem = new ParticleSystem(particleSystemData.settingName, parent);
-                    thisPartilceSystem.Name = particleSystemData.componentName;
+                    ParticleSystem thisParticleSystem = new ParticleSystem(particleSystemData.settingName, parent);
+                    thisParticleSystem.Name = particleSystemData.componentName;
                 }
                 //Intilaize skyboxes
                 else if (item.Value.Type == typeof(SkyBox))
