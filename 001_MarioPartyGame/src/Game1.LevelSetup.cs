@@ -36,7 +36,7 @@ namespace MarioPartyGame
 			// In multiplayer, the hero takes Player1's pad. In single player, an avatar name is
 			// set only once: a signed-in gamer at the pad gets a user avatar, and without one a
 			// default avatar named "Player1" is used.
-			if (Engine.IsMutiPlayerOn)
+			if (Engine.IsMultiPlayerOn)
 				hero.PlayerAvatar.PlayerIndex = Engine.Player1.PlayerIndex;
 			else
 			{
@@ -63,7 +63,7 @@ namespace MarioPartyGame
 			hero.currentRow = 0;
 			hero.currentColumn = 7;
 			computer.Person.AssignParent(level[1]);
-			if (Engine.IsMutiPlayerOn)
+			if (Engine.IsMultiPlayerOn)
 			{
 				computer.PlayerAvatar.IsUserAvatar = true;
 				computer.PlayerAvatar.PlayerIndex = Engine.Player2.PlayerIndex;
@@ -96,7 +96,7 @@ namespace MarioPartyGame
 			heroHUD.AssignParent(level[1]);
 			heroHUD.Visible = true;
 			heroHUD.Entries["Share"].value = resultInstnce.p1AwardsPer.ToString();
-			secondPlayerExists = Engine.IsMutiPlayerOn;
+			secondPlayerExists = Engine.IsMultiPlayerOn;
 			difficulty = DifficultyLevel.Easy;
 			if (secondPlayerExists)
 			{

@@ -659,7 +659,7 @@ namespace MarioPartyGame
             gAudio.Name = "MairoPartyAudio";
             gAudio.BackGroundSound = "BackgroundAudio/mpBackground2";
             gAudio.PlayBackgroundInLoop = true;
-            gAudio.PlaySimultaniously = true;
+            gAudio.PlaySimultaneously = true;
             gAudio.IsDisposable = false;
             Engine.GameSound = gAudio;
  

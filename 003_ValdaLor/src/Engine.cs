@@ -101,7 +101,7 @@ namespace ValdaLor
 
         public static GamepadDevice Player2 { get; set; }
 
-        public static bool IsMutiPlayerOn { get; set; }
+        public static bool IsMultiPlayerOn { get; set; }
 
         public static bool IsPaused { get; set; }
 

@@ -15,7 +15,7 @@ namespace ValdaLor
         private string soundName = string.Empty;
         private string backGroundSound = string.Empty;
         private bool playBackgroundInLoop;
-        private bool playSimultaniously;
+        private bool playSimultaneously;
         private bool apply3DSound;
         private SoundStatus soundState;
         private float volume = 1.0f;
@@ -51,10 +51,10 @@ namespace ValdaLor
         /// <summary>
         /// When false a new effect stops the one still playing.
         /// </summary>
-        public bool PlaySimultaniously
+        public bool PlaySimultaneously
         {
-            get { return playSimultaniously; }
-            set { playSimultaniously = value; }
+            get { return playSimultaneously; }
+            set { playSimultaneously = value; }
         }
 
         public bool Apply3DSound
@@ -113,7 +113,7 @@ namespace ValdaLor
         {
             if (soundState == SoundStatus.Off)
                 return;
-            if (!playSimultaniously && soundInstance != null)
+            if (!playSimultaneously && soundInstance != null)
             {
                 soundInstance.Stop();
             }

@@ -16,7 +16,7 @@ namespace ValdaLor
         // the name of the background sound
         public string backGroundSound;
         // wheter they should be played simultaniously or not
-        public Boolean playSimultaniously;
+        public Boolean playSimultaneously;
         // if apply sound should be done
         public bool apply3DSound;
         // the volume of the background sound from 0.0f <= x <= 1.0f

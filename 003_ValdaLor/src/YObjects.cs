@@ -399,7 +399,7 @@ namespace ValdaLor
                     sound.Apply3DSound = soundData.apply3DSound;
                     sound.BackGroundSound = soundData.backGroundSound;
                     sound.PlayBackgroundInLoop = soundData.playBackgroundInLoop;
-                    sound.PlaySimultaniously = soundData.playSimultaniously;
+                    sound.PlaySimultaneously = soundData.playSimultaneously;
                     sound.SoundName = soundData.soundName;
                     sound.Volume = soundData.volume;
 

@@ -154,7 +154,7 @@ namespace ZenraNia
             localHelpWindow.AssignParent(level[1]);
             localSmallTrophyHelpWindow.AssignParent(level[1]);
             hero.Person.AssignParent(level[1]);
-            if (Engine.IsMutiPlayerOn)
+            if (Engine.IsMultiPlayerOn)
             {
                 this.hero.PlayerAvatar.PlayerIndex = Engine.Player1.PlayerIndex;
             }
@@ -185,7 +185,7 @@ namespace ZenraNia
             this.hero.currentRow = 0;
             this.hero.currentColumn = 7;
             computer.Person.AssignParent(level[1]);
-            if (Engine.IsMutiPlayerOn)
+            if (Engine.IsMultiPlayerOn)
             {
                 this.computer.PlayerAvatar.IsUserAvatar = true;
                 this.computer.PlayerAvatar.PlayerIndex = Engine.Player2.PlayerIndex;
@@ -219,7 +219,7 @@ namespace ZenraNia
             heroHUD.AssignParent(level[1]);
             this.heroHUD.Visible = true;
             this.heroHUD.Entries["Share"].value = this.resultInstnce.p1AwardsPer.ToString(CultureInfo.InvariantCulture);
-            secondPlayerExists = Engine.IsMutiPlayerOn;
+            secondPlayerExists = Engine.IsMultiPlayerOn;
             computer.IsComputerSpeedSelected = this.isCompSpeedThrEngine;
             difficulty = DifficultyLevel.Easy;
             if (secondPlayerExists)

@@ -660,7 +660,7 @@ namespace ZenraNia
             gAudio.Name = "MairoPartyAudio";
             gAudio.BackGroundSound = "BackgroundAudio/mpBackground2";
             gAudio.PlayBackgroundInLoop = true;
-            gAudio.PlaySimultaniously = true;
+            gAudio.PlaySimultaneously = true;
             gAudio.IsDisposable = false;
             // The sound object becomes the engine-wide GameSound before background play starts, so
             // the settings menu toggles act on this instance.
