@@ -106,7 +106,7 @@ namespace ValdaLor
         /// The step the shake uses. It keeps its last random value between the calls that draw a
         /// new one, and starts at 0, so there is no shake movement until the first draw.
         /// </summary>
-        float f;
+        float shakeStep;
 
         #region Properties
         /// <summary>
@@ -849,7 +849,7 @@ namespace ValdaLor
                     {
                         // A new step is taken on roughly 30% of calls, assuming the random value
                         // lies between 0 and 1. Otherwise the previous step is reused.
-                        f = distance;
+                        shakeStep = distance;
                     }
 
                     if (shakeSide)
@@ -858,7 +858,7 @@ namespace ValdaLor
                         // point.
                         if (sceneCamera.LookAt.X >= -(tempLookAt1.X+3))
                         {
-                            sceneCamera.LookAt += Vector3.Normalize(sceneCamera.LookAt - tempLookAt1) * f;
+                            sceneCamera.LookAt += Vector3.Normalize(sceneCamera.LookAt - tempLookAt1) * shakeStep;
                         }
                         else
                         {
@@ -869,7 +869,7 @@ namespace ValdaLor
                     {
                         if (sceneCamera.LookAt.X <= -(tempLookAt1.X+3))
                         {
-                            sceneCamera.LookAt -= Vector3.Normalize(sceneCamera.LookAt - tempLookAt1) * f;
+                            sceneCamera.LookAt -= Vector3.Normalize(sceneCamera.LookAt - tempLookAt1) * shakeStep;
                         }
                         else
                         {

@@ -435,7 +435,7 @@ namespace ValdaLor
                 {
                     cameraScriptingData = (CameraScriptingData)item.Key;
 
-                    CameraScripting cSprites = cameraScriptingData;
+                    CameraScripting cameraScripting = cameraScriptingData;
                 }
             }
             
